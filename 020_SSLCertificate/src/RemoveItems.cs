@@ -9,7 +9,7 @@ namespace SSLCertificate
         /// ApplicationData is the roaming folder of the user running the uninstaller, so only that
         /// user's copy is found.
         /// </summary>
-        private static readonly string click2PopAppDataPath =  Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\8x8 Virtual Office\Click2Pop";
+        private static readonly string click2PopAppDataPath =  Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\zaltatro Virtual Office\Click2Pop";
 
         public static void RemoveXmlFiles()
         {
