@@ -1377,7 +1377,7 @@ namespace ObroVik.IE
             if (spWindow == null)
                 return null;
 
-            IServiceProvider serviceProv = spWindow as IServiceProvider;
+            IServiceProviderCOM serviceProv = spWindow as IServiceProviderCOM;
             if (serviceProv == null)
                 return null;
 

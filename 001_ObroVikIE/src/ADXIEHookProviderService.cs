@@ -81,7 +81,7 @@ namespace ObroVik.IE
         public void DoMouseActivate(Win32.CWPSTRUCT cwpData)
         {
             if (this.MouseActivate != null)
-                MouseActivate(cwpData.message, cwpData.hwnd, cwpData.lParam, cwpData.wParam);
+                MouseActivate(cwpData.message, cwpData.hwnd, cwpData.wParam, cwpData.lParam);
         }
 
         public void DoThemeChanged()

@@ -46,7 +46,7 @@ namespace ObroVik.IE
 							ADXIERequestEventArgs rearg = new ADXIERequestEventArgs(this, szURL, IntPtr.Zero, obj,
 								Marshal.PtrToStringUni(szHeaders), szAdditionalHeaders, ADXIERequestEventArgs.RequestResult.OK);
 							nv(this, rearg);
-							if (!Utilities.CompareOBDELIXStrings(rearg.AdditionalHeaders, szAdditionalHeaders) || rearg.Result != ADXIERequestEventArgs.RequestResult.OK)
+							if (!Globals.CompareOBDELIXStrings(rearg.AdditionalHeaders, szAdditionalHeaders) || rearg.Result != ADXIERequestEventArgs.RequestResult.OK)
 							{
 								if (pUsedData != IntPtr.Zero)
 								{
@@ -98,7 +98,7 @@ namespace ObroVik.IE
 						ADXIERequestEventArgs rearg = new ADXIERequestEventArgs(this, szURL, CurrentProtocolSink, null,
 							Marshal.PtrToStringUni(szHeaders), szAdditionalHeaders, ADXIERequestEventArgs.RequestResult.OK);
 						nv(this, rearg);
-						if (!Utilities.CompareOBDELIXStrings(rearg.AdditionalHeaders, szAdditionalHeaders) || rearg.Result != ADXIERequestEventArgs.RequestResult.OK)
+						if (!Globals.CompareOBDELIXStrings(rearg.AdditionalHeaders, szAdditionalHeaders) || rearg.Result != ADXIERequestEventArgs.RequestResult.OK)
 						{
 							if (pszAdditionalHeaders != IntPtr.Zero)
 							{
@@ -157,7 +157,7 @@ namespace ObroVik.IE
 							ADXIEResponseEventArgs rearg = new ADXIEResponseEventArgs(this, szUrl, IntPtr.Zero, obj, dwResponseCode,
 								Marshal.PtrToStringUni(szResponseHeaders), szRequestHeaders, szAdditionalRequestHeaders, ADXIEResponseEventArgs.ResponseResult.OK);
 							nw(this, rearg);
-							if (!Utilities.CompareOBDELIXStrings(rearg.AdditionalRequestHeaders, szAdditionalRequestHeaders) || rearg.Result != ADXIEResponseEventArgs.ResponseResult.OK)
+							if (!Globals.CompareOBDELIXStrings(rearg.AdditionalRequestHeaders, szAdditionalRequestHeaders) || rearg.Result != ADXIEResponseEventArgs.ResponseResult.OK)
 							{
 								if (pUsedData != IntPtr.Zero)
 								{
@@ -200,7 +200,7 @@ namespace ObroVik.IE
 						ADXIEResponseEventArgs rearg = new ADXIEResponseEventArgs(this, null, CurrentProtocolSink, null, dwResponseCode,
 							Marshal.PtrToStringUni(szResponseHeaders), szRequestHeaders, szAdditionalRequestHeaders, ADXIEResponseEventArgs.ResponseResult.OK);
 						nw(this, rearg);
-						if (!Utilities.CompareOBDELIXStrings(rearg.AdditionalRequestHeaders, szAdditionalRequestHeaders) || rearg.Result != ADXIEResponseEventArgs.ResponseResult.OK)
+						if (!Globals.CompareOBDELIXStrings(rearg.AdditionalRequestHeaders, szAdditionalRequestHeaders) || rearg.Result != ADXIEResponseEventArgs.ResponseResult.OK)
 						{
 							if (pszAdditionalRequestHeaders != IntPtr.Zero)
 							{

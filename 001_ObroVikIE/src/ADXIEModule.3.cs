@@ -1090,7 +1090,7 @@ namespace ObroVik.IE
 			Win32.GetClassName(hWndEnum, className, className.Capacity);
 			// Returning false ends the enumeration once the "Shell DocObject View" child of the
 			// current tab window is found.
-			if (Utilities.CompareOBDELIXStrings(className.ToString(), "Shell DocObject View") && Win32.GetParent(hWndEnum) == hwndTabWindow)
+			if (Globals.CompareOBDELIXStrings(className.ToString(), "Shell DocObject View") && Win32.GetParent(hWndEnum) == hwndTabWindow)
 			{
 				hwndDocObjectView = hWndEnum;
 				return false;

@@ -57,7 +57,7 @@ namespace ObroVik.IE
 						// direct (int) cast of IntPtr can when the value is out of range.
 						module.DoShortcutAction((int)(long)m.WParam);
 					}
-					else if (m.Msg == (int)WindowsMessages.WM_COPYDATA)
+					else if (m.Msg == (int)Win32.WindowsMessages.WM_COPYDATA)
 					{
 						// The buffer behind lpData belongs to the sender and stays valid only
 						// while it waits on this send. The text is therefore copied into a new
@@ -96,7 +96,7 @@ namespace ObroVik.IE
 							Win32.PostMessage(this.Handle, 11827, toBePosted, new IntPtr(checkedResult));
 						}
 					}
-					else if (m.Msg > (int)WindowsMessages.WM_USER)
+					else if (m.Msg > (int)Win32.WindowsMessages.WM_USER)
 					{
 						// Messages arrive on the window's thread, so this lock only orders them
 						// against other code locking this instance. Monitor locks are re-entrant,

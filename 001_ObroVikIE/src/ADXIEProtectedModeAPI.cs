@@ -113,7 +113,7 @@ namespace ObroVik.IE {
         uint returnValue = (uint)d.Invoke(ref result);
 
         // Any failing HRESULT overrides whatever the native call wrote into result.
-        if (returnValue != (uint)Win32.HRESULT.S_OK) {
+        if (returnValue != (uint)HRESULT.S_OK) {
           // Access denied is taken to mean the process is running restricted, so it counts as
           // protected mode on. Every other failure counts as off.
           if (returnValue != 0x80070005u) {
@@ -147,7 +147,7 @@ namespace ObroVik.IE {
         // On success the callee allocates the returned string. It is copied into a managed string
         // and then released with FreeCoTaskMem.
         int rhs = d.Invoke(ref clsid, ref hMem);
-        if (rhs != (int) Win32.HRESULT.S_OK) {
+        if (rhs != (int) HRESULT.S_OK) {
           throw new System.ComponentModel.Win32Exception(rhs);
         }        
         if (hMem != IntPtr.Zero) {
@@ -219,7 +219,7 @@ namespace ObroVik.IE {
 
         try {
           int num = d.Invoke(pszUrl, ref pi, ref info);
-          if (num != (int)Win32.HRESULT.S_OK) {
+          if (num != (int)HRESULT.S_OK) {
             throw new System.ComponentModel.Win32Exception(num);
           }
         } finally {
@@ -249,7 +249,7 @@ namespace ObroVik.IE {
         }
         DllIERefreshElevationPolicy d = (DllIERefreshElevationPolicy)Marshal.GetDelegateForFunctionPointer(pfn, typeof(DllIERefreshElevationPolicy));
         int num = d.Invoke();
-        if (num != (int)Win32.HRESULT.S_OK) {
+        if (num != (int)HRESULT.S_OK) {
           throw new System.ComponentModel.Win32Exception(num);
         }
       }
@@ -289,7 +289,7 @@ namespace ObroVik.IE {
         // later go to SaveFile or CancelSaveFile to finish the operation.
         int num = d.Invoke(parent, lpwstrInitialFileName, lpwstrInitialDir, lpwstrFilter, lpwstrDefExt, 
           (uint)filterIndex, (uint)flags, ref pDestFile, ref state);
-        if (num != (int)Win32.HRESULT.S_OK) {
+        if (num != (int)HRESULT.S_OK) {
           throw new System.ComponentModel.Win32Exception(num);
         }
 
@@ -321,7 +321,7 @@ namespace ObroVik.IE {
         // own temporary file the source.
         int num = d.Invoke(state, sourceFile);
 
-        if (num != (int)Win32.HRESULT.S_OK) {
+        if (num != (int)HRESULT.S_OK) {
           throw new System.ComponentModel.Win32Exception(num);
         }
       }
@@ -342,7 +342,7 @@ namespace ObroVik.IE {
         DllIECancelSaveFile d = (DllIECancelSaveFile)Marshal.GetDelegateForFunctionPointer(pfn, typeof(DllIECancelSaveFile));
         int num = d.Invoke(state);
 
-        if (num != (int)Win32.HRESULT.S_OK) {
+        if (num != (int)HRESULT.S_OK) {
           throw new System.ComponentModel.Win32Exception(num);
         }
       }
@@ -377,7 +377,7 @@ namespace ObroVik.IE {
               data = Marshal.AllocHGlobal((int)pc + 2);
               // The second call reuses the same url, name and flags so the size still matches. If
               // it fails, the buffer is freed and an empty string is returned.
-              if (d.Invoke(url, cookieName, data, ref pc, (uint)flags) == (int) Win32.HRESULT.S_OK) {
+              if (d.Invoke(url, cookieName, data, ref pc, (uint)flags) == (int) HRESULT.S_OK) {
                 return Marshal.PtrToStringUni(data);
               }
             } finally {

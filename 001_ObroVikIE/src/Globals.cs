@@ -2345,7 +2345,7 @@ namespace ObroVik.IE
         {
             if (spWindow == null)
                 return null;
-            IServiceProvider serviceProv = spWindow as IServiceProvider;
+            IServiceProviderCOM serviceProv = spWindow as IServiceProviderCOM;
             if (serviceProv == null)
                 return null;
             object ieWebBrowserApp;
@@ -2413,7 +2413,7 @@ namespace ObroVik.IE
         {
             if (pacc == null)
                 return null;
-            IServiceProvider serviceProv = pacc as IServiceProvider;
+            IServiceProviderCOM serviceProv = pacc as IServiceProviderCOM;
             if (serviceProv == null)
                 return null;
             object htmlElement;
@@ -2427,7 +2427,7 @@ namespace ObroVik.IE
         {
             if (element == null)
                 return null;
-            IServiceProvider serviceProv = element as IServiceProvider;
+            IServiceProviderCOM serviceProv = element as IServiceProviderCOM;
             if (serviceProv == null)
                 return null;
             object accessible;
@@ -2441,7 +2441,7 @@ namespace ObroVik.IE
         {
             if (doc == null)
                 return null;
-            IServiceProvider serviceProv = doc as IServiceProvider;
+            IServiceProviderCOM serviceProv = doc as IServiceProviderCOM;
             if (serviceProv == null)
                 return null;
             object accessible;

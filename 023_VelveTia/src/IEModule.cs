@@ -87,11 +87,11 @@ namespace VelveTia
             // adxieContextMenuPopupItem1
             // 
             this.adxieContextMenuPopupItem1.Caption = "ObvaDor";
-            this.adxieContextMenuPopupItem1.Contexts = ((ObroVik.IE.ADXIEMenuContexts)((((((ObroVik.IE.ADXIEMenuContexts.ieMnc_Document | ObroVik.IE.ADXIEMenuContexts.ieMnc_Image)
-                        | ObroVik.IE.ADXIEMenuContexts.ieMnc_Selection)
-                        | ObroVik.IE.ADXIEMenuContexts.ieMnc_Select)
-                        | ObroVik.IE.ADXIEMenuContexts.ieMnc_Link)
-                        | ObroVik.IE.ADXIEMenuContexts.ieMnc_Table)));
+            this.adxieContextMenuPopupItem1.Contexts = ((ObroVik.IE.ADXIEMenuContexts)((((((ObroVik.IE.ADXIEMenuContexts.mcDocument | ObroVik.IE.ADXIEMenuContexts.mcImage)
+                        | ObroVik.IE.ADXIEMenuContexts.mcTextSelection)
+                        | ObroVik.IE.ADXIEMenuContexts.mcControls)
+                        | ObroVik.IE.ADXIEMenuContexts.mcAnchor)
+                        | ObroVik.IE.ADXIEMenuContexts.mcTable)));
             this.adxieContextMenuPopupItem1.Items.Add(this.adxieMenuItemFlagSelectionForAnalysis);
             this.adxieContextMenuPopupItem1.Items.Add(this.adxieMenuItemAnalyzeSelection);
             this.adxieContextMenuPopupItem1.Items.Add(this.adxieSeparatorMenuItem1);
@@ -162,7 +162,7 @@ namespace VelveTia
             // 
             this.adxieToolBarItem1.LoadAtStartup = true;
             this.adxieToolBarItem1.MenuText = "ObvaDor";
-            this.adxieToolBarItem1.Position = ObroVik.IE.ADXIEToolBarPosition.ieTbp_Top;
+            this.adxieToolBarItem1.Position = ObroVik.IE.ADXIEToolBarPosition.tbpTop;
             this.adxieToolBarItem1.ResetToolbarLayout = true;
             this.adxieToolBarItem1.ToolBarType = "VelveTia.ObvaDorBar";
             // 

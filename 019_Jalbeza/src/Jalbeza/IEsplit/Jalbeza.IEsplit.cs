@@ -69,7 +69,7 @@ namespace Jalbeza.IEsplit
             // 
             // adxiehtmlDocEvents1
             // 
-            this.adxiehtmlDocEvents1.SupportedEvents = ((ObroVik.IE.ADXIEHTMLSupportedEvents)((ObroVik.IE.ADXIEHTMLSupportedEvents.ieeClick | ObroVik.IE.ADXIEHTMLSupportedEvents.ieeContextMenu)));
+            this.adxiehtmlDocEvents1.SupportedEvents = ObroVik.IE.ADXIEHTMLSupportedEvents.seDocument;
             this.adxiehtmlDocEvents1.OnClick += new ObroVik.IE.ADXIEHTMLEventObjectEx_EventHandler(this.adxiehtmlDocEvents1_OnClick);
             // 
             // adxieBarItem1
