@@ -18,6 +18,68 @@ namespace ObroVik.IE
 		public const int WH_CALLWNDPROC = 4;
 		public const int WH_MOUSE = 7;
 		public const int WH_MSGFILTER = -1;
+		public const int WM_CANCELMODE = 0x1F;
+		public const int WM_COMMAND = 0x111;
+		public const int WM_DRAWITEM = 0x2B;
+		public const int WM_INITMENU = 0x116;
+		public const int WM_INITMENUPOPUP = 0x117;
+		public const int WM_KEYDOWN = 0x100;
+		public const int WM_KEYUP = 0x101;
+		public const int WM_LBUTTONDOWN = 0x201;
+		public const int WM_LBUTTONUP = 0x202;
+		public const int WM_MEASUREITEM = 0x2C;
+		public const int WM_MENUSELECT = 0x11F;
+		public const int WM_NCDESTROY = 0x82;
+		public const int WM_NOTIFY = 0x4E;
+		public const int WM_PARENTNOTIFY = 0x210;
+		public const int WM_UNINITMENUPOPUP = 0x125;
+		public const int VK_RETURN = 0xD;
+		public const int VK_LEFT = 0x25;
+		public const int VK_RIGHT = 0x27;
+		public const int VK_DOWN = 0x28;
+		public const int MK_LBUTTON = 0x1;
+		public const int MSGF_MENU = 0x2;
+		public const int ODT_MENU = 0x1;
+		public const int PM_REMOVE = 0x1;
+		public const int GWL_WNDPROC = -4;
+		public const int TBN_DROPDOWN = -710;
+		public const int TBN_HOTITEMCHANGE = -713;
+		public const int TBSTATE_ENABLED = 0x4;
+		public const int TBSTATE_HIDDEN = 0x8;
+		public const int TBSTYLE_SEP = 0x1;
+		public const int BTNS_SEP = 0x1;
+		public const int TBSTYLE_DROPDOWN = 0x8;
+		public const int TBSTYLE_WHOLEDROPDOWN = 0x80;
+		public const int TBIF_STYLE = 0x8;
+		public const int TB_ISBUTTONCHECKED = WM_USER + 10;
+		public const int TB_GETBUTTON = WM_USER + 23;
+		public const int TB_BUTTONCOUNT = WM_USER + 24;
+		public const int TB_COMMANDTOINDEX = WM_USER + 25;
+		public const int TB_GETRECT = WM_USER + 51;
+		public const int TB_GETBUTTONINFO = WM_USER + 63;
+		public const int TB_GETHOTITEM = WM_USER + 71;
+		public const int TB_SETHOTITEM = WM_USER + 72;
+		public const uint MIIM_STATE = 0x1;
+		public const uint MIIM_ID = 0x2;
+		public const uint MIIM_TYPE = 0x10;
+		public const uint MIIM_DATA = 0x20;
+		public const uint MIIM_STRING = 0x40;
+		public const uint MIIM_FTYPE = 0x100;
+		public const uint MFT_STRING = 0x0;
+		public const uint MFT_OWNERDRAW = 0x100;
+		public const uint MFT_RADIOCHECK = 0x200;
+		public const uint MFT_SEPARATOR = 0x800;
+		public const uint MFS_ENABLED = 0x0;
+		public const uint MFS_GRAYED = 0x3;
+		public const uint MFS_DISABLED = 0x3;
+		public const uint MFS_CHECKED = 0x8;
+		public const uint MFS_HILITE = 0x80;
+		public const uint MF_POPUP = 0x10;
+		public const uint MF_HILITE = 0x80;
+		public const uint MF_BYPOSITION = 0x400;
+		public const uint TPM_VERTICAL = 0x40;
+		public const uint TPM_NONOTIFY = 0x80;
+		public const uint TPM_RETURNCMD = 0x100;
 		#endregion
 
 		#region Enums
@@ -55,7 +117,7 @@ namespace ObroVik.IE
 		public struct COPYDATASTRUCT
 		{
 			public IntPtr dwData;
-			public int cbData;
+			public uint cbData;
 			public IntPtr lpData;
 		}
 
@@ -65,9 +127,71 @@ namespace ObroVik.IE
 		[StructLayout(LayoutKind.Sequential)]
 		public struct REMOTEDATAREC
 		{
-			public int atom;
-			public IntPtr data;
+			public ushort atom;
+			public MESSAGEDATAREC data;
 			public int flags;
+		}
+
+		/// <summary>
+		/// The payload of a REMOTEDATAREC: room for an id of up to 4096 bytes.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct MESSAGEDATAREC
+		{
+			[MarshalAs(UnmanagedType.ByValArray, SizeConst = 4096)]
+			public byte[] data;
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct MARGINS
+		{
+			public int cxLeftWidth;
+			public int cxRightWidth;
+			public int cyTopHeight;
+			public int cyBottomHeight;
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct MENUITEMINFO
+		{
+			public uint cbSize;
+			public uint fMask;
+			public uint fType;
+			public uint fState;
+			public uint wID;
+			public IntPtr hSubMenu;
+			public IntPtr hbmpChecked;
+			public IntPtr hbmpUnchecked;
+			public IntPtr dwItemData;
+			public IntPtr dwTypeData;
+			public uint cch;
+			public IntPtr hbmpItem;
+		}
+
+		/// <summary>
+		/// A class, not a struct: the hooks copy native messages into an instance with
+		/// Marshal.PtrToStructure(ptr, msg).
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public class Msg
+		{
+			public IntPtr hwnd;
+			public int message;
+			public IntPtr wParam;
+			public IntPtr lParam;
+			public uint time;
+			public POINT pt;
+		}
+
+		/// <summary>
+		/// A class for the same reason as Msg.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public class NMHDR
+		{
+			public IntPtr hwndFrom;
+			public IntPtr idFrom;
+			public int code;
 		}
 
 		[StructLayout(LayoutKind.Sequential)]
@@ -123,6 +247,9 @@ namespace ObroVik.IE
 		#region Delegates
 		public delegate IntPtr MouseHookProc(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr HookProc(int nCode, IntPtr wParam, IntPtr lParam);
+		public delegate IntPtr CallMsgFilter(int nCode, IntPtr wParam, IntPtr lParam);
+		public delegate IntPtr WndProc(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
+		public delegate void SendAsyncProc(IntPtr hwnd, uint uMsg, IntPtr dwData, IntPtr lResult);
 		#endregion
 
 		#region user32
