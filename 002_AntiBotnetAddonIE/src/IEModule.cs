@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Threading;
 using System.Runtime.InteropServices;
 using ObroVik.IE;
-using Interop.SHDocVw;
+using SHDocVw;
 using NotificationWindow;
 using AntiBotnetAddonIE.Forms;
 using AntiBotnetAddonIE.Resources;
@@ -148,11 +148,11 @@ namespace AntiBotnetAddonIE
 		#endregion
 
 		#region IEApp, HTMLDocument and user-defined properties
-		public Interop.SHDocVw.WebBrowser IEApp
+		public SHDocVw.WebBrowser IEApp
 		{
 			get
 			{
-				return IEObj as Interop.SHDocVw.WebBrowser;
+				return IEObj as SHDocVw.WebBrowser;
 			}
 		}
 

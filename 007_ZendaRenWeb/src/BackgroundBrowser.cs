@@ -18,7 +18,7 @@ namespace ZendaRen.Web
         //
         // This is the underlying browser object.
         //
-        private Interop.SHDocVw.WebBrowser explorer;
+        private SHDocVw.WebBrowser explorer;
 
 
         //
@@ -32,7 +32,7 @@ namespace ZendaRen.Web
             base.Dispose(disposing);
         }
 
-        public Interop.SHDocVw.WebBrowser Explorer
+        public SHDocVw.WebBrowser Explorer
         {
             get { return explorer; }
         }
@@ -45,7 +45,7 @@ namespace ZendaRen.Web
             base.AttachInterfaces(nativeActiveXObject);
             // The native object is only held between attach and detach, so Explorer is null
             // outside that period.
-            explorer = (Interop.SHDocVw.WebBrowser)nativeActiveXObject;
+            explorer = (SHDocVw.WebBrowser)nativeActiveXObject;
         }
 
         protected override void DetachInterfaces()

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using mshtml;
-using Interop.SHDocVw;
+using SHDocVw;
 using ZendaRen.DataModel;
 using ZendaRen.DataAccess;
 

@@ -121,9 +121,9 @@ namespace QuaroRa.IEAddon
             ADXIEModule.UnregisterIEModuleInternal(t);
         }
 
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
-            get { return IEObj as Interop.SHDocVw.WebBrowser; }
+            get { return IEObj as SHDocVw.WebBrowser; }
         }
 
         public mshtml.HTMLDocument HTMLDocument

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ObroVik.IE;
 using Microsoft.VisualBasic;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 
 namespace DocumentExporterIE
@@ -37,9 +37,9 @@ namespace DocumentExporterIE
 
         #region Properties
 
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
-            get { return (Interop.SHDocVw.WebBrowser)this.IEObj; }
+            get { return (SHDocVw.WebBrowser)this.IEObj; }
         }
 
         public HTMLDocument HTMLDocument

@@ -122,13 +122,13 @@ namespace DocumentExporterIE
             this.ResumeLayout(false);
             this.PerformLayout();
         }
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
             get
             {
                 // Casting the host object throws InvalidCastException if it does not support this
                 // interface.
-                return (Interop.SHDocVw.WebBrowser)IEObj;
+                return (SHDocVw.WebBrowser)IEObj;
             }
         }
         public mshtml.HTMLDocument HTMLDocument

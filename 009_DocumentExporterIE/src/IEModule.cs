@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ObroVik.IE;
-using Interop.SHDocVw;
+using SHDocVw;
 using Microsoft.Win32;
 using mshtml;
 
@@ -483,9 +483,9 @@ namespace DocumentExporterIE {
         /// IEObj is cast on every read; the cast throws if the host object is not a SHDocVw
         /// WebBrowser.
         /// </summary>
-        public Interop.SHDocVw.WebBrowser IEApp {
+        public SHDocVw.WebBrowser IEApp {
             get {
-                return (Interop.SHDocVw.WebBrowser)this.IEObj;
+                return (SHDocVw.WebBrowser)this.IEObj;
             }
         }
 

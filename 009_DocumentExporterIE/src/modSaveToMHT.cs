@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using ObroVik.IE;
 using Interop;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 using Microsoft.Win32;
 using ADODB;

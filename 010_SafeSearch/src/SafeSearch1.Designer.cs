@@ -15,7 +15,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 using System.Reflection;
 using ObroVik.IE;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 
 namespace SafeSearch
@@ -531,11 +531,11 @@ namespace SafeSearch
 		}
 		private string cUrl;
 
-		public Interop.SHDocVw.WebBrowser IEApp
+		public SHDocVw.WebBrowser IEApp
 		{
 			get
 			{
-				return (Interop.SHDocVw.WebBrowser)IEObj;
+				return (SHDocVw.WebBrowser)IEObj;
 			}
 		}
 

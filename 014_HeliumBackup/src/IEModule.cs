@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 
 using ObroVik.IE;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 
 

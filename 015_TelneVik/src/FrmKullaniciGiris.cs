@@ -9,7 +9,7 @@ using Telerik.WinControls.UI;
 using mshtml;
 using System.Diagnostics;
 using System.Management;
-using Interop.SHDocVw;
+using SHDocVw;
 using System.Reflection;
 
 #endregion

@@ -194,11 +194,11 @@ namespace TelneVik
         {
         }
 
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
             get
             {
-                return (IEObj as Interop.SHDocVw.WebBrowser);
+                return (IEObj as SHDocVw.WebBrowser);
             }
         }
 

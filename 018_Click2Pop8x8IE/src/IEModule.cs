@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using ObroVik.IE;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 using System.Threading;
 using System.Net;
@@ -59,8 +59,8 @@ namespace Click2Pop8x8IE {
         public static void UnregisterIEModule(Type t) {
             ADXIEModule.UnregisterIEModuleInternal(t);
         }
-        public new Interop.SHDocVw.WebBrowser IEApp {
-            get { return base.IEObj as Interop.SHDocVw.WebBrowser; }
+        public new SHDocVw.WebBrowser IEApp {
+            get { return base.IEObj as SHDocVw.WebBrowser; }
         }
         public mshtml.HTMLDocument HTMLDocument {
             get { return base.HTMLDocumentObj as mshtml.HTMLDocument; }
@@ -106,7 +106,7 @@ namespace Click2Pop8x8IE {
 
 
                 // only do this for available documents
-                var ieApp = pDisp as Interop.SHDocVw.WebBrowser;
+                var ieApp = pDisp as SHDocVw.WebBrowser;
                 if (ieApp == null) {
                     return;
                 }

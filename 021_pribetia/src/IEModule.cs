@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using ObroVik.IE;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 using System.Threading;
 using System.Net;

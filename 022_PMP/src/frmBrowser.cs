@@ -240,13 +240,13 @@ namespace PMP
                             url = url + "resourceId=" + HttpUtility.UrlEncode(resouceId) + "&accountId=";
                             url +=protocol.Equals("VNC") ? "-2" : HttpUtility.UrlEncode(accId);
 
-                            Interop.SHDocVw.ShellWindows shellWindows = new Interop.SHDocVw.ShellWindows();
-                            foreach (Interop.SHDocVw.InternetExplorer ie in shellWindows)
+                            SHDocVw.ShellWindows shellWindows = new SHDocVw.ShellWindows();
+                            foreach (SHDocVw.InternetExplorer ie in shellWindows)
                             {
                                 String fileName = Path.GetFileNameWithoutExtension(ie.FullName).ToLower();
                                 if (fileName.Equals("iexplore"))
                                 {
-                                    ((Interop.SHDocVw.IWebBrowser2)ie).Navigate(url, 2048, Missing.Value, Missing.Value, Missing.Value);
+                                    ((SHDocVw.IWebBrowser2)ie).Navigate(url, 2048, Missing.Value, Missing.Value, Missing.Value);
                                     var iExplorer = new frmBrowser();
                                     iExplorer.Hide();
                                     break;
@@ -468,8 +468,8 @@ namespace PMP
 
         private void autoLogin(String accID, String uName, String pass, String url)
         {
-            Interop.SHDocVw.ShellWindows shellWindows = new Interop.SHDocVw.ShellWindows();
-            foreach (Interop.SHDocVw.InternetExplorer ie in shellWindows)
+            SHDocVw.ShellWindows shellWindows = new SHDocVw.ShellWindows();
+            foreach (SHDocVw.InternetExplorer ie in shellWindows)
             {
                 String fileName = Path.GetFileNameWithoutExtension(ie.FullName).ToLower();
                 if (fileName.Equals("iexplore"))
@@ -480,7 +480,7 @@ namespace PMP
                     InternetSetCookie(url, null, userNameCookie.ToString() + "; expires = " + DateTime.Now.AddSeconds(150).ToUniversalTime().ToString("ddd, dd-MMM-yyyy HH:mm:ss") + " GMT");
                     Cookie passwordCookie = new Cookie("passwd", pass, url, "/");
                     InternetSetCookie(url, null, passwordCookie.ToString() + "; expires = " + DateTime.Now.AddSeconds(150).ToUniversalTime().ToString("ddd, dd-MMM-yyyy HH:mm:ss") + " GMT");
-                    ((Interop.SHDocVw.IWebBrowser2)ie).Navigate(url, 2048, Missing.Value, Missing.Value, Missing.Value);
+                    ((SHDocVw.IWebBrowser2)ie).Navigate(url, 2048, Missing.Value, Missing.Value, Missing.Value);
                     var iExplorer = new frmBrowser();
                     iExplorer.Hide();
                     break;

@@ -218,11 +218,11 @@ namespace VelveTia
         /// <summary>
         /// Null when IEObj is not a WebBrowser.
         /// </summary>
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
             get
             {
-                return (this.IEObj) as Interop.SHDocVw.WebBrowser;
+                return (this.IEObj) as SHDocVw.WebBrowser;
             }
         }
 

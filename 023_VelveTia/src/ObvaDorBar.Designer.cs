@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 using ObvaDorAnalyzer.ObvaDorAPI;
 using System;
@@ -59,9 +59,9 @@ namespace VelveTia
         private ToolStripSeparator toolStripSeparator13;
         private ToolStripMenuItem selectionConfigurationToolStripMenuItem;
         #region DeclareInterObjectsAsAprop
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
-            get { return this.IEObj as Interop.SHDocVw.WebBrowser; }
+            get { return this.IEObj as SHDocVw.WebBrowser; }
         }
         #endregion
         #region DeclarePublicHTMLDoc

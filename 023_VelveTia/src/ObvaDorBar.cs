@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 using System.Windows.Forms;
 

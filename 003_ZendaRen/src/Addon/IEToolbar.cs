@@ -163,9 +163,9 @@ namespace ZendaRen.Addon
             return this.components;
         }
 
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
-            get { return this.IEObj as Interop.SHDocVw.WebBrowser; }
+            get { return this.IEObj as SHDocVw.WebBrowser; }
         }
 
         public mshtml.HTMLDocument HTMLDocument

@@ -13,7 +13,7 @@ namespace ZendaRen.UI.Controls
     {
         private ZendaRen.Web.Crawler crawler;
         private SiteLayout siteLayout = new SiteLayout();
-        protected Interop.SHDocVw.WebBrowser CurrentExplorer { get; set; }
+        protected SHDocVw.WebBrowser CurrentExplorer { get; set; }
         bool isAttached = false;
         bool navigationBegan = false;
 

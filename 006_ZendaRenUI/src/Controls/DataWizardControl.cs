@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Interop.SHDocVw;
+using SHDocVw;
 using ZendaRen.DataAccess;
 
 namespace ZendaRen.UI.Controls
@@ -23,8 +23,8 @@ namespace ZendaRen.UI.Controls
             SharedData = new SharedData();
             this.Disposed += new EventHandler(DataScrapingForm_Disposed);
         }
-        private Interop.SHDocVw.WebBrowser explorer;
-        public Interop.SHDocVw.WebBrowser Explorer
+        private SHDocVw.WebBrowser explorer;
+        public SHDocVw.WebBrowser Explorer
         {
             get { return explorer; }
             set { explorer = value; }
@@ -41,7 +41,7 @@ namespace ZendaRen.UI.Controls
 
         public void SetExplorer(object exp)
         {
-            Explorer = (Interop.SHDocVw.WebBrowser)exp;
+            Explorer = (SHDocVw.WebBrowser)exp;
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace ZendaRen.UI.Controls
     using System.Windows.Forms;
 
     using mshtml;
-    using Interop.SHDocVw;
+    using SHDocVw;
 
     using ZendaRen.DataAccess;
     using ZendaRen.DataModel;

@@ -13,7 +13,7 @@ using System.Text;
 using System.Net;
 using System.Threading;
 using System.Reflection;
-using Interop.SHDocVw;
+using SHDocVw;
 
 namespace CyviVan
 {
@@ -27,7 +27,7 @@ namespace CyviVan
 	public static readonly int WM_USER = 1024;
 	public static readonly int WM_SERVERS_UPDATED = WM_USER + 1000;
 
-	public Interop.SHDocVw.WebBrowser IEApp { get { return IEObj as Interop.SHDocVw.WebBrowser; } }
+	public SHDocVw.WebBrowser IEApp { get { return IEObj as SHDocVw.WebBrowser; } }
 	public HTMLDocument HTMLDocument { get { return HTMLDocumentObj as HTMLDocument; } }
 
 	private long lastReportTime  = 0;

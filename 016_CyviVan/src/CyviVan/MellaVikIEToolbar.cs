@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ObroVik.IE;
-using Interop.SHDocVw;
+using SHDocVw;
 using mshtml;
 using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
@@ -37,9 +37,9 @@ namespace CyviVan
             return components;
         }
 
-        public Interop.SHDocVw.WebBrowser IEApp
+        public SHDocVw.WebBrowser IEApp
         {
-            get { return IEObj as Interop.SHDocVw.WebBrowser; }
+            get { return IEObj as SHDocVw.WebBrowser; }
         }
 
         public mshtml.HTMLDocument HTMLDocument

@@ -1,3 +1,5 @@
+// Stands in for IHTMLAnchorElement of Internet Explorer's mshtml type library (Microsoft.mshtml),
+// with only the members that this project calls.
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -10,7 +12,6 @@ namespace mshtml
     /// </summary>
     [DefaultMember("href")]
     [Guid("3050F1DA-98B5-11CF-BB82-00AA00BDCE0B")]
-    [TypeIdentifier]
     [ComImport()]
     public interface IHTMLAnchorElement
     {

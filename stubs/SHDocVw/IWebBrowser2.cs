@@ -1,3 +1,5 @@
+// Stands in for IWebBrowser2 of Internet Explorer's SHDocVw type library (Interop.SHDocVw), with
+// only the members that this project calls.
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -5,11 +7,10 @@ using System.Runtime.InteropServices;
 namespace SHDocVw
 {
     /// <summary>
-    /// Type-embedded COM interface: the runtime matches it to the real type by the Guid, so the
+    /// COM interface: the runtime matches it to the real type by the Guid, so the
     /// Guid must not change. Calls dispatch by DispId, so each DispId must match the browser's.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [DefaultMember("Name")]
     [Guid("D30C1661-CDAF-11D0-8A3E-00C04FC9E26E")]
     public interface IWebBrowser2 : IWebBrowserApp, IWebBrowser
@@ -27,5 +28,15 @@ namespace SHDocVw
         /// </summary>
         [DispId(404)]
         string StatusText { [DispId(404)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(404)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+        /// <summary>
+        /// The document shown, an mshtml.HTMLDocument for a web page.
+        /// </summary>
+        object Document { get; }
+        /// <summary>
+        /// Like Navigate, with the URL passed as a variant too.
+        /// </summary>
+        void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers);
+        void Stop();
     }
 }

@@ -1,3 +1,5 @@
+// Stands in for IHTMLEventObj2 of Internet Explorer's mshtml type library (Microsoft.mshtml), with
+// only the members that this project calls.
 using System;
 using System.Runtime.InteropServices;
 
@@ -8,7 +10,6 @@ namespace mshtml
     /// offsets from the window's client area, not the page, so scrolling does not change them.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("3050F48B-98B5-11CF-BB82-00AA00BDCE0B")]
     public interface IHTMLEventObj2
     {

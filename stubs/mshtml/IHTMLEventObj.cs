@@ -1,0 +1,8 @@
+// Stands in for IHTMLEventObj of Internet Explorer's mshtml type library (Microsoft.mshtml), with
+// only the members that this project calls.
+namespace mshtml
+{
+    public interface IHTMLEventObj
+    {
+    }
+}
