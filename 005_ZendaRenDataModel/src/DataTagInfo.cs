@@ -23,7 +23,7 @@ namespace ZendaRen.DataModel
     /// </summary>
     public enum DataFormat
     {
-        CSV_UNICODE, CSV_ASCII, HTML, SQL, XML, RAW
+        CSV_UNICODE, CSV_ASCII, HTML, SQL, XML, RAW, JSON
     }
 
 }

@@ -10,7 +10,7 @@ namespace ZendaRen.Web
         public static void LoadDataFields(HTMLDocument doc, SiteLayout site, DataTagType tagType)
         {
             HtmlDocumentController docController = new HtmlDocumentController(doc);
-            if (tagType != DataTagType.Detail)
+            if (tagType != DataTagType.DetailColumn)
             {
                 RefreshDataTags(docController, site.GetMasterDataTags());
                 DataTag nextPageDataTag = site.GetNextPageElement();
@@ -21,9 +21,9 @@ namespace ZendaRen.Web
             {
                 RefreshDataTags(docController, site.GetDetailDataTags());
                 // Detail columns with no valid values cause the whole detail layout to be cleared.
-                if (!site.HasValidColumns(DataTagType.Detail))
+                if (!site.HasValidColumns(DataTagType.DetailColumn))
                 {
-                    site.Clear(DataTagType.Detail);
+                    site.Clear(DataTagType.DetailColumn);
                 }
             }
             // Not reached when something throws before it; per-tag failures are already caught in

@@ -48,7 +48,7 @@ namespace ZendaRen.DataAccess
 
         public static void StartProcess(string process)
         {
-            string command = "start|" + process;
+            string command = "openfile|" + process;
             SendCommand(command);
         }
 
@@ -62,8 +62,8 @@ namespace ZendaRen.DataAccess
                 // name.
                 command = Crypto.EncryptStringAES(command, Environment.MachineName);
 
-                Uri uri = new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase));
-                string currentDirectory = uri.LocalPath;
+                Uri uri = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string currentDirectory = Path.GetDirectoryName(uri.LocalPath);
 
                 string brokerPath = Path.Combine(currentDirectory, "ZendaRen.Broker.exe");
 

@@ -25,6 +25,7 @@ namespace ZendaRen.DataAccess
         private string tempImageFolder;
         private string permImageFolder;
         private string permDataFileName;
+        private int maxRecords;
 
         public delegate void ProgressChangeEventHandler(int Progress, int ProgressMax);
         public delegate void ProcessCompleteHandler();
@@ -42,6 +43,7 @@ namespace ZendaRen.DataAccess
             imageLocation = location;
             permDataFileName = fileName;
             dataPageList = dps;
+            this.maxRecords = maxRecords;
             // The table is built once here, so later changes to dps are not written.
             dataTable = dps.ToDataTable(maxRecords);
             tempImageFolder = FileSystem.GetWritableImageDirectory();
@@ -115,20 +117,20 @@ namespace ZendaRen.DataAccess
         {
             switch (dataFormat)
             {
-                case DataFormat.CsvUnicode:
+                case DataFormat.CSV_UNICODE:
                     // The Unicode variant uses tabs as separators and keeps the default Unicode
                     // encoding.
                     dataString = CsvWriter.WriteToString(dataTable, true, true, "\t");
                     break;
-                case DataFormat.CsvAscii:
+                case DataFormat.CSV_ASCII:
                     dataString = CsvWriter.WriteToString(dataTable, true, true, ",");
                     encoding = Encoding.ASCII;
                     break;
-                case DataFormat.Sql:
+                case DataFormat.SQL:
                     dataString = GenerateSQL.BuildInsertSQL(dataTable);
                     encoding = Encoding.ASCII;
                     break;
-                case DataFormat.Xml:
+                case DataFormat.XML:
                     DataSet ds = new DataSet();
                     ds.Namespace = "";
                     // Adds the table to a new DataSet, so this fails if the table already belongs
@@ -136,13 +138,14 @@ namespace ZendaRen.DataAccess
                     ds.Tables.Add(dataTable);
                     dataString = ds.GetXml();
                     break;
-                case DataFormat.Html:
+                case DataFormat.HTML:
                     dataString = HtmlFromDataTable.ConvertToHtmlFile(dataTable, permDataFileName);
                     break;
-                case DataFormat.Json:
-                    // JSON is serialized from the page list, not the table, so maxRecords does not
-                    // limit it.
-                    dataString = JsonConvert.SerializeObject(dataPageList);
+                case DataFormat.JSON:
+                    // JSON is serialized from the page list, not the table, so the row limit is
+                    // applied to the pages here.
+                    dataString = JsonConvert.SerializeObject(maxRecords > 0 && dataPageList.DataPages.Count > maxRecords
+                        ? new DataPageList() { DataPages = dataPageList.DataPages.GetRange(0, maxRecords) } : dataPageList);
                     break;
             }
         }
@@ -157,12 +160,12 @@ namespace ZendaRen.DataAccess
 
         private static bool IsImage(DataColumn dc)
         {
-            return (dc.ExtendedProperties["DataCaptureType"] is DataCaptureType) && ((DataCaptureType)dc.ExtendedProperties["DataCaptureType"] == DataCaptureType.IMAGE);
+            return (dc.ExtendedProperties["DataCaptureType"] is DataCaptureType) && ((DataCaptureType)dc.ExtendedProperties["DataCaptureType"] == DataCaptureType.Image);
         }
 
         private static bool IsHRef(DataColumn dc)
         {
-            return (dc.ExtendedProperties["DataCaptureType"] is DataCaptureType) && ((DataCaptureType)dc.ExtendedProperties["DataCaptureType"] == DataCaptureType.HREF);
+            return (dc.ExtendedProperties["DataCaptureType"] is DataCaptureType) && ((DataCaptureType)dc.ExtendedProperties["DataCaptureType"] == DataCaptureType.Link);
         }
 
 
@@ -308,7 +311,7 @@ namespace ZendaRen.DataAccess
         {
             return new List<ImageLocationItem>()
             {
-                new ImageLocationItem() { Location = ImageLocation.Same, LocationDescription = "Same as Data" },
+                new ImageLocationItem() { Location = ImageLocation.Data, LocationDescription = "Same as Data" },
                 new ImageLocationItem() { Location = ImageLocation.MyPictures, LocationDescription = "My Pictures" }, 
                 new ImageLocationItem() { Location = ImageLocation.Web, LocationDescription = "Web (Keep Online)" }   
             };
@@ -319,11 +322,11 @@ namespace ZendaRen.DataAccess
         {
             return new List<DataFormatItem>()
             {
-                new DataFormatItem() { Format = DataFormat.CsvUnicode, FormatDescription = "CSV Unicode" }, 
-                new DataFormatItem() { Format = DataFormat.CsvAscii, FormatDescription = "CSV ASCII" },      
-                new DataFormatItem() { Format = DataFormat.Sql, FormatDescription = "SQL" },                
-                new DataFormatItem() { Format = DataFormat.Xml, FormatDescription = "XML" },                
-                new DataFormatItem() { Format = DataFormat.Html, FormatDescription = "HTML" }     
+                new DataFormatItem() { Format = DataFormat.CSV_UNICODE, FormatDescription = "CSV Unicode" }, 
+                new DataFormatItem() { Format = DataFormat.CSV_ASCII, FormatDescription = "CSV ASCII" },      
+                new DataFormatItem() { Format = DataFormat.SQL, FormatDescription = "SQL" },                
+                new DataFormatItem() { Format = DataFormat.XML, FormatDescription = "XML" },                
+                new DataFormatItem() { Format = DataFormat.HTML, FormatDescription = "HTML" }     
             };
         }
 

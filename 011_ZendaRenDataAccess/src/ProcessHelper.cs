@@ -30,7 +30,7 @@ namespace ZendaRen.DataAccess
             int TokenInformationLength = 0;
             IntPtr TokenInformation = IntPtr.Zero;
             STARTUPINFO si = new STARTUPINFO();
-            PROCESS_INFORMATION pi = new PROCESS_INFORMATION();
+            WindowsApi.PROCESS_INFORMATION pi = new WindowsApi.PROCESS_INFORMATION();
             TOKEN_MANDATORY_LABEL tml = new TOKEN_MANDATORY_LABEL();
 
             try

@@ -24,10 +24,10 @@ namespace ZendaRen.DataAccess
             try
             {
                 #region building process command
-                // CodeBase is a file URI. GetDirectoryName drops the assembly name, and
-                // Uri.LocalPath turns the rest into a normal path.
-                Uri uri = new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase));
-                string currentDirectory = uri.LocalPath;
+                // CodeBase is a file URI. Uri.LocalPath turns it into a normal path, and
+                // GetDirectoryName drops the assembly name.
+                Uri uri = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string currentDirectory = Path.GetDirectoryName(uri.LocalPath);
                 string scraperPath = Path.Combine(currentDirectory, "ZendaRen.Scraper.exe");
                 string tempFile = FileSystem.GetTempFileName();
                 string browserFile = FileSystem.GetTempFileName();
@@ -118,13 +118,13 @@ namespace ZendaRen.DataAccess
             try
             {
                 #region building process command
-                Uri uri = new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase));
-                string currentDirectory = uri.LocalPath;
+                Uri uri = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string currentDirectory = Path.GetDirectoryName(uri.LocalPath);
                 string scraperPath = Path.Combine(currentDirectory, "ZendaRen.Scraper.exe");
                 string tempFile = FileSystem.GetTempFileName();
-                // The argument is the enum member's name, so renaming ScraperCommand.scheduler
+                // The argument is the enum member's name, so renaming ScraperCommand.Schedule
                 // changes what the scraper receives.
-                string commandLine = Quote(ScraperCommand.scheduler.ToString()) + " " + Quote(tempFile);
+                string commandLine = Quote(ScraperCommand.Schedule.ToString()) + " " + Quote(tempFile);
 
                 var serializer = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
                 FileSystem.WriteText(tempFile, serializer.Serialize(siteLayout));
@@ -166,12 +166,12 @@ namespace ZendaRen.DataAccess
             try
             {
                 #region building process command
-                Uri uri = new Uri(Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase));
-                string currentDirectory = uri.LocalPath;
+                Uri uri = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string currentDirectory = Path.GetDirectoryName(uri.LocalPath);
                 string scraperPath = Path.Combine(currentDirectory, "ZendaRen.Scraper.exe");
                 // Double quotes become %22 so the URL cannot close the quoted argument early. A
                 // null URL is passed as an empty quoted argument.
-                string commandLine = Quote(ScraperCommand.browser.ToString()) + " " + Quote(url == null ? null : url.Replace("\"", "%22"));
+                string commandLine = Quote(ScraperCommand.Browse.ToString()) + " " + Quote(url == null ? null : url.Replace("\"", "%22"));
 
                 #endregion
 

@@ -538,7 +538,7 @@ namespace ZendaRen.UI.Controls
                     case DataTagType.DetailColumn:
                         radioButtonDetailColumn.Checked = true;
                         break;
-                    case DataTagType.NextElement:
+                    case DataTagType.PageIterator:
                         radioButtonNextElement.Checked = true;
                         break;
                     default:
@@ -958,10 +958,10 @@ namespace ZendaRen.UI.Controls
             // For any other mode the layout is still saved, but collection does not start.
             switch (siteLayout.WebBrowserMode)
             {
-                case WebBrowserMode.Internal:
+                case WebBrowserMode.Explorer:
                     SetPage(PageType.CollectData);
                     break;
-                case WebBrowserMode.External:
+                case WebBrowserMode.Standalone:
                     StartExternalScraper();
                     break;
                 default:
@@ -1182,7 +1182,7 @@ namespace ZendaRen.UI.Controls
                         case DataTagType.DetailColumn:
                             iconCell.Value = Properties.Resources.DetailColumnImage;
                             break;
-                        case DataTagType.NextElement:
+                        case DataTagType.PageIterator:
                             iconCell.Value = Properties.Resources.NextElementImage;
                             break;
                         default:
@@ -1385,8 +1385,8 @@ namespace ZendaRen.UI.Controls
                     }
                     else
                     {
-                        if (CurrentDataTagType != DataTagType.NextElement)
-                            CurrentDataTagType = DataTagType.NextElement;
+                        if (CurrentDataTagType != DataTagType.PageIterator)
+                            CurrentDataTagType = DataTagType.PageIterator;
                     }
                 }
             }

@@ -106,7 +106,7 @@ namespace ZendaRen.UI.Controls
             this.siteLayout.ParserSettings = new ParserSettings();
             this.siteLayout.NextPageNavigation = new NavigationSettings();
             this.siteLayout.DetailsPageNavigation = new NavigationSettings();
-            this.siteLayout.WebBrowserMode = WebBrowserMode.Standard;
+            this.siteLayout.WebBrowserMode = WebBrowserMode.Explorer;
 
             SetFormFields();
         }

@@ -272,7 +272,7 @@ namespace ZendaRen.UI.Controls
 
         private static bool IsHRef(DataColumn dc)
         {
-            return (dc.ExtendedProperties["DataCaptureType"] is DataCaptureType && ((DataCaptureType)dc.ExtendedProperties["DataCaptureType"]) == DataCaptureType.HRef);
+            return (dc.ExtendedProperties["DataCaptureType"] is DataCaptureType && ((DataCaptureType)dc.ExtendedProperties["DataCaptureType"]) == DataCaptureType.Link);
         }
 
         private bool TableHasImages()
