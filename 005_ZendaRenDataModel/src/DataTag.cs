@@ -34,6 +34,15 @@ namespace ZendaRen.DataModel
             get { return Prompt != null ? Prompt.Path : Path; }
         }
 
+        /// <summary>
+        /// Images are captured as their source and everything else as its text (an anchor
+        /// "Next" gives "Next"); a tag's capture type can be changed afterwards.
+        /// </summary>
+        public static DataCaptureType GetDefaultDataCaptureType(mshtml.IHTMLElement element)
+        {
+            return string.Equals(element.tagName, "IMG", StringComparison.OrdinalIgnoreCase) ? DataCaptureType.Image : DataCaptureType.Text;
+        }
+
         public DataTag Clone()
         {
             var clone = new DataTag
