@@ -9,7 +9,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Xml;
-using Click2Pop8x8.Enums;
 using Newtonsoft.Json;
 
 namespace Click2Pop8x8
@@ -581,8 +580,8 @@ namespace Click2Pop8x8
                 // headers were usable.
                 CTIEncoder encoder = new CTIEncoder();
                 encoder.Rseq = decoder.MessageTransId;
-                String sMsg = encoder.GetNotifyResponseCmd();
-                SendMessage(sMsg);
+                String sNotifyResponse = encoder.GetNotifyResponseCmd();
+                SendMessage(sNotifyResponse);
             }
         }
 

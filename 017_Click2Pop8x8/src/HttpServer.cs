@@ -56,7 +56,9 @@ namespace Click2Pop8x8
                 try
                 {
                     requestUrl = ctx.Request.RawUrl; // eg, /click2dial/{number}/0.{random}
-                    if((requestUrl != null) && !requestUrl.Equals("/poll") && !requestUrl.Contains("jsonp"))            
+                    // The "Calling..." page answers the URLs that the dispatch below leaves without
+                    // a body of their own (click2dial, /<Name>, unknown URLs).
+                    if((requestUrl != null) && !requestUrl.Equals("/poll") && !requestUrl.Contains("jsonp") && !AnswersWithBody(requestUrl))
                     {
                         if (requestUrl.Contains("nores"))
                         {
@@ -202,6 +204,16 @@ namespace Click2Pop8x8
                 Logger.Error("requestUrl :" + ((requestUrl != null && requestUrl.Contains("/login")) ? "/login/***" : requestUrl));
                 Logger.Error("Ignore exception: " + ex.ToString()); // close/stop of ctx.Response will cause this - no surprise.
             }
+        }
+
+        /// <summary>
+        /// The URLs whose branch in OnDataRecieved closes the response with its own body.
+        /// </summary>
+        private bool AnswersWithBody(String requestUrl)
+        {
+            return requestUrl.Equals("/") || requestUrl.Contains("/getInbound") || requestUrl.Equals("/poll1")
+                || (!REGEX_CLICK2DIAL.IsMatch(requestUrl) && (requestUrl.Equals("/isLogin") || requestUrl.Contains("/dropCall/")
+                    || requestUrl.Equals("/logOut") || requestUrl.Contains("/login") || requestUrl.Contains("/makeCall")));
         }
 
         public void StopListening()
