@@ -112,12 +112,12 @@ namespace Tests
             this.fixture = fixture;
         }
 
-        public static string Get(string path)
+        internal static string Get(string path)
         {
             using (var client = new WebClient()) return client.DownloadString("http://localhost:13001" + path);
         }
 
-        public static void WaitFor(Func<bool> condition)
+        internal static void WaitFor(Func<bool> condition)
         {
             DateTime end = DateTime.Now.AddSeconds(15);
             while (!condition())
@@ -127,12 +127,12 @@ namespace Tests
             }
         }
 
-        public static T Field<T>(object target, string name)
+        internal static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
-        public static object Call(object target, string name, params object[] args)
+        internal static object Call(object target, string name, params object[] args)
         {
             return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);
         }
