@@ -105,12 +105,12 @@ namespace ObroVik.IE
 						// The shared counter advances even if insertion then fails.
 						menuInfo.wID = ++nextId;
 						
-						menuInfo.fMask = NativeMenuItemMask.MIIM_FTYPE | NativeMenuItemMask.MIIM_ID;
-						menuInfo.fMask |= NativeMenuItemMask.MIIM_DATA;
-						menuInfo.fType = NativeMenuItemType.MFT_SEPARATOR;                        
+						menuInfo.fMask = Win32.MIIM_FTYPE | Win32.MIIM_ID;
+						menuInfo.fMask |= Win32.MIIM_DATA;
+						menuInfo.fType = Win32.MFT_SEPARATOR;                        
 						if ((useOwnerDraw && IEModule.IsThemed && !compatibleMode) || this.OwnerDraw) 
 						{
-							menuInfo.fType |= NativeMenuItemType.MFT_OWNERDRAW;
+							menuInfo.fType |= Win32.MFT_OWNERDRAW;
 						}
 						this.mdata.fType = menuInfo.fType;
 						this.mdata.ownerDraw = this.OwnerDraw;

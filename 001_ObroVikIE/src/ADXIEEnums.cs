@@ -91,7 +91,7 @@ namespace ObroVik.IE
 		seTextArea = 0x200000000000L,
 		seTitle = 0x400000000000L,
 		seUList = 0x800000000000L,
-		seUnknown = 0x1000000000000L,
+		seUnknown = 0x0L,
 	}
 
 	/// <summary>
@@ -312,38 +312,6 @@ namespace ObroVik.IE
 	{
 		mmMainMenu = 0,
 		mmContextMenu = 1
-	}
-
-	/// <summary>
-	/// The fMask bits of MENUITEMINFO.
-	/// </summary>
-	[Flags]
-	public enum NativeMenuItemMask : uint
-	{
-		MIIM_STATE = 0x1,
-		MIIM_ID = 0x2,
-		MIIM_SUBMENU = 0x4,
-		MIIM_CHECKMARKS = 0x8,
-		MIIM_TYPE = 0x10,
-		MIIM_DATA = 0x20,
-		MIIM_STRING = 0x40,
-		MIIM_BITMAP = 0x80,
-		MIIM_FTYPE = 0x100
-	}
-
-	/// <summary>
-	/// The fType bits of MENUITEMINFO.
-	/// </summary>
-	[Flags]
-	public enum NativeMenuItemType : uint
-	{
-		MFT_STRING = 0x0,
-		MFT_BITMAP = 0x4,
-		MFT_MENUBARBREAK = 0x20,
-		MFT_MENUBREAK = 0x40,
-		MFT_OWNERDRAW = 0x100,
-		MFT_RADIOCHECK = 0x200,
-		MFT_SEPARATOR = 0x800
 	}
 
 	/// <summary>

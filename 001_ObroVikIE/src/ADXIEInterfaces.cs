@@ -18,6 +18,7 @@ namespace ObroVik.IE
 		void DoError(object sender, Exception e);
 		IntPtr IEServerHandle { get; }
 		bool Is32BitsProcess { get; }
+		bool IsThemed { get; }
 		bool IsActive { get; }
 		int ListOrder { get; }
 		void RegisterModule(IRemoteModule module, int listOrder);

@@ -635,6 +635,11 @@ namespace ObroVik.IE {
             get { return this.menuHelper != null ? this.menuHelper.IsThemed : false; }
         }
 
+        bool IRemoteModule.IsThemed
+        {
+            get { return this.IsThemed; }
+        }
+
         internal MenuDrawHelper MenuHelper
         {
             get { return this.menuHelper; }

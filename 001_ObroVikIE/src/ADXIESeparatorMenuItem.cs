@@ -87,14 +87,14 @@ namespace ObroVik.IE
 			
 			// The mask is assigned, not combined, so only type, id and data from the base result
 			// are applied.
-			menuInfo.fMask = NativeMenuItemMask.MIIM_FTYPE | NativeMenuItemMask.MIIM_ID;
-			menuInfo.fMask |= NativeMenuItemMask.MIIM_DATA;
-			menuInfo.fType = NativeMenuItemType.MFT_SEPARATOR;
+			menuInfo.fMask = Win32.MIIM_FTYPE | Win32.MIIM_ID;
+			menuInfo.fMask |= Win32.MIIM_DATA;
+			menuInfo.fType = Win32.MFT_SEPARATOR;
             // Owner-drawn when requested on a themed system outside compatible mode, or whenever
             // OwnerDraw is set.
             if ((useOwnerDraw && IEModule.IsThemed && !compatibleMode) || this.OwnerDraw) 
 			{
-				menuInfo.fType |= NativeMenuItemType.MFT_OWNERDRAW;
+				menuInfo.fType |= Win32.MFT_OWNERDRAW;
 			}
 			this.mdata.fType = menuInfo.fType;
 			this.mdata.ownerDraw = this.OwnerDraw;

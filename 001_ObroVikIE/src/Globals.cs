@@ -262,7 +262,7 @@ namespace ObroVik.IE
         public static POPUPCHECKSTATES ToCheckStateId_2(POPUPITEMSTATES iStateId, MenuItemData item)
         {
             POPUPCHECKSTATES result;
-            if ((item.fType & (uint)MFT.MFT_RADIOCHECK) == (uint)MFT.MFT_RADIOCHECK)
+            if ((item.fType & Win32.MFT_RADIOCHECK) == Win32.MFT_RADIOCHECK)
             {
                 if (iStateId == POPUPITEMSTATES.MPI_DISABLED || iStateId == POPUPITEMSTATES.MPI_DISABLEDHOT)
                     result = POPUPCHECKSTATES.MC_BULLETDISABLED;

@@ -80,6 +80,12 @@ namespace ObroVik.IE
 		public const uint TPM_VERTICAL = 0x40;
 		public const uint TPM_NONOTIFY = 0x80;
 		public const uint TPM_RETURNCMD = 0x100;
+		public const uint MIIM_SUBMENU = 0x4;
+		public const int TBSTATE_CHECKED = 0x1;
+		public const int BTNS_BUTTON = 0x0;
+		public const int BTNS_CHECK = 0x2;
+		public const uint TPM_LEFTALIGN = 0x0;
+		public const uint GW_OWNER = 4;
 		#endregion
 
 		#region Enums
@@ -109,6 +115,50 @@ namespace ObroVik.IE
 			WM_LBUTTONDOWN = 0x0201,
 			WM_LBUTTONUP = 0x0202,
 			WM_USER = 0x0400
+		}
+
+		public enum SPIActions : uint
+		{
+			SPI_GETNONCLIENTMETRICS = 0x29
+		}
+
+		public enum DFC_TYPE : uint
+		{
+			DFC_MENU = 2
+		}
+
+		public enum DFC_STATE : uint
+		{
+			DFCS_MENUCHECK = 0x1,
+			DFCS_MENUBULLET = 0x2
+		}
+
+		public enum TernaryRasterOperations : uint
+		{
+			SRCCOPY = 0x00CC0020,
+			SRCAND = 0x008800C6
+		}
+
+		public enum COLORS : uint
+		{
+			SCOLOR_COLOR_BLACK = 0x000000,
+			SCOLOR_COLOR_WHITE = 0xFFFFFF
+		}
+
+		/// <summary>
+		/// The window styles the popup-window search tests.
+		/// </summary>
+		public enum WS
+		{
+			WS_POPUP = unchecked((int)0x80000000)
+		}
+
+		/// <summary>
+		/// The extended window styles the popup-window search tests.
+		/// </summary>
+		public enum WE
+		{
+			WE_TOPMOST = 0x8
 		}
 		#endregion
 
@@ -231,6 +281,136 @@ namespace ObroVik.IE
 		}
 
 		[StructLayout(LayoutKind.Sequential)]
+		public struct BITMAP
+		{
+			public int bmType;
+			public int bmWidth;
+			public int bmHeight;
+			public int bmWidthBytes;
+			public ushort bmPlanes;
+			public ushort bmBitsPixel;
+			public IntPtr bmBits;
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct WINDOWINFO
+		{
+			public uint cbSize;
+			public RECT rcWindow;
+			public RECT rcClient;
+			public uint dwStyle;
+			public uint dwExStyle;
+			public uint dwWindowStatus;
+			public uint cxWindowBorders;
+			public uint cyWindowBorders;
+			public ushort atomWindowType;
+			public ushort wCreatorVersion;
+		}
+
+		/// <summary>
+		/// A toolbar button as a 32-bit process lays it out (two reserved bytes).
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct TBBUTTON_x86
+		{
+			public int iBitmap;
+			public int idCommand;
+			public byte fsState;
+			public byte fsStyle;
+			public byte bReserved0;
+			public byte bReserved1;
+			public IntPtr dwData;
+			public IntPtr iString;
+		}
+
+		/// <summary>
+		/// A toolbar button as a 64-bit process lays it out (six reserved bytes).
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct TBBUTTON_x64
+		{
+			public int iBitmap;
+			public int idCommand;
+			public byte fsState;
+			public byte fsStyle;
+			public byte bReserved0;
+			public byte bReserved1;
+			public byte bReserved2;
+			public byte bReserved3;
+			public byte bReserved4;
+			public byte bReserved5;
+			public IntPtr dwData;
+			public IntPtr iString;
+		}
+
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		public struct LOGFONT
+		{
+			public int lfHeight;
+			public int lfWidth;
+			public int lfEscapement;
+			public int lfOrientation;
+			public int lfWeight;
+			public byte lfItalic;
+			public byte lfUnderline;
+			public byte lfStrikeOut;
+			public byte lfCharSet;
+			public byte lfOutPrecision;
+			public byte lfClipPrecision;
+			public byte lfQuality;
+			public byte lfPitchAndFamily;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+			public string lfFaceName;
+		}
+
+		/// <summary>
+		/// The non-client metrics of Windows XP and 2003.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		public struct NONCLIENTMETRICS_XP
+		{
+			public int cbSize;
+			public int iBorderWidth;
+			public int iScrollWidth;
+			public int iScrollHeight;
+			public int iCaptionWidth;
+			public int iCaptionHeight;
+			public LOGFONT lfCaptionFont;
+			public int iSmCaptionWidth;
+			public int iSmCaptionHeight;
+			public LOGFONT lfSmCaptionFont;
+			public int iMenuWidth;
+			public int iMenuHeight;
+			public LOGFONT lfMenuFont;
+			public LOGFONT lfStatusFont;
+			public LOGFONT lfMessageFont;
+		}
+
+		/// <summary>
+		/// The non-client metrics from Vista on: the XP layout and iPaddedBorderWidth.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		public struct NONCLIENTMETRICS_Vista
+		{
+			public int cbSize;
+			public int iBorderWidth;
+			public int iScrollWidth;
+			public int iScrollHeight;
+			public int iCaptionWidth;
+			public int iCaptionHeight;
+			public LOGFONT lfCaptionFont;
+			public int iSmCaptionWidth;
+			public int iSmCaptionHeight;
+			public LOGFONT lfSmCaptionFont;
+			public int iMenuWidth;
+			public int iMenuHeight;
+			public LOGFONT lfMenuFont;
+			public LOGFONT lfStatusFont;
+			public LOGFONT lfMessageFont;
+			public int iPaddedBorderWidth;
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
 		public struct SYSTEMTIME
 		{
 			public ushort wYear;
@@ -250,20 +430,31 @@ namespace ObroVik.IE
 		public delegate IntPtr CallMsgFilter(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr WndProc(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
 		public delegate void SendAsyncProc(IntPtr hwnd, uint uMsg, IntPtr dwData, IntPtr lResult);
+		public delegate bool EnumWindowsCallback(IntPtr hwnd, IntPtr lParam);
+		public delegate bool EnumThreadWindowsCallback(IntPtr hwnd, IntPtr lParam);
 		#endregion
 
 		#region user32
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
-		public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref POINT lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref RECT lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref COPYDATASTRUCT lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern int RegisterWindowMessage(string lpString);
@@ -291,6 +482,170 @@ namespace ObroVik.IE
 
 		[DllImport("user32.dll")]
 		public static extern IntPtr CallNextHookEx(IntPtr hhk, int nCode, IntPtr wParam, IntPtr lParam);
+
+		[DllImport("user32.dll")]
+		public static extern short GetKeyState(int nVirtKey);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern bool SendMessageCallback(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam, SendAsyncProc lpCallBack, uint dwData);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessageTimeout(IntPtr hWnd, int msg, int wParam, int lParam, int fuFlags, int uTimeout, out UIntPtr lpdwResult);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr GetFocus();
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr GetForegroundWindow();
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern IntPtr FindWindowEx(IntPtr hwndParent, IntPtr hwndChildAfter, string lpszClass, string lpszWindow);
+
+		[DllImport("user32.dll")]
+		public static extern bool EnumChildWindows(IntPtr hWndParent, EnumWindowsCallback lpEnumFunc, IntPtr lParam);
+
+		[DllImport("user32.dll")]
+		public static extern bool EnumWindows(EnumWindowsCallback lpEnumFunc, IntPtr lParam);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr GetWindow(IntPtr hWnd, uint uCmd);
+
+		[DllImport("user32.dll")]
+		public static extern bool EnumThreadWindows(uint dwThreadId, EnumThreadWindowsCallback lpfn, IntPtr lParam);
+
+		[DllImport("user32.dll")]
+		public static extern bool IsWindow(IntPtr hWnd);
+
+		[DllImport("user32.dll")]
+		public static extern int IsWindowVisible(IntPtr hWnd);
+
+		[DllImport("user32.dll")]
+		public static extern bool GetWindowInfo(IntPtr hwnd, ref WINDOWINFO pwi);
+
+		[DllImport("user32.dll")]
+		public static extern bool GetWindowRect(IntPtr hWnd, out RECT lpRect);
+
+		[DllImport("user32.dll")]
+		public static extern bool ClientToScreen(IntPtr hWnd, ref POINT lpPoint);
+
+		[DllImport("user32.dll")]
+		public static extern bool SetRect(ref RECT lprc, int xLeft, int yTop, int xRight, int yBottom);
+
+		[DllImport("user32.dll")]
+		public static extern bool OffsetRect(ref RECT lprc, int dx, int dy);
+
+		[DllImport("user32.dll")]
+		public static extern bool DrawFrameControl(IntPtr hdc, ref RECT lprc, uint uType, uint uState);
+
+		[DllImport("user32.dll")]
+		public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern bool SystemParametersInfo(uint uiAction, uint uiParam, IntPtr pvParam, uint fWinIni);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr CreatePopupMenu();
+
+		[DllImport("user32.dll")]
+		public static extern bool DestroyMenu(IntPtr hMenu);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern bool InsertMenuItem(IntPtr hMenu, uint uItem, bool fByPosition, ref MENUITEMINFO lpmii);
+
+		[DllImport("user32.dll")]
+		public static extern bool RemoveMenu(IntPtr hMenu, uint uPosition, uint uFlags);
+
+		[DllImport("user32.dll")]
+		public static extern IntPtr GetSubMenu(IntPtr hMenu, int nPos);
+
+		[DllImport("user32.dll")]
+		public static extern int GetMenuItemCount(IntPtr hMenu);
+
+		[DllImport("user32.dll")]
+		public static extern uint GetMenuItemID(IntPtr hMenu, int nPos);
+
+		[DllImport("user32.dll")]
+		public static extern int TrackPopupMenuEx(IntPtr hmenu, uint fuFlags, int x, int y, IntPtr hwnd, IntPtr lptpm);
+
+		/// <summary>
+		/// The window class name of a window, or an empty string.
+		/// </summary>
+		public static string GetClassName(IntPtr hWnd)
+		{
+			StringBuilder name = new StringBuilder(256);
+			GetClassName(hWnd, name, name.Capacity);
+			return name.ToString();
+		}
+
+		/// <summary>
+		/// The position of the item with the command id in the menu, or -1 when the menu has none.
+		/// </summary>
+		public static int GetMenuPosFromID(IntPtr hMenu, uint id)
+		{
+			int count = GetMenuItemCount(hMenu);
+			for (int i = 0; i < count; i++)
+			{
+				if (GetMenuItemID(hMenu, i) == id)
+					return i;
+			}
+			return -1;
+		}
+		#endregion
+
+		#region gdi32
+		[DllImport("gdi32.dll", CharSet = CharSet.Auto)]
+		public static extern IntPtr CreateDC(string lpszDriver, IntPtr lpszDevice, IntPtr lpszOutput, IntPtr lpInitData);
+
+		[DllImport("gdi32.dll")]
+		public static extern IntPtr CreateCompatibleDC(IntPtr hdc);
+
+		[DllImport("gdi32.dll")]
+		public static extern IntPtr CreateCompatibleBitmap(IntPtr hdc, int cx, int cy);
+
+		[DllImport("gdi32.dll")]
+		public static extern IntPtr SelectObject(IntPtr hdc, IntPtr h);
+
+		[DllImport("gdi32.dll")]
+		public static extern bool DeleteDC(IntPtr hdc);
+
+		[DllImport("gdi32.dll")]
+		public static extern bool DeleteObject(IntPtr ho);
+
+		[DllImport("gdi32.dll")]
+		public static extern int GetObject(IntPtr h, int c, ref BITMAP pv);
+
+		[DllImport("gdi32.dll")]
+		public static extern bool BitBlt(IntPtr hdc, int x, int y, int cx, int cy, IntPtr hdcSrc, int x1, int y1, uint rop);
+
+		[DllImport("gdi32.dll")]
+		public static extern int GetPixel(IntPtr hdc, int x, int y);
+
+		[DllImport("gdi32.dll")]
+		public static extern int SetPixel(IntPtr hdc, int x, int y, int color);
+
+		[DllImport("gdi32.dll")]
+		public static extern uint SetTextColor(IntPtr hdc, uint color);
+
+		[DllImport("gdi32.dll")]
+		public static extern uint SetBkColor(IntPtr hdc, uint color);
+
+		[DllImport("gdi32.dll", CharSet = CharSet.Auto)]
+		public static extern IntPtr CreateFontIndirect(IntPtr lplf);
+		#endregion
+
+		#region ole32, oleacc
+		[DllImport("ole32.dll")]
+		public static extern int GetRunningObjectTable(int reserved, out System.Runtime.InteropServices.ComTypes.IRunningObjectTable prot);
+
+		[DllImport("ole32.dll")]
+		public static extern int CreateBindCtx(int reserved, out System.Runtime.InteropServices.ComTypes.IBindCtx ppbc);
+
+		[DllImport("oleacc.dll", PreserveSig = false)]
+		[return: MarshalAs(UnmanagedType.Interface)]
+		public static extern object ObjectFromLresult(UIntPtr lResult, [MarshalAs(UnmanagedType.LPStruct)] Guid refiid, IntPtr wParam);
 		#endregion
 
 		#region kernel32
@@ -305,6 +660,9 @@ namespace ObroVik.IE
 
 		[DllImport("kernel32.dll")]
 		public static extern int GetLastError();
+
+		[DllImport("kernel32.dll")]
+		public static extern int GetCurrentThreadId();
 
 		[DllImport("kernel32.dll", SetLastError = true)]
 		public static extern bool CloseHandle(IntPtr hObject);
