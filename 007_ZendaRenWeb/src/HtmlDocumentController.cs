@@ -403,8 +403,8 @@ namespace ZendaRen.Web
 				}
 			}
 			IHTMLElement element = ScriptEngine.GetElement(doc, currentPath);
-			GetElementDirect(currentPath);
-			return element;
+			// Where the page script cannot be reached, the path is walked through the DOM.
+			return element ?? GetElementDirect(fullPath);
 		}
 
 		/// <summary>

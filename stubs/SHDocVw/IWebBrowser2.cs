@@ -38,5 +38,13 @@ namespace SHDocVw
         /// </summary>
         void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers);
         void Stop();
+        /// <summary>
+        /// Goes to the previous page of the history; throws when there is none.
+        /// </summary>
+        void GoBack();
+        /// <summary>
+        /// True while the browser is still loading the page or something in it.
+        /// </summary>
+        bool Busy { get; }
     }
 }

@@ -10,5 +10,12 @@ namespace mshtml
         IHTMLElement documentElement { get; }
         IHTMLElement getElementById(string v);
         IHTMLElementCollection getElementsByTagName(string v);
+        /// <summary>
+        /// The document's mouse handlers: a script function, or an object the browser calls by its
+        /// default member (DispId 0); null when there is none.
+        /// </summary>
+        object onmouseover { get; set; }
+        object onmouseout { get; set; }
+        object onmousedown { get; set; }
     }
 }

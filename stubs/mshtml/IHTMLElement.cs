@@ -28,5 +28,9 @@ namespace mshtml
         /// </summary>
         object children { get; }
         object getAttribute(string strAttributeName, int lFlags);
+        /// <summary>
+        /// Clicks the element as the user would: its handlers run and a link is followed.
+        /// </summary>
+        void click();
     }
 }

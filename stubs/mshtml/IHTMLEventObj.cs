@@ -4,5 +4,17 @@ namespace mshtml
 {
     public interface IHTMLEventObj
     {
+        /// <summary>
+        /// The element the event happened on.
+        /// </summary>
+        IHTMLElement srcElement { get; }
+        /// <summary>
+        /// True stops the event from reaching the handlers of the elements above.
+        /// </summary>
+        bool cancelBubble { get; set; }
+        /// <summary>
+        /// False cancels the browser's own action for the event.
+        /// </summary>
+        object returnValue { get; set; }
     }
 }
