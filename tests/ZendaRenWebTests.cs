@@ -219,6 +219,16 @@ namespace Tests
             Assert.Empty(rows);
         }
 
+        [Fact]
+        public void ElementIsFoundThroughTheDomWhereThePageScriptIsOutOfReach()
+        {
+            Element second = new Element("P");
+            Element root = new Element("HTML", new Element("BODY", new Element("P"), new Element("DIV"), second));
+            List<PathElement> path = new List<PathElement> { new PathElement { TagName = "HTML" }, new PathElement { TagName = "BODY" }, new PathElement { TagName = "P", Index = 1 } };
+
+            Assert.Same(second, new HtmlDocumentController(new PageDocument(root)).GetElement(path));
+        }
+
         /// <summary>
         /// A document whose page script answers with a tree the test wrote, and that holds no
         /// frames.
@@ -226,10 +236,11 @@ namespace Tests
         private class PageDocument : HTMLDocument
         {
             public PageDocument(string tree) { Script = new PageScript { Tree = tree }; }
+            public PageDocument(Element root) { documentElement = root; }
             public object Script { get; }
             public IHTMLElementCollection getElementsByTagName(string v) => new ElementCollection();
             public string readyState => "complete";
-            public IHTMLElement documentElement => throw new NotSupportedException();
+            public IHTMLElement documentElement { get; }
             public IHTMLElement getElementById(string v) => throw new NotSupportedException();
             public object onmouseover { get; set; }
             public object onmouseout { get; set; }
@@ -251,6 +262,36 @@ namespace Tests
             public string Tree;
             public int MelvoViaVersion => 1;
             public string MelvoViaGetDocumentTree() => Tree;
+        }
+
+        /// <summary>
+        /// An element of a document without a page script: only its place in the DOM.
+        /// </summary>
+        private class Element : IHTMLElement, IHTMLDOMNode
+        {
+            private readonly List<Element> kids;
+            public Element(string tag, params Element[] kids)
+            {
+                tagName = tag;
+                this.kids = kids.ToList();
+                this.kids.ForEach(kid => kid.parent = this);
+            }
+            private Element parent;
+            public string tagName { get; }
+            public string nodeName => tagName;
+            public IHTMLDOMNode firstChild => kids.FirstOrDefault();
+            public IHTMLDOMNode nextSibling => parent?.kids.SkipWhile(kid => kid != this).Skip(1).FirstOrDefault();
+            public IHTMLDOMNode parentNode => parent;
+            public IHTMLElement parentElement => parent;
+            public IHTMLDOMNode appendChild(IHTMLDOMNode newChild) => throw new NotSupportedException();
+            public string id { get; set; }
+            public string className => null;
+            public string innerHTML => throw new NotSupportedException();
+            public IHTMLStyle style => throw new NotSupportedException();
+            public object document => throw new NotSupportedException();
+            public object children => throw new NotSupportedException();
+            public object getAttribute(string strAttributeName, int lFlags) => throw new NotSupportedException();
+            public void click() => throw new NotSupportedException();
         }
 
         private class ElementCollection : IHTMLElementCollection
