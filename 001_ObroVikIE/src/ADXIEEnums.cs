@@ -355,4 +355,28 @@ namespace ObroVik.IE
 		MCB_NORMAL = 2,
 		MCB_BITMAP = 3
 	}
+
+	/// <summary>
+	/// The security of the page the browser shows, as its SetSecureLockIcon event reports it.
+	/// </summary>
+	public enum ADXIESecureLockIconConstants
+	{
+		secureLockIconUnsecure = 0,
+		secureLockIconMixed = 1,
+		secureLockIconSecureUnknownBits = 2,
+		secureLockIconSecure40Bit = 3,
+		secureLockIconSecure56Bit = 4,
+		secureLockIconSecureFortezza = 5,
+		secureLockIconSecure128Bit = 6
+	}
+
+	/// <summary>
+	/// The state of the browser window, as its WindowStateChanged event reports it.
+	/// </summary>
+	[Flags]
+	public enum ADXIEWindowState : uint
+	{
+		OLECMDIDF_WINDOWSTATE_USERVISIBLE = 0x1,
+		OLECMDIDF_WINDOWSTATE_ENABLED = 0x2
+	}
 }

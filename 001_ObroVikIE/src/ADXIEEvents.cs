@@ -12,6 +12,21 @@ namespace ObroVik.IE
 	public delegate void ADXIEDownloadComplete_EventHandler();
 	public delegate void ADXIENavigateComplete2_EventHandler(ADXIENavigateComplete2EventArgs e);
 	public delegate void ADXIEError_EventHandler(ADXIEErrorEventArgs e);
+	public delegate void ADXIEQuit_EventHandler();
+	#endregion
+
+	#region Browser events
+	public delegate void ADXIEBeforeNavigate2_EventHandler(ADXIEBeforeNavigate2EventArgs e);
+	public delegate void ADXIENewWindow2_EventHandler(ADXIENewWindow2EventArgs e);
+	public delegate void ADXIENewWindow3_EventHandler(ADXIENewWindow3EventArgs e);
+	public delegate void ADXIEWindowClosing_EventHandler(ADXIEWindowClosingEventArgs e);
+	public delegate void ADXIEBooleanValue_EventHandler(bool value);
+	public delegate void ADXIEIntegerValue_EventHandler(int value);
+	public delegate void ADXIEText_EventHandler(string text);
+	public delegate void ADXIEDispatch_EventHandler(object pDisp);
+	public delegate void ADXIEProgressChange_EventHandler(int progress, int progressMax);
+	public delegate void ADXIESetSecureLockIcon_EventHandler(ADXIESecureLockIconConstants secureLockIcon);
+	public delegate void ADXIEWindowStateChanged_EventHandler(ADXIEWindowState windowState, ADXIEWindowState validFlagsMask);
 	#endregion
 
 	#region Command, menu and HTML events
@@ -150,6 +165,113 @@ namespace ObroVik.IE
 
 		public OBDELIXCancelEventArgs(bool cancel) : base(cancel)
 		{
+		}
+	}
+
+	/// <summary>
+	/// A navigation about to start in the browser or one of its frames; Cancel stops it.
+	/// </summary>
+	public class ADXIEBeforeNavigate2EventArgs : EventArgs
+	{
+		private readonly object pDisp;
+		private readonly string url;
+		private readonly int flags;
+		private readonly string targetFrameName;
+		private readonly object postData;
+		private readonly string headers;
+		private bool cancel;
+
+		public ADXIEBeforeNavigate2EventArgs(object pDisp, string url, int flags, string targetFrameName, object postData, string headers, bool cancel)
+		{
+			this.pDisp = pDisp;
+			this.url = url;
+			this.flags = flags;
+			this.targetFrameName = targetFrameName;
+			this.postData = postData;
+			this.headers = headers;
+			this.cancel = cancel;
+		}
+
+		public object PDisp { get { return this.pDisp; } }
+		public string Url { get { return this.url; } }
+		public int Flags { get { return this.flags; } }
+		public string TargetFrameName { get { return this.targetFrameName; } }
+		public object PostData { get { return this.postData; } }
+		public string Headers { get { return this.headers; } }
+
+		public bool Cancel
+		{
+			get { return this.cancel; }
+			set { this.cancel = value; }
+		}
+	}
+
+	/// <summary>
+	/// A new window the browser is about to open: the handler may give it another browser object
+	/// (PDisp) or cancel it.
+	/// </summary>
+	public class ADXIENewWindow2EventArgs : EventArgs
+	{
+		private object pDisp;
+		private bool cancel;
+
+		public ADXIENewWindow2EventArgs(object pDisp, bool cancel)
+		{
+			this.pDisp = pDisp;
+			this.cancel = cancel;
+		}
+
+		public object PDisp
+		{
+			get { return this.pDisp; }
+			set { this.pDisp = value; }
+		}
+
+		public bool Cancel
+		{
+			get { return this.cancel; }
+			set { this.cancel = value; }
+		}
+	}
+
+	public class ADXIENewWindow3EventArgs : ADXIENewWindow2EventArgs
+	{
+		private readonly ADXIENWMF flags;
+		private readonly string urlContext;
+		private readonly string url;
+
+		public ADXIENewWindow3EventArgs(object pDisp, bool cancel, ADXIENWMF flags, string urlContext, string url) : base(pDisp, cancel)
+		{
+			this.flags = flags;
+			this.urlContext = urlContext;
+			this.url = url;
+		}
+
+		public ADXIENWMF Flags { get { return this.flags; } }
+		public string UrlContext { get { return this.urlContext; } }
+		public string Url { get { return this.url; } }
+	}
+
+	/// <summary>
+	/// A script closes the browser window; Cancel keeps it open.
+	/// </summary>
+	public class ADXIEWindowClosingEventArgs : EventArgs
+	{
+		private readonly bool isChildWindow;
+		private bool cancel;
+
+		public ADXIEWindowClosingEventArgs(bool isChildWindow, bool cancel)
+		{
+			this.isChildWindow = isChildWindow;
+			this.cancel = cancel;
+		}
+
+		public bool IsChildWindow { get { return this.isChildWindow; } }
+
+		public bool Cancel
+		{
+			get { return this.cancel; }
+			set { this.cancel = value; }
 		}
 	}
 }

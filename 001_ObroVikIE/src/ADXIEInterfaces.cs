@@ -159,4 +159,66 @@ namespace ObroVik.IE
 		[PreserveSig]
 		int ReportResult(int hrResult, uint dwError, IntPtr szResult);
 	}
+
+	/// <summary>
+	/// The hosting of a page's user interface that the browser asks its UI handler about.
+	/// </summary>
+	[ComImport, Guid("BD3F23C0-D43E-11CF-893B-00AA00BDCE1A"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	public interface IDocHostUIHandler
+	{
+		[PreserveSig]
+		int ShowContextMenu(uint dwID, ref POINT ppt, [MarshalAs(UnmanagedType.IUnknown)] object pcmdtReserved, [MarshalAs(UnmanagedType.IDispatch)] object pdispReserved);
+		[PreserveSig]
+		int GetHostInfo(IntPtr pInfo);
+		[PreserveSig]
+		int ShowUI(uint dwID, [MarshalAs(UnmanagedType.IUnknown)] object pActiveObject, [MarshalAs(UnmanagedType.IUnknown)] object pCommandTarget, [MarshalAs(UnmanagedType.IUnknown)] object pFrame, [MarshalAs(UnmanagedType.IUnknown)] object pDoc);
+		[PreserveSig]
+		int HideUI();
+		[PreserveSig]
+		int UpdateUI();
+		[PreserveSig]
+		int EnableModeless([MarshalAs(UnmanagedType.Bool)] bool fEnable);
+		[PreserveSig]
+		int OnDocWindowActivate([MarshalAs(UnmanagedType.Bool)] bool fActivate);
+		[PreserveSig]
+		int OnFrameWindowActivate([MarshalAs(UnmanagedType.Bool)] bool fActivate);
+		[PreserveSig]
+		int ResizeBorder(ref Win32.RECT prcBorder, [MarshalAs(UnmanagedType.IUnknown)] object pUIWindow, [MarshalAs(UnmanagedType.Bool)] bool fFrameWindow);
+		[PreserveSig]
+		int TranslateAccelerator(IntPtr lpMsg, ref Guid pguidCmdGroup, uint nCmdID);
+		[PreserveSig]
+		int GetOptionKeyPath([MarshalAs(UnmanagedType.LPWStr)] out string pchKey, uint dw);
+		[PreserveSig]
+		int GetDropTarget([MarshalAs(UnmanagedType.IUnknown)] object pDropTarget, [MarshalAs(UnmanagedType.IUnknown)] out object ppDropTarget);
+		[PreserveSig]
+		int GetExternal([MarshalAs(UnmanagedType.IDispatch)] out object ppDispatch);
+		[PreserveSig]
+		int TranslateUrl(uint dwTranslate, [MarshalAs(UnmanagedType.LPWStr)] string pchURLIn, IntPtr ppchURLOut);
+		[PreserveSig]
+		int FilterDataObject([MarshalAs(UnmanagedType.IUnknown)] object pDO, [MarshalAs(UnmanagedType.IUnknown)] out object ppDORet);
+	}
+
+	/// <summary>
+	/// The progress of a download that the module itself binds to.
+	/// </summary>
+	[ComImport, Guid("79EAC9C1-BAF9-11CE-8C82-00AA004BA90B"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
+	public interface IBindStatusCallback
+	{
+		[PreserveSig]
+		int OnStartBinding(uint dwReserved, IntPtr pib);
+		[PreserveSig]
+		int GetPriority(out int pnPriority);
+		[PreserveSig]
+		int OnLowResource(uint reserved);
+		[PreserveSig]
+		int OnProgress(uint ulProgress, uint ulProgressMax, uint ulStatusCode, [MarshalAs(UnmanagedType.LPWStr)] string szStatusText);
+		[PreserveSig]
+		int OnStopBinding(int hresult, [MarshalAs(UnmanagedType.LPWStr)] string szError);
+		[PreserveSig]
+		int GetBindInfo(out uint grfBINDF, IntPtr pbindinfo);
+		[PreserveSig]
+		int OnDataAvailable(uint grfBSCF, uint dwSize, IntPtr pformatetc, IntPtr pstgmed);
+		[PreserveSig]
+		int OnObjectAvailable(ref Guid riid, [MarshalAs(UnmanagedType.IUnknown)] object punk);
+	}
 }

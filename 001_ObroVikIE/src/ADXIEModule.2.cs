@@ -808,7 +808,7 @@ namespace ObroVik.IE
 							{
 								szStatusText = Marshal.PtrToStringAuto(pStatusText);
 							}
-							ADXIEReportProgressEventArgs rearg = new ADXIEReportProgressEventArgs(this, string.Empty, IntPtr.Zero, obj,
+							ADXIEProtocolReportProgressEventArgs rearg = new ADXIEProtocolReportProgressEventArgs(this, string.Empty, IntPtr.Zero, obj,
 								ulStatusCode, szStatusText);
 							oa(this, rearg);
 							if (rearg.Handled)
@@ -837,7 +837,7 @@ namespace ObroVik.IE
 						{
 							szStatusText = Marshal.PtrToStringAuto(pStatusText);
 						}
-						ADXIEReportProgressEventArgs rearg = new ADXIEReportProgressEventArgs(this, this.CurrentReportDataUrl, CurrentProtocolSink, null,
+						ADXIEProtocolReportProgressEventArgs rearg = new ADXIEProtocolReportProgressEventArgs(this, this.CurrentReportDataUrl, CurrentProtocolSink, null,
 							ulStatusCode, szStatusText);
 						oa(this, rearg);
 						if (rearg.Handled)

@@ -300,7 +300,7 @@ namespace ObroVik.IE {
 							{
 								try
 								{
-									Globals.RegisterIpcChannel(this.GetType().FullName, tabProcessId);
+									Globals.RegisterIpcChannel(this.GetType().FullName, (uint)tabProcessId);
 								}
 								catch
 								{
@@ -420,7 +420,7 @@ namespace ObroVik.IE {
 								{
 									lock (wnds)
 									{
-										hwndDirectUI = wnds.ConnectToMainWindow(hwndParent, nativeWindow.Handle, IsTabbedBrowsingEnabled(), IsQuickTabsEnabled(), handleShortcuts, this.ieCommands != null, ieVersion);
+										hwndDirectUI = wnds.ConnectToMainWindow(hwndParent, nativeWindow.Handle, Globals.IsTabbedBrowsingEnabled(), Globals.IsQuickTabsEnabled(), handleShortcuts, this.ieCommands != null, ieVersion);
 										lpSubClassID = wnds.lpSubClassID;
 										if (ieCommands != null) ieCommands.InitializeCommands(this, wnds.hwndCommands);
 									}
@@ -699,7 +699,7 @@ namespace ObroVik.IE {
             {
                 try
                 {
-                    IWebBrowser2 iwbapp = this.IEObj as IWebBrowser2;
+                    SHDocVw.IWebBrowser2 iwbapp = this.IEObj as SHDocVw.IWebBrowser2;
                     if (iwbapp != null)
                     {
                         // The address bar setting falls back to true when the browser is

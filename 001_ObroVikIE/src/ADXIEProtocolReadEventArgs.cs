@@ -80,6 +80,9 @@ namespace ObroVik.IE {
 		private ADXIEProtocolReportProgressEventArgs.ADXIEProtocolBindStatus statusCode;
 		private string statusText;
 		private bool handled;
+		private string url = string.Empty;
+		private IntPtr protocolSink;
+		private ReportDataObject dataObject;
 
 		private ADXIEModule module;
 
@@ -94,12 +97,26 @@ namespace ObroVik.IE {
 			set {this.handled = value;}
 		}
 
+		/// <summary>
+		/// The URL of the download, empty when the sink reported it before one was known.
+		/// </summary>
+		public string Url {
+			get {return this.url;}
+		}
+
 		internal ADXIEProtocolReportProgressEventArgs(ADXIEModule module, uint statusCode, string statusText) {
 			// An unchecked cast: a status code with no named member keeps its number and does not
 			// throw.
 			this.statusCode = (ADXIEProtocolBindStatus) statusCode;
 			this.statusText = statusText;
 			this.module = module;
+		}
+
+		internal ADXIEProtocolReportProgressEventArgs(ADXIEModule module, string url, IntPtr protocolSink, ReportDataObject dataObject,
+			uint statusCode, string statusText) : this(module, statusCode, statusText) {
+			this.url = url;
+			this.protocolSink = protocolSink;
+			this.dataObject = dataObject;
 		}
 
 		[ComVisible(false)]

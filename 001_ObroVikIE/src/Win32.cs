@@ -55,6 +55,11 @@ namespace ObroVik.IE
 		public const int TB_GETBUTTON = WM_USER + 23;
 		public const int TB_BUTTONCOUNT = WM_USER + 24;
 		public const int TB_COMMANDTOINDEX = WM_USER + 25;
+		public const int TB_INSERTBUTTONW = WM_USER + 67;
+		public const int TB_DELETEBUTTON = WM_USER + 22;
+		public const int BTNS_AUTOSIZE = 0x10;
+		public const int BTNS_SHOWTEXT = 0x40;
+		public const int BTNS_WHOLEDROPDOWN = 0x80;
 		public const int TB_GETRECT = WM_USER + 51;
 		public const int TB_GETBUTTONINFO = WM_USER + 63;
 		public const int TB_GETHOTITEM = WM_USER + 71;
@@ -163,6 +168,31 @@ namespace ObroVik.IE
 		#endregion
 
 		#region Structures
+		[StructLayout(LayoutKind.Sequential)]
+		public class MEASUREITEMSTRUCT
+		{
+			public uint CtlType;
+			public uint CtlID;
+			public uint itemID;
+			public uint itemWidth;
+			public uint itemHeight;
+			public IntPtr itemData;
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		public class DRAWITEMSTRUCT
+		{
+			public uint CtlType;
+			public uint CtlID;
+			public uint itemID;
+			public uint itemAction;
+			public uint itemState;
+			public IntPtr hwndItem;
+			public IntPtr hDC;
+			public RECT rcItem;
+			public IntPtr itemData;
+		}
+
 		[StructLayout(LayoutKind.Sequential)]
 		public struct COPYDATASTRUCT
 		{
@@ -427,6 +457,8 @@ namespace ObroVik.IE
 		#region Delegates
 		public delegate IntPtr MouseHookProc(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr HookProc(int nCode, IntPtr wParam, IntPtr lParam);
+		public delegate IntPtr CallWndHookProc(int nCode, IntPtr wParam, IntPtr lParam);
+		public delegate IntPtr KeyboardHookProc(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr CallMsgFilter(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr WndProc(IntPtr hwnd, uint msg, IntPtr wParam, IntPtr lParam);
 		public delegate void SendAsyncProc(IntPtr hwnd, uint uMsg, IntPtr dwData, IntPtr lResult);
@@ -476,6 +508,12 @@ namespace ObroVik.IE
 
 		[DllImport("user32.dll")]
 		public static extern IntPtr SetWindowsHookEx(int idHook, MouseHookProc lpfn, IntPtr hMod, int dwThreadId);
+
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern IntPtr SetWindowsHookEx(int idHook, CallWndHookProc lpfn, IntPtr hMod, int dwThreadId);
+
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern IntPtr SetWindowsHookEx(int idHook, KeyboardHookProc lpfn, IntPtr hMod, int dwThreadId);
 
 		[DllImport("user32.dll")]
 		public static extern bool UnhookWindowsHookEx(IntPtr hhk);
@@ -674,6 +712,44 @@ namespace ObroVik.IE
 		#region wininet
 		[DllImport("wininet.dll", CharSet = CharSet.Auto, SetLastError = true)]
 		public static extern bool InternetTimeFromSystemTime(ref SYSTEMTIME pst, int dwRFC, StringBuilder lpszTime, uint cbTime);
+
+		[DllImport("wininet.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+		public static extern bool InternetGetCookieEx(string lpszURL, string lpszCookieName, StringBuilder lpszCookieData, ref uint lpdwSize, uint dwFlags, IntPtr lpReserved);
+
+		[DllImport("wininet.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+		public static extern uint InternetSetCookieEx(string lpszURL, string lpszCookieName, string lpszCookieData, uint dwFlags, IntPtr dwReserved);
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct SERVICE_STATUS_PROCESS
+		{
+			public uint dwServiceType;
+			public uint dwCurrentState;
+			public uint dwControlsAccepted;
+			public uint dwWin32ExitCode;
+			public uint dwServiceSpecificExitCode;
+			public uint dwCheckPoint;
+			public uint dwWaitHint;
+			public uint dwProcessId;
+			public uint dwServiceFlags;
+		}
+
+		[DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+		public static extern IntPtr OpenSCManager(string lpMachineName, string lpDatabaseName, uint dwDesiredAccess);
+
+		[DllImport("advapi32.dll", CharSet = CharSet.Unicode, SetLastError = true)]
+		public static extern IntPtr OpenService(IntPtr hSCManager, string lpServiceName, uint dwDesiredAccess);
+
+		[DllImport("advapi32.dll", SetLastError = true)]
+		public static extern bool ControlService(IntPtr hService, uint dwControl, ref SERVICE_STATUS_PROCESS lpServiceStatus);
+
+		[DllImport("advapi32.dll", SetLastError = true)]
+		public static extern bool QueryServiceStatusEx(IntPtr hService, uint infoLevel, ref SERVICE_STATUS_PROCESS lpBuffer, uint cbBufSize, ref uint pcbBytesNeeded);
+
+		[DllImport("advapi32.dll", SetLastError = true)]
+		public static extern bool DeleteService(IntPtr hService);
+
+		[DllImport("advapi32.dll", SetLastError = true)]
+		public static extern bool CloseServiceHandle(IntPtr hSCObject);
 		#endregion
 	}
 

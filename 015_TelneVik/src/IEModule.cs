@@ -85,10 +85,10 @@ namespace TelneVik
                 {
                     switch (e.DataState)
                     {
-                        case ADXIEDataAvailableEventArgs.ADXIEReportDataState.First:
+                        case ADXIEDataAvailableEventArgs.ADXIEReportDataState.DataReadyForDownload:
                             e.PreviewData = true;
                             break;
-                        case ADXIEDataAvailableEventArgs.ADXIEReportDataState.Last:
+                        case ADXIEDataAvailableEventArgs.ADXIEReportDataState.DataFullyAvailable:
                             if ((e.Data != null) && (e.Data.Length > 0))
                             {
                                 string source = encoding.GetString(e.Data.GetBuffer());

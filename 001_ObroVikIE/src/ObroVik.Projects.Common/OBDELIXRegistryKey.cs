@@ -104,6 +104,11 @@ namespace ObroVik.Projects.Common
             return true;
         }
 
+        public void SetValue(string name, object value)
+        {
+            this.key.SetValue(name, value);
+        }
+
         /// <summary>
         /// Reopens the key in the other registry view. The key stays null when it does not exist there.
         /// </summary>
