@@ -25,6 +25,7 @@ namespace ObroVik.IE
 		private bool allowAutoHide;
 		private object barObj;
 		private System.Drawing.Size actualSize;
+		private ADXIEAdvancedBarLayout layout = ADXIEAdvancedBarLayout.ablLeft;
 		private ADXIEAdvancedBarItemCollection collection;
 
 		/// <summary>
@@ -89,14 +90,22 @@ namespace ObroVik.IE
 		public bool Visible
 		{
 			get { return this.visible; }
-			set
-			{
-				if (this.visible == value)
-					return;
-				this.visible = value;
-				if (this.VisibleChanged != null)
-					this.VisibleChanged(this, EventArgs.Empty);
-			}
+			set { SetVisible(value, true); }
+		}
+
+		/// <summary>
+		/// Shows or hides the bar; a change made here (not one from another tab) goes to the other
+		/// tabs of the add-in.
+		/// </summary>
+		internal void SetVisible(bool value, bool raiseEvents)
+		{
+			if (this.visible == value)
+				return;
+			this.visible = value;
+			if (raiseEvents && this.VisibleChanged != null)
+				this.VisibleChanged(this, EventArgs.Empty);
+			if (!this.lockRemoteChanges && this.collection != null)
+				this.collection.Owner.PostToOtherTabs(11840, this.collection.IndexOf(this), value ? 1 : 0);
 		}
 
 		[DefaultValue(true)]
@@ -145,6 +154,41 @@ namespace ObroVik.IE
 		{
 			get { return this.actualSize; }
 			set { this.actualSize = value; }
+		}
+
+		/// <summary>
+		/// The side of the browser window the bar is docked at. A change the user makes here (not
+		/// one that came from another tab) is sent to the other tabs of the add-in.
+		/// </summary>
+		[DefaultValue(ADXIEAdvancedBarLayout.ablLeft)]
+		public ADXIEAdvancedBarLayout Layout
+		{
+			get { return this.layout; }
+			set
+			{
+				if (this.layout == value)
+					return;
+				ADXIEAdvancedBarsManager manager = this.collection == null ? null : this.collection.Owner;
+				if (manager != null)
+					manager.MoveBar(this, this.layout, value);
+				this.layout = value;
+				if (manager != null && !this.lockRemoteChanges)
+					manager.PostToOtherTabs(11833, this.collection.IndexOf(this), (int)value);
+			}
+		}
+
+		/// <summary>
+		/// The layout of the side the bar is docked at, or null while the bar belongs to no manager.
+		/// </summary>
+		[Browsable(false)]
+		public ADXIEAdvancedBarsManager.LayoutInfo LayoutClass
+		{
+			get
+			{
+				if (this.collection == null)
+					return null;
+				return this.collection.Owner.GetLayout(this.layout);
+			}
 		}
 
 		[Browsable(false)]
@@ -234,7 +278,7 @@ namespace ObroVik.IE
 	/// when the add-in was designed.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(true), ComVisible(false)]
-	public sealed class ADXIEAdvancedBarsManager : Component
+	public sealed class ADXIEAdvancedBarsManager : Component, IRemoteHelper
 	{
 		/// <summary>
 		/// The bars docked at one side of the browser window, in order, and the side's size.
@@ -244,6 +288,20 @@ namespace ObroVik.IE
 		{
 			public string[] BarIds = new string[0];
 			public int Size;
+
+			/// <summary>
+			/// Takes the side's size from the bar's ActualSize (its width at the left and right, its
+			/// height at the top and bottom); with broadcast, the size goes to the other tabs too.
+			/// </summary>
+			public void SetSize(ADXIEAdvancedBarItem item, bool broadcast)
+			{
+				if (item.Layout == ADXIEAdvancedBarLayout.ablLeft || item.Layout == ADXIEAdvancedBarLayout.ablRight)
+					this.Size = item.ActualSize.Width;
+				else
+					this.Size = item.ActualSize.Height;
+				if (broadcast && item.Collection != null)
+					item.Collection.Owner.PostToOtherTabs(11834, item.Collection.IndexOf(item), (item.ActualSize.Width << 16) | (item.ActualSize.Height & 0xFFFF));
+			}
 		}
 
 		private readonly ADXIEAdvancedBarItemCollection bars;
@@ -255,6 +313,10 @@ namespace ObroVik.IE
 		private bool isKeyboardLayoutChanging;
 		private bool keyboardLocked = true;
 		private bool splitterModeActive;
+		private IntPtr hwndTabWindow = IntPtr.Zero;
+		private ADXIEModule module;
+		private IntPtr menuHandle = IntPtr.Zero;
+		private readonly SortedList menuItems = new SortedList();
 
 		public ADXIEAdvancedBarsManager()
 		{
@@ -323,5 +385,216 @@ namespace ObroVik.IE
 			get { return this.splitterModeActive; }
 			set { this.splitterModeActive = value; }
 		}
+
+		/// <summary>
+		/// Connects the manager to the tab that its module attached to; each bar's id is entered in
+		/// the layout of its side if the designed layouts do not hold it yet.
+		/// </summary>
+		internal void Initialize(IntPtr hwndTabWindow, ADXIEModule module)
+		{
+			this.hwndTabWindow = hwndTabWindow;
+			this.module = module;
+			for (int i = 0; i < this.bars.Count; i++)
+			{
+				ADXIEAdvancedBarItem item = this.bars[i];
+				if (FindLayout(item.Id) == null)
+					MoveBar(item, item.Layout, item.Layout);
+			}
+		}
+
+		/// <summary>
+		/// True while a bar of the manager is shown.
+		/// </summary>
+		internal bool IsActive
+		{
+			get
+			{
+				for (int i = 0; i < this.bars.Count; i++)
+				{
+					if (this.bars[i].Visible)
+						return true;
+				}
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// True once Initialize connected the manager to a tab.
+		/// </summary>
+		internal bool IsConnected
+		{
+			get { return this.module != null && this.hwndTabWindow != IntPtr.Zero; }
+		}
+
+		internal LayoutInfo GetLayout(ADXIEAdvancedBarLayout layout)
+		{
+			switch (layout)
+			{
+				case ADXIEAdvancedBarLayout.ablTop:
+					return this.activeTopLayout;
+				case ADXIEAdvancedBarLayout.ablBottom:
+					return this.activeBottomLayout;
+				case ADXIEAdvancedBarLayout.ablRight:
+					return this.activeRightLayout;
+				default:
+					return this.activeLeftLayout;
+			}
+		}
+
+		private LayoutInfo FindLayout(string barId)
+		{
+			foreach (LayoutInfo info in new LayoutInfo[] { this.activeTopLayout, this.activeBottomLayout, this.activeLeftLayout, this.activeRightLayout })
+			{
+				if (Array.IndexOf(info.BarIds, barId) >= 0)
+					return info;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Takes the bar's id out of the layout of its old side and appends it to the new side's.
+		/// </summary>
+		internal void MoveBar(ADXIEAdvancedBarItem item, ADXIEAdvancedBarLayout oldLayout, ADXIEAdvancedBarLayout newLayout)
+		{
+			LayoutInfo from = FindLayout(item.Id);
+			if (from != null)
+			{
+				ArrayList ids = new ArrayList(from.BarIds);
+				ids.Remove(item.Id);
+				from.BarIds = (string[])ids.ToArray(typeof(string));
+			}
+			LayoutInfo to = GetLayout(newLayout);
+			ArrayList newIds = new ArrayList(to.BarIds);
+			newIds.Add(item.Id);
+			to.BarIds = (string[])newIds.ToArray(typeof(string));
+		}
+
+		/// <summary>
+		/// Posts a bar change to the message windows of the module's other tabs (ids 11833 layout,
+		/// 11834 size, 11840 visibility), where the module applies it without sending it back.
+		/// </summary>
+		internal void PostToOtherTabs(int message, int index, int value)
+		{
+			if (this.module == null || index < 0)
+				return;
+			foreach (ADXIEModule other in this.module.GetModulesByTypeName(this.module.GetType().FullName))
+			{
+				IntPtr hwnd = other.NativeWindowHandle;
+				if (other != this.module && hwnd != IntPtr.Zero)
+					Win32.PostMessage(hwnd, message, (IntPtr)index, (IntPtr)value);
+			}
+		}
+
+		/// <summary>
+		/// A bar value that another tab changed: valueId 5 is Visible. The change is not sent back;
+		/// VisibleChanged is raised only with raiseEvents.
+		/// </summary>
+		void IRemoteHelper.SetItemValue(int index, int valueId, bool value, bool raiseEvents)
+		{
+			if (index < 0 || index >= this.bars.Count || valueId != 5)
+				return;
+			ADXIEAdvancedBarItem item = this.bars[index];
+			bool lastRemoteState = item.lockRemoteChanges;
+			item.lockRemoteChanges = true;
+			try
+			{
+				item.SetVisible(value, raiseEvents);
+			}
+			finally
+			{
+				item.lockRemoteChanges = lastRemoteState;
+			}
+		}
+
+		/// <summary>
+		/// Adds a checked entry per bar shown in the menu (checked while the bar is visible, grayed
+		/// while it is disabled) to the browser's menu at position; ids follow nextId. The entries
+		/// are plain strings, so the owner-drawn mode of the menu does not apply to them.
+		/// </summary>
+		internal void CreateMenuItems(long hMenu, SortedList activeMenuItems, bool ownerDraw, ref int position, ref uint nextId)
+		{
+			this.menuItems.Clear();
+			this.menuHandle = (IntPtr)hMenu;
+			for (int i = 0; i < this.bars.Count; i++)
+			{
+				ADXIEAdvancedBarItem item = this.bars[i];
+				if (!item.ShowInMenu)
+					continue;
+				Win32.MENUITEMINFO info = new Win32.MENUITEMINFO();
+				info.cbSize = (uint)Marshal.SizeOf(typeof(Win32.MENUITEMINFO));
+				info.fMask = Win32.MIIM_ID | Win32.MIIM_STATE | Win32.MIIM_STRING | Win32.MIIM_FTYPE;
+				info.fType = Win32.MFT_STRING;
+				info.fState = (item.Visible ? Win32.MFS_CHECKED : 0) | (item.Enabled ? Win32.MFS_ENABLED : Win32.MFS_GRAYED);
+				info.wID = ++nextId;
+				IntPtr text = Marshal.StringToHGlobalAuto(item.MenuText);
+				try
+				{
+					info.dwTypeData = text;
+					info.cch = (uint)item.MenuText.Length;
+					if (Win32.InsertMenuItem((IntPtr)hMenu, (uint)position, true, ref info))
+					{
+						position++;
+						this.menuItems[info.wID] = item;
+					}
+				}
+				finally
+				{
+					Marshal.FreeHGlobal(text);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Removes the entries that CreateMenuItems put into that menu.
+		/// </summary>
+		internal void ReleaseMenuItems(long hMenu)
+		{
+			if (this.menuHandle != (IntPtr)hMenu)
+				return;
+			foreach (uint id in this.menuItems.Keys)
+			{
+				int position = Win32.GetMenuPosFromID(this.menuHandle, id);
+				if (position >= 0)
+					Win32.RemoveMenu(this.menuHandle, (uint)position, Win32.MF_BYPOSITION);
+			}
+			this.menuItems.Clear();
+			this.menuHandle = IntPtr.Zero;
+		}
+
+		/// <summary>
+		/// A click on a bar's menu entry shows or hides the bar; false when the id is not one of the
+		/// manager's entries.
+		/// </summary>
+		internal bool DoOnClickMenuItem(uint itemId)
+		{
+			ADXIEAdvancedBarItem item = this.menuItems[itemId] as ADXIEAdvancedBarItem;
+			if (item == null)
+				return false;
+			if (item.Enabled)
+			{
+				item.changedViaUI = true;
+				try
+				{
+					item.Visible = !item.Visible;
+				}
+				finally
+				{
+					item.changedViaUI = false;
+				}
+			}
+			return true;
+		}
+	}
+
+	/// <summary>
+	/// The side of the browser window an advanced bar is docked at.
+	/// </summary>
+	[ComVisible(false)]
+	public enum ADXIEAdvancedBarLayout
+	{
+		ablLeft = 1,
+		ablRight = 2,
+		ablTop = 3,
+		ablBottom = 4
 	}
 }

@@ -451,5 +451,64 @@ namespace ObroVik.IE
 		public readonly SortedList CommandsInfo = new SortedList();
 		public readonly ArrayList ImageList16 = new ArrayList();
 		public readonly ArrayList ImageList24 = new ArrayList();
+
+		/// <summary>
+		/// The message windows of the modules attached to this browser window.
+		/// </summary>
+		public readonly ArrayList ModuleWindows = new ArrayList();
+
+		/// <summary>
+		/// The browser window's Commands toolbar (IE 7 and later), once a module with commands
+		/// connected.
+		/// </summary>
+		public IntPtr hwndCommands = IntPtr.Zero;
+
+		/// <summary>
+		/// The id that tells this browser window's connection apart from the others of the process.
+		/// </summary>
+		public IntPtr lpSubClassID = IntPtr.Zero;
+
+		/// <summary>
+		/// True once a module that handles shortcuts connected.
+		/// </summary>
+		public bool HandleShortcuts;
+
+		private static int lastSubClassID;
+
+		/// <summary>
+		/// Connects a module's message window to the browser window: finds the Commands toolbar
+		/// (CommandBarClass > ToolbarWindow32) for a module with commands, and returns the window
+		/// that draws the tab row (DirectUIHWND) when tabs are shown, or zero.
+		/// </summary>
+		public IntPtr ConnectToMainWindow(IntPtr hwndMain, IntPtr hwndModule, bool tabbedBrowsing, bool quickTabs, bool handleShortcuts, bool hasCommands, int ieVersion)
+		{
+			if (!this.ModuleWindows.Contains(hwndModule))
+				this.ModuleWindows.Add(hwndModule);
+			if (this.lpSubClassID == IntPtr.Zero)
+				this.lpSubClassID = (IntPtr)System.Threading.Interlocked.Increment(ref lastSubClassID);
+			this.HandleShortcuts |= handleShortcuts;
+			if (hasCommands && ieVersion >= 7 && this.hwndCommands == IntPtr.Zero)
+				this.hwndCommands = FindDescendant(FindDescendant(hwndMain, "CommandBarClass"), "ToolbarWindow32");
+			if (tabbedBrowsing && (quickTabs || ieVersion >= 8))
+				return FindDescendant(hwndMain, "DirectUIHWND");
+			return IntPtr.Zero;
+		}
+
+		private static IntPtr FindDescendant(IntPtr parent, string className)
+		{
+			IntPtr found = IntPtr.Zero;
+			if (parent == IntPtr.Zero)
+				return found;
+			Win32.EnumChildWindows(parent, (hwnd, param) =>
+			{
+				if (Globals.CompareOBDELIXStrings(Globals.GetWindowClassName(hwnd), className))
+				{
+					found = hwnd;
+					return false;
+				}
+				return true;
+			}, IntPtr.Zero);
+			return found;
+		}
 	}
 }

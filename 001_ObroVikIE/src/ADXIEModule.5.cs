@@ -645,7 +645,7 @@ namespace ObroVik.IE
 			for (int i = 0; i < this.ieCommands.Controls.Count; i++)
 			{
 				ADXIECommandDropDown dropDown = this.ieCommands.Controls[i] as ADXIECommandDropDown;
-				if (dropDown != null && dropDown.Id == commandId)
+				if (dropDown != null && dropDown.CommandId == commandId)
 				{
 					dropDown.ShowPopup();
 					break;
@@ -706,7 +706,7 @@ namespace ObroVik.IE
 
 		internal bool IsMainMenuActive()
 		{
-			return this.mainMenuSubClass != null && this.mainMenuSubClass.IsMenuActive;
+			return this.mainMenuSubClass != null && this.mainMenuSubClass.MenuVisible;
 		}
 
 		internal bool IsContextMenuActive()
@@ -1005,7 +1005,16 @@ namespace ObroVik.IE
 						ReleaseContextMenuItems();
 					else if (msg.message == Win32.WM_COMMAND && this.contextMenuActive && this.activeContextMenuItems.ContainsKey((uint)((long)msg.wParam & 0xFFFF)))
 						Win32.PostMessage(this.NativeWindowHandle, 11820, (IntPtr)((long)msg.wParam & 0xFFFF), IntPtr.Zero);
-					this.hookProviderService.DoProcessIEServerWndProc(msg);
+					IntPtr msgWParam = msg.wParam;
+					IntPtr msgLParam = msg.lParam;
+					bool applyChanges = false;
+					this.hookProviderService.DoIEServerWndProc(msg.message, msg.hwnd, ref msgWParam, ref msgLParam, ref applyChanges);
+					if (applyChanges)
+					{
+						msg.wParam = msgWParam;
+						msg.lParam = msgLParam;
+						Marshal.StructureToPtr(msg, lParam, false);
+					}
 				}
 				catch (Exception ex)
 				{
@@ -1020,20 +1029,18 @@ namespace ObroVik.IE
 			this.contextMenuHandle = hMenu;
 			this.contextMenuActive = true;
 			this.activeContextMenuItems.Clear();
-			Win32.POINT pt = new Win32.POINT();
 			System.Drawing.Point location = Cursor.Position;
-			pt.x = location.X;
-			pt.y = location.Y;
-			ADXIEExtendedMenuContexts extended = ADXIEExtendedMenuContexts.ecNone;
-			ADXIEMenuContexts contexts = Globals.CheckContext(this.HTMLDocumentObj as mshtml.IHTMLDocument2, this.IEServerHandle, pt, ref extended, out this.contextEventObject);
 			uint nextId = 0x7000;
 			int position = Win32.GetMenuItemCount(hMenu);
 			for (int i = 0; i < this.contextMenu.Count; i++)
 			{
 				ADXIECustomContextMenuCommandItem item = this.contextMenu[i];
-				bool inContext = item.Contexts == ADXIEMenuContexts.mcAll || (item.Contexts & contexts) != 0;
-				bool inElements = item.ExtendedContexts == ADXIEExtendedMenuContexts.ecNone || (item.ExtendedContexts & extended) != 0;
-				if (inContext && inElements && item.DoCreateMenuItem(hMenu, position, contexts, extended, location, this.activeContextMenuItems, item.OwnerDraw, false, ref nextId))
+				object eventObject = null;
+				object selectionObject = null;
+				if (!Globals.CheckContext(this.IEObj, this.hwndTabWindow, this.IEServerHandle, item, ref eventObject, ref selectionObject))
+					continue;
+				this.contextEventObject = eventObject;
+				if (item.DoCreateMenuItem(hMenu, position, item.Contexts, item.ExtendedContexts, location, this.activeContextMenuItems, item.OwnerDraw, false, ref nextId))
 					position++;
 			}
 		}
@@ -1277,7 +1284,7 @@ namespace ObroVik.IE
 
 		void IRemoteModule.SetStatusText(string text)
 		{
-			Globals.SetStatusBarText(this.hwndParent, text);
+			Globals.ChangeStatusText(Globals.GetStatusBarHandle(this.hwndTabWindow), text);
 		}
 
 		/// <summary>
@@ -1285,7 +1292,7 @@ namespace ObroVik.IE
 		/// </summary>
 		public IntPtr IEServerHandle
 		{
-			get { return Globals.FindIEServerWindow(this.hwndTabWindow); }
+			get { return Globals.GetIEServerHandle(this.hwndTabWindow); }
 		}
 
 		bool IRemoteModule.IsActive

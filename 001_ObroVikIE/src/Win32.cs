@@ -373,6 +373,77 @@ namespace ObroVik.IE
 			public IntPtr iString;
 		}
 
+		/// <summary>
+		/// TB_GETBUTTONINFO's in/out record (Unicode toolbar).
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+		public struct TBBUTTONINFO
+		{
+			public int cbSize;
+			public int dwMask;
+			public int idCommand;
+			public int iImage;
+			public byte fsState;
+			public byte fsStyle;
+			public short cx;
+			public IntPtr lParam;
+			public IntPtr pszText;
+			public int cchText;
+		}
+
+		/// <summary>
+		/// TBN_HOTITEMCHANGE's notification record (its NMHDR header laid out inline).
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct NMTBHOTITEM
+		{
+			public IntPtr hwndFrom;
+			public IntPtr idFrom;
+			public int code;
+			public int idOld;
+			public int idNew;
+			public uint dwFlags;
+		}
+
+		/// <summary>
+		/// TBN_DROPDOWN's notification record in a 32-bit process.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct NMTOOLBAR_x86
+		{
+			public IntPtr hwndFrom;
+			public IntPtr idFrom;
+			public int code;
+			public int iItem;
+			public TBBUTTON_x86 tbButton;
+			public int cchText;
+			public IntPtr pszText;
+			public RECT rcButton;
+		}
+
+		/// <summary>
+		/// TBN_DROPDOWN's notification record in a 64-bit process.
+		/// </summary>
+		[StructLayout(LayoutKind.Sequential)]
+		public struct NMTOOLBAR_x64
+		{
+			public IntPtr hwndFrom;
+			public IntPtr idFrom;
+			public int code;
+			public int iItem;
+			public TBBUTTON_x64 tbButton;
+			public int cchText;
+			public IntPtr pszText;
+			public RECT rcButton;
+		}
+
+		[StructLayout(LayoutKind.Sequential)]
+		public struct TPMPARAMS
+		{
+			public uint cbSize;
+			public RECT rcExclude;
+		}
+
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
 		public struct LOGFONT
 		{
@@ -483,6 +554,45 @@ namespace ObroVik.IE
 		public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref COPYDATASTRUCT lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, ref RECT lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref TBBUTTON_x86 lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref TBBUTTON_x64 lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref TBBUTTONINFO lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, ref TBBUTTONINFO lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern IntPtr SetWindowLongPtr(IntPtr hWnd, int nIndex, long dwNewLong);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern IntPtr CallWindowProc(IntPtr lpPrevWndFunc, IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern bool GetMenuItemInfo(IntPtr hMenu, uint uItem, bool fByPosition, ref MENUITEMINFO lpmii);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern bool SetMenuItemInfo(IntPtr hMenu, uint uItem, bool fByPosition, ref MENUITEMINFO lpmii);
+
+		[DllImport("user32.dll")]
+		public static extern bool HiliteMenuItem(IntPtr hWnd, IntPtr hMenu, uint uItemHilite, uint uHilite);
+
+		[DllImport("user32.dll")]
+		public static extern int MapWindowPoints(IntPtr hWndFrom, IntPtr hWndTo, ref RECT lpPoints, int cPoints);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
+		public static extern bool PeekMessage(IntPtr lpMsg, IntPtr hWnd, int wMsgFilterMin, int wMsgFilterMax, int wRemoveMsg);
+
+		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
@@ -514,6 +624,9 @@ namespace ObroVik.IE
 
 		[DllImport("user32.dll", SetLastError = true)]
 		public static extern IntPtr SetWindowsHookEx(int idHook, KeyboardHookProc lpfn, IntPtr hMod, int dwThreadId);
+
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern IntPtr SetWindowsHookEx(int idHook, CallMsgFilter lpfn, IntPtr hMod, int dwThreadId);
 
 		[DllImport("user32.dll")]
 		public static extern bool UnhookWindowsHookEx(IntPtr hhk);
@@ -607,6 +720,9 @@ namespace ObroVik.IE
 
 		[DllImport("user32.dll")]
 		public static extern int TrackPopupMenuEx(IntPtr hmenu, uint fuFlags, int x, int y, IntPtr hwnd, IntPtr lptpm);
+
+		[DllImport("user32.dll")]
+		public static extern int TrackPopupMenuEx(IntPtr hmenu, uint fuFlags, int x, int y, IntPtr hwnd, ref TPMPARAMS lptpm);
 
 		/// <summary>
 		/// The window class name of a window, or an empty string.
