@@ -1,12 +1,17 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Runtime.InteropServices.ComTypes;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using ObroVik.IE;
 using Xunit;
 
@@ -90,6 +95,133 @@ namespace Tests
             Assert.Equal(new object[] { 0, 1, 2, -1 }, image.Converter.GetStandardValues(image).Cast<object>());
         }
 
+        [Fact]
+        public void RegistrationWritesTheBrowserKeysAndUnregistrationRemovesThem()
+        {
+            Type type = typeof(TestAddonModule);
+            string clsid = type.GUID.ToString("B").ToUpper();
+            string classKey = @"Software\Classes\CLSID\" + clsid;
+            string bho = @"Software\Microsoft\Windows\CurrentVersion\Explorer\Browser Helper Objects\" + clsid;
+            string extension = @"SOFTWARE\Microsoft\Internet Explorer\Extensions\" + TestAddonModule.CommandGuid;
+            string bar = @"Software\Microsoft\Internet Explorer\Explorer Bars\" + typeof(TestBar).GUID.ToString("B").ToUpper();
+            string toolBarId = typeof(TestToolbar).GUID.ToString("B").ToUpper();
+            // What regasm writes for a per-user registration before it calls the add-on's function.
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(classKey))
+                key.SetValue(string.Empty, type.FullName);
+            try
+            {
+                TestAddonModule.RegisterIEModule(type);
+
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(classKey))
+                    Assert.Equal("IEModule", key.GetValue("ObjectType"));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(bho))
+                    Assert.Equal(type.FullName, key.GetValue(string.Empty));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(extension))
+                    Assert.Equal(type.FullName, key.GetValue(string.Empty));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(bar))
+                    Assert.Equal(type.FullName, key.GetValue(string.Empty));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Toolbar"))
+                    Assert.Equal(type.FullName, key.GetValue(toolBarId));
+
+                TestAddonModule.UnregisterIEModule(type);
+
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(classKey))
+                    Assert.Null(key?.GetValue("ObjectType"));
+                Assert.Null(Registry.CurrentUser.OpenSubKey(bho));
+                Assert.Null(Registry.CurrentUser.OpenSubKey(extension));
+                Assert.Null(Registry.CurrentUser.OpenSubKey(bar));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Internet Explorer\Toolbar"))
+                    Assert.Null(key.GetValue(toolBarId));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(classKey, false);
+            }
+        }
+
+        [Fact]
+        public void TheSinkThatSetSiteAdvisesDeliversTheNavigationToTheAddon()
+        {
+            using var module = new TestAddonModule();
+            var browser = new BrowserStandIn();
+            module.InitEvents(browser);
+
+            Assert.True(browser.Navigate("http://127.0.0.1/page"));
+            Assert.Equal(new[] { "before http://127.0.0.1/page", "navigated http://127.0.0.1/page", "complete http://127.0.0.1/page" }, module.Seen);
+
+            module.Seen.Clear();
+            Assert.False(browser.Navigate("http://127.0.0.1/blocked"));
+            Assert.Equal(new[] { "before http://127.0.0.1/blocked" }, module.Seen);
+        }
+
+        [Fact]
+        public void APrivateMessageAboveWmUserReachesOnSendMessage()
+        {
+            using var module = new TestAddonModule();
+            Deliver(module, 0x0400 + 1000, (IntPtr)7, (IntPtr)9);
+            Assert.Equal(new[] { "message 2024 7 9" }, module.Seen);
+        }
+
+        [Fact]
+        public void ACommandReachesItsItemsOnClick()
+        {
+            using var module = new TestAddonModule();
+            Guid group = new Guid(TestAddonModule.CommandGuid);
+            object input = null, output = null;
+            Assert.Equal(HRESULT.S_OK, ((IOleCommandTarget)module).Exec(ref group, 0, 0, ref input, ref output));
+            Assert.Equal(new[] { "click " + TestAddonModule.CommandGuid }, module.Seen);
+        }
+
+        [Fact]
+        public void LoadingTheBarsCreatesTheToolbarAndTheBarFromTheirTypeNames()
+        {
+            using var module = new TestAddonModule();
+            Deliver(module, 11782, IntPtr.Zero, IntPtr.Zero);
+            Assert.IsType<TestToolbar>(module.ToolBars[0].ToolBarObj);
+            Assert.Same(module, module.ToolBars[0].ToolBarObj.Module);
+            Assert.IsType<TestBar>(module.Bars[0].BarObj);
+            Assert.Same(module, module.Bars[0].BarObj.Module);
+        }
+
+        [Fact]
+        public void ARequestHandlerChangesTheAdditionalHeaders()
+        {
+            using var module = new TestAddonModule();
+            module.OnRequest += (sender, e) => e.AdditionalHeaders = e.AdditionalHeaders + "X-Addon: 1\r\n";
+            IntPtr headers = Marshal.StringToCoTaskMemUni("Accept: */*\r\n");
+            IntPtr additional = Marshal.StringToCoTaskMemAuto("Referer: http://127.0.0.1/\r\n");
+            try
+            {
+                Assert.Equal(0, ((IHttpNegotiate3)module).BeginningTransaction("http://127.0.0.1/page", headers, 0, ref additional));
+                Assert.Equal("Referer: http://127.0.0.1/\r\nX-Addon: 1\r\n", Marshal.PtrToStringUni(additional));
+            }
+            finally
+            {
+                Marshal.FreeCoTaskMem(headers);
+                Marshal.FreeCoTaskMem(additional);
+            }
+        }
+
+        /// <summary>
+        /// Hands a message to the WndProc of a message window that SetSite would create for the
+        /// module. The window's handle is let go, not destroyed: Mono's NativeWindow.DestroyHandle
+        /// takes every window for a control's and fails on this one.
+        /// </summary>
+        private static void Deliver(ADXIEModule module, int message, IntPtr wParam, IntPtr lParam)
+        {
+            var window = new ADXIEModule.InternalMessaging(module.GetType().FullName, module);
+            try
+            {
+                MethodInfo wndProc = typeof(ADXIEModule.InternalMessaging).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                wndProc.Invoke(window, new object[] { Message.Create(window.Handle, message, wParam, lParam) });
+            }
+            finally
+            {
+                window.ReleaseHandle();
+                window.Dispose();
+            }
+        }
+
         private class SupportedEventsHolder
         {
             [TypeConverter(typeof(ADXIEEventsSetConvertor))]
@@ -119,5 +251,98 @@ namespace Tests
             public void OnComponentChanged() { }
             public bool OnComponentChanging() => true;
         }
+    }
+
+    /// <summary>
+    /// A small add-on of the test's own, built as the add-ons build theirs: a command, a toolbar
+    /// and a bar in InitializeComponent, and handlers that note what reached them.
+    /// </summary>
+    [ComVisible(true), Guid("7C0B8E0A-2F4D-4C52-9E55-4B7A1D3C6E11")]
+    public class TestAddonModule : ADXIEModule
+    {
+        public const string CommandGuid = "{5D3E2A41-9B7C-4F0E-8A61-2C4D7E9F1B23}";
+        public readonly List<string> Seen = new List<string>();
+        private IContainer components;
+
+        [ComVisible(true)]
+        public class TestCommands : ADXIECommandDispatcher
+        {
+        }
+
+        public TestAddonModule()
+        {
+            components = new Container();
+            var command = new ADXIECommandItem(components) { Caption = "Test", CommandGuid = CommandGuid };
+            command.OnClick += (sender, htmlDoc) => Seen.Add("click " + ((ADXIECommandItem)sender).CommandGuid);
+            Commands.Add(command);
+            ToolBars.Add(new ADXIEToolBarItem(components) { ToolBarType = typeof(TestToolbar).FullName, LoadAtStartup = true });
+            Bars.Add(new ADXIEBarItem(components) { BarType = typeof(TestBar).FullName, LoadAtStartup = true, MenuText = "Test bar" });
+            BeforeNavigate2 += e =>
+            {
+                Seen.Add("before " + e.Url);
+                e.Cancel = e.Url.EndsWith("blocked");
+            };
+            NavigateComplete2 += e => Seen.Add("navigated " + e.Url);
+            DocumentComplete += (pDisp, url) => Seen.Add("complete " + url);
+            OnSendMessage += e => Seen.Add("message " + e.Message + " " + e.WParam + " " + e.LParam);
+        }
+
+        public override IContainer GetContainer() => components;
+
+        [ComRegisterFunction]
+        public static void RegisterIEModule(Type t) => RegisterIEModuleInternal(t);
+
+        [ComUnregisterFunction]
+        public static void UnregisterIEModule(Type t) => UnregisterIEModuleInternal(t);
+    }
+
+    [ComVisible(true), Guid("0E4F6B2C-3A1D-4E8B-9C7F-6D5A4B3C2E10")]
+    public class TestToolbar : ADXIEToolbar
+    {
+    }
+
+    [ComVisible(true), Guid("9A8B7C6D-5E4F-4A3B-8C2D-1E0F9A8B7C6D")]
+    public class TestBar : ADXIEBar
+    {
+    }
+
+    /// <summary>
+    /// The browser's side of what SetSite connects to: its connection point keeps the advised
+    /// event sinks, and Navigate fires BeforeNavigate2, then (unless cancelled) NavigateComplete2
+    /// and DocumentComplete to them.
+    /// </summary>
+    public class BrowserStandIn : IConnectionPointContainer, IConnectionPoint
+    {
+        private readonly Dictionary<int, ADXIEWebBrowserEvents> sinks = new Dictionary<int, ADXIEWebBrowserEvents>();
+        private int lastCookie;
+
+        public bool Navigate(string url)
+        {
+            object address = url, flags = 0, target = null, postData = null, headers = null;
+            bool cancel = false;
+            foreach (ADXIEWebBrowserEvents sink in sinks.Values.ToArray())
+                sink.BeforeNavigate2(this, ref address, ref flags, ref target, ref postData, ref headers, ref cancel);
+            if (cancel)
+                return false;
+            foreach (ADXIEWebBrowserEvents sink in sinks.Values.ToArray())
+                sink.NavigateComplete2(this, ref address);
+            foreach (ADXIEWebBrowserEvents sink in sinks.Values.ToArray())
+                sink.DocumentComplete(this, ref address);
+            return true;
+        }
+
+        public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP) => ppCP = riid == typeof(ADXIEWebBrowserEvents).GUID ? this : null;
+        public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotSupportedException();
+        public void GetConnectionInterface(out Guid pIID) => pIID = typeof(ADXIEWebBrowserEvents).GUID;
+        public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC) => ppCPC = this;
+        public void EnumConnections(out IEnumConnections ppEnum) => throw new NotSupportedException();
+
+        public void Advise(object pUnkSink, out int pdwCookie)
+        {
+            pdwCookie = ++lastCookie;
+            sinks[pdwCookie] = (ADXIEWebBrowserEvents)pUnkSink;
+        }
+
+        public void Unadvise(int dwCookie) => sinks.Remove(dwCookie);
     }
 }

@@ -294,7 +294,7 @@ namespace ObroVik.IE {
 
       #region connection points
 
-      private void InitEvents(object hostObj) {
+      internal void InitEvents(object hostObj) {
          Guid eventsIid = new Guid("34A715A0-6587-11D0-924A-0020AFC7AC4D");
          System.Runtime.InteropServices.ComTypes.IConnectionPoint connectionPoint;
          // The cast throws InvalidCastException if the host object does not expose

@@ -1458,10 +1458,9 @@ namespace ObroVik.IE
 					using (OBDELIXRegistryKey bho = root.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Browser Helper Objects\\" + strType))
 					{
 						bho.SetValue(string.Empty, t.FullName);
-						bho.SetValue("NoExplorer", 1);
 					}
 					RegisterCommandItems(root, hkcr, module, t, localPath);
-					RegisterBarItems(root, hkcr, module, t);
+					RegisterBarItems(root, hkcr, module, t, admin);
 					RegisterToolBarItems(root, module, t, admin);
 					if (admin)
 					{
@@ -1551,7 +1550,7 @@ namespace ObroVik.IE
 		/// One key per bar under the browser's Explorer Bars, named by the bar class's GUID and
 		/// holding the module's type name, with the bar's component category under CLSID.
 		/// </summary>
-		private static void RegisterBarItems(OBDELIXRegistryKey root, OBDELIXRegistryKey hkcr, ADXIEModule module, Type t)
+		private static void RegisterBarItems(OBDELIXRegistryKey root, OBDELIXRegistryKey hkcr, ADXIEModule module, Type t, bool admin)
 		{
 			for (int i = 0; i < module.Bars.Count; i++)
 			{
@@ -1571,7 +1570,7 @@ namespace ObroVik.IE
 					clsid.SetValue(string.Empty, item.Title);
 					clsid.CreateSubKey("Implemented Categories\\" + category).Dispose();
 				}
-				if (module.AlwaysEnabled && root.TargetRegistryHive == hkcr.TargetRegistryHive && root != null)
+				if (admin && module.AlwaysEnabled)
 				{
 					using (OBDELIXRegistryKey policy = root.CreateSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Policies\\Ext\\CLSID"))
 						policy.SetValue(barId, "1");
