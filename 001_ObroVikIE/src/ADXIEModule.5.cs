@@ -151,6 +151,9 @@ namespace ObroVik.IE
 			// The browser's native thread id: the hooks and the per-thread module list use it.
 			this.currentThread = AppDomain.GetCurrentThreadId();
 #pragma warning restore 618
+			// The session of the browser's process, which the broker is registered for.
+			using (System.Diagnostics.Process current = System.Diagnostics.Process.GetCurrentProcess())
+				this.sid = current.SessionId;
 			this.commands = new ADXIECommandItemCollection(this);
 			this.contextMenu = new ADXIEContextMenuItemCollection(this);
 			this.toolBars = new ADXIEToolBarItemCollection(this);
@@ -260,7 +263,7 @@ namespace ObroVik.IE
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public new ADXIEContextMenuItemCollection ContextMenu
+		public ADXIEContextMenuItemCollection ContextMenu
 		{
 			get { return this.contextMenu; }
 		}

@@ -584,6 +584,9 @@ namespace ObroVik.IE
 		public static extern bool SetMenuItemInfo(IntPtr hMenu, uint uItem, bool fByPosition, ref MENUITEMINFO lpmii);
 
 		[DllImport("user32.dll")]
+		public static extern int MenuItemFromPoint(IntPtr hWnd, IntPtr hMenu, POINT ptScreen);
+
+		[DllImport("user32.dll")]
 		public static extern bool HiliteMenuItem(IntPtr hWnd, IntPtr hMenu, uint uItemHilite, uint uHilite);
 
 		[DllImport("user32.dll")]
