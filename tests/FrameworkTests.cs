@@ -163,24 +163,102 @@ namespace Tests
         }
 
         [Fact]
-        public void ACommandReachesItsItemsOnClick()
+        public void ACommandReachesItsOnClickWithTheDocument()
         {
             using var module = new TestAddonModule();
+            var browser = new BrowserStandIn();
+            AttachToBrowser(module, browser);
             Guid group = new Guid(TestAddonModule.CommandGuid);
             object input = null, output = null;
             Assert.Equal(HRESULT.S_OK, ((IOleCommandTarget)module).Exec(ref group, 0, 0, ref input, ref output));
             Assert.Equal(new[] { "click " + TestAddonModule.CommandGuid }, module.Seen);
+            Assert.Same(browser.Document, module.Elements.Single());
         }
 
         [Fact]
-        public void LoadingTheBarsCreatesTheToolbarAndTheBarFromTheirTypeNames()
+        public void AToolbarCreatedFromItsTypeSeesTheModulesBrowserAndReceivesItsEvents()
         {
             using var module = new TestAddonModule();
+            var browser = new BrowserStandIn();
+            AttachToBrowser(module, browser);
             Deliver(module, 11782, IntPtr.Zero, IntPtr.Zero);
-            Assert.IsType<TestToolbar>(module.ToolBars[0].ToolBarObj);
-            Assert.Same(module, module.ToolBars[0].ToolBarObj.Module);
-            Assert.IsType<TestBar>(module.Bars[0].BarObj);
-            Assert.Same(module, module.Bars[0].BarObj.Module);
+
+            var toolbar = Assert.IsType<TestToolbar>(module.ToolBars[0].ToolBarObj);
+            Assert.Same(module, toolbar.Module);
+            Assert.Same(browser, toolbar.IEObj);
+            Assert.Same(browser.Document, toolbar.HTMLDocumentObj);
+            var bar = Assert.IsType<TestBar>(module.Bars[0].BarObj);
+            Assert.Same(browser.Document, bar.HTMLDocumentObj);
+
+            toolbar.Hide();
+            toolbar.Show();
+            browser.Navigate("http://127.0.0.1/page");
+            Deliver(module, 0x0400 + 1000, (IntPtr)7, (IntPtr)9);
+            Assert.Equal(new[] { "connect", "before show", "download begin", "navigated http://127.0.0.1/page", "download complete", "message 2024" }, toolbar.Seen);
+        }
+
+        [Fact]
+        public void AnAdvancedBarIsCreatedWhenItsItemIsShownAndFollowsIt()
+        {
+            using var module = new TestAddonModule();
+            module.FindComponents();
+            module.AdvancedBars.Initialize(IntPtr.Zero, module);
+            ADXIEAdvancedBarItem item = module.AdvancedBars.Bars[0];
+            Assert.Null(item.BarObj);
+
+            item.Visible = true;
+            var bar = Assert.IsType<TestAdvancedBar>(item.BarObj);
+            Assert.Same(module, bar.Module);
+            Assert.True(bar.Visible);
+
+            // Another tab hid the bar.
+            Deliver(module, 11840, (IntPtr)0, (IntPtr)0);
+            Assert.False(item.Visible);
+            Assert.False(bar.Visible);
+
+            bar.Visible = true;
+            Assert.True(item.Visible);
+            Assert.Same(bar, item.BarObj);
+        }
+
+        [Fact]
+        public void ContextMenuItemsAndThePopupsItemsReachTheirClickWithTheElement()
+        {
+            using var module = new TestAddonModule();
+            var element = new object();
+            SetField(module, "contextEventObject", element);
+            var active = (SortedList)typeof(ADXIEModule).GetField("activeContextMenuItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+            // What CreateContextMenuItems records when it puts the items into the browser's menu.
+            active[0x7001u] = module.ContextMenu[0];
+            active[0x7003u] = module.PopupItem;
+
+            Deliver(module, 11820, (IntPtr)0x7001, IntPtr.Zero);
+            Deliver(module, 11820, (IntPtr)0x7003, IntPtr.Zero);
+            Deliver(module, 11820, (IntPtr)0x7005, IntPtr.Zero);
+
+            Assert.Equal(new[] { "context click", "context click ex", "popup item click", "popup item click ex" }, module.Seen);
+            Assert.All(module.Elements, e => Assert.Same(element, e));
+        }
+
+        [Fact]
+        public void AClickOnThePageReachesOnClickAndItsCancelStopsTheDefaultAction()
+        {
+            using var module = new TestAddonModule();
+            var browser = new BrowserStandIn();
+            AttachToBrowser(module, browser);
+            browser.Navigate("http://127.0.0.1/page");
+            module.Seen.Clear();
+
+            var link = new LinkClick();
+            Assert.False(browser.Document.Click(link));
+            Assert.True(browser.Document.Click(new object()));
+            Assert.Equal(new[] { "page click", "page click" }, module.Seen);
+            Assert.Same(link, module.Elements[0]);
+
+            // Leaving the page lets the sink go.
+            module.DisconnectSite(false);
+            Assert.True(browser.Document.Click(link));
+            Assert.Equal(2, module.Seen.Count);
         }
 
         [Fact]
@@ -200,6 +278,23 @@ namespace Tests
                 Marshal.FreeCoTaskMem(headers);
                 Marshal.FreeCoTaskMem(additional);
             }
+        }
+
+        /// <summary>
+        /// What SetSite does after its window work: keeps the browser, notes the browser's version
+        /// and advises the module's event sink.
+        /// </summary>
+        private static void AttachToBrowser(ADXIEModule module, BrowserStandIn browser)
+        {
+            SetField(module, "ieObj", browser);
+            SetField(module, "ieVersion", 11);
+            SetField(module, "connected", true);
+            module.InitEvents(browser);
+        }
+
+        private static void SetField(ADXIEModule module, string name, object value)
+        {
+            typeof(ADXIEModule).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(module, value);
         }
 
         /// <summary>
@@ -262,6 +357,9 @@ namespace Tests
     {
         public const string CommandGuid = "{5D3E2A41-9B7C-4F0E-8A61-2C4D7E9F1B23}";
         public readonly List<string> Seen = new List<string>();
+        public readonly List<object> Elements = new List<object>();
+        public readonly ADXIEAdvancedBarsManager AdvancedBars;
+        public readonly ADXIEMenuItem PopupItem;
         private IContainer components;
 
         [ComVisible(true)]
@@ -273,10 +371,36 @@ namespace Tests
         {
             components = new Container();
             var command = new ADXIECommandItem(components) { Caption = "Test", CommandGuid = CommandGuid };
-            command.OnClick += (sender, htmlDoc) => Seen.Add("click " + ((ADXIECommandItem)sender).CommandGuid);
+            command.OnClick += (sender, htmlDoc) =>
+            {
+                Seen.Add("click " + ((ADXIECommandItem)sender).CommandGuid);
+                Elements.Add(htmlDoc);
+            };
             Commands.Add(command);
             ToolBars.Add(new ADXIEToolBarItem(components) { ToolBarType = typeof(TestToolbar).FullName, LoadAtStartup = true });
             Bars.Add(new ADXIEBarItem(components) { BarType = typeof(TestBar).FullName, LoadAtStartup = true, MenuText = "Test bar" });
+            AdvancedBars = new ADXIEAdvancedBarsManager(components);
+            AdvancedBars.Bars.Add(new ADXIEAdvancedBarItem(components) { BarType = typeof(TestAdvancedBar).FullName, MenuText = "Test advanced bar" });
+
+            var contextCommand = new ADXIEContextMenuCommandItem(components) { Caption = "Test command" };
+            contextCommand.OnClick += (sender, eventObject) => { Seen.Add("context click"); Elements.Add(eventObject); };
+            contextCommand.OnClickEx += (sender, e) => { Seen.Add("context click ex"); Elements.Add(e.HTMLElement); };
+            ContextMenu.Add(contextCommand);
+            var popup = new ADXIEContextMenuPopupItem(components) { Caption = "Test popup" };
+            var popupItem = new ADXIEMenuItem(components) { Caption = "Test popup item" };
+            popupItem.OnClick += (sender, eventObject) => { Seen.Add("popup item click"); Elements.Add(eventObject); };
+            popupItem.OnClickEx += (sender, e) => { Seen.Add("popup item click ex"); Elements.Add(e.HTMLElement); };
+            popup.Items.Add(popupItem);
+            ContextMenu.Add(popup);
+            PopupItem = popupItem;
+
+            var pageEvents = new ADXIEHTMLDocEvents(components) { SupportedEvents = ADXIEHTMLSupportedEvents.seDocument };
+            pageEvents.OnClick += (sender, eventObject, e) =>
+            {
+                Seen.Add("page click");
+                Elements.Add(eventObject);
+                e.Cancel = eventObject is LinkClick;
+            };
             BeforeNavigate2 += e =>
             {
                 Seen.Add("before " + e.Url);
@@ -285,6 +409,11 @@ namespace Tests
             NavigateComplete2 += e => Seen.Add("navigated " + e.Url);
             DocumentComplete += (pDisp, url) => Seen.Add("complete " + url);
             OnSendMessage += e => Seen.Add("message " + e.Message + " " + e.WParam + " " + e.LParam);
+            OnError += e =>
+            {
+                Seen.Add("error " + e.Exception.Message);
+                e.Handled = true;
+            };
         }
 
         public override IContainer GetContainer() => components;
@@ -299,6 +428,104 @@ namespace Tests
     [ComVisible(true), Guid("0E4F6B2C-3A1D-4E8B-9C7F-6D5A4B3C2E10")]
     public class TestToolbar : ADXIEToolbar
     {
+        public readonly List<string> Seen = new List<string>();
+
+        public TestToolbar()
+        {
+            OnConnect += (sender, threadId) => Seen.Add("connect");
+            OnBeforeShow += (sender, e) => Seen.Add("before show");
+            DownloadBegin += () => Seen.Add("download begin");
+            NavigateComplete2 += e => Seen.Add("navigated " + e.Url);
+            DownloadComplete += () => Seen.Add("download complete");
+            OnSendMessage += e => Seen.Add("message " + e.Message);
+            Controls.Add(new ToolStrip(new ToolStripButton("Test button"), new ToolStripTextBox { Text = "http://127.0.0.1/page" }));
+        }
+    }
+
+    [ComVisible(true), Guid("3B1C5D7E-9F2A-4B6C-8D0E-2F4A6C8E0B13")]
+    public class TestAdvancedBar : ADXIEAdvancedBar
+    {
+        public TestAdvancedBar()
+        {
+            Title = "Test advanced bar";
+            Controls.Add(new Label { Text = "Advanced bar content", Dock = DockStyle.Fill });
+        }
+    }
+
+    /// <summary>
+    /// The event object of a click on a link of the test's page.
+    /// </summary>
+    public class LinkClick
+    {
+    }
+
+    /// <summary>
+    /// The page the browser stand-in shows: the document, whose connection point keeps the HTML
+    /// event sinks, and Click, which hands a click to them and tells whether the browser would go
+    /// on with its own action.
+    /// </summary>
+    public class DocumentStandIn : mshtml.IHTMLDocument2, IConnectionPointContainer, IConnectionPoint
+    {
+        private readonly Dictionary<int, ADXIEHTMLDocumentEvents> sinks = new Dictionary<int, ADXIEHTMLDocumentEvents>();
+        private int lastCookie;
+
+        public DocumentStandIn(BrowserStandIn browser) => parentWindow = new WindowStandIn(browser);
+
+        public bool Click(object eventObject)
+        {
+            bool goOn = true;
+            foreach (ADXIEHTMLDocumentEvents sink in sinks.Values.ToArray())
+                goOn &= sink.onclick(eventObject);
+            return goOn;
+        }
+
+        public mshtml.IHTMLWindow2 parentWindow { get; }
+        public string title => "Test page";
+        public string url => "http://127.0.0.1/page";
+        public string cookie => string.Empty;
+        public string readyState => "complete";
+        public object Script => null;
+        public mshtml.IHTMLElementCollection all => throw new NotSupportedException();
+        public mshtml.IHTMLSelectionObject selection => null;
+        public mshtml.IHTMLFramesCollection2 frames => throw new NotSupportedException();
+        public mshtml.IHTMLElement createElement(string eTag) => throw new NotSupportedException();
+        public mshtml.IHTMLElement elementFromPoint(int x, int y) => throw new NotSupportedException();
+        public bool execCommand(string cmdID, bool showUI, object value) => throw new NotSupportedException();
+
+        public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP) => ppCP = riid == typeof(ADXIEHTMLDocumentEvents).GUID ? this : null;
+        public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotSupportedException();
+        public void GetConnectionInterface(out Guid pIID) => pIID = typeof(ADXIEHTMLDocumentEvents).GUID;
+        public void GetConnectionPointContainer(out IConnectionPointContainer ppCPC) => ppCPC = this;
+        public void EnumConnections(out IEnumConnections ppEnum) => throw new NotSupportedException();
+
+        public void Advise(object pUnkSink, out int pdwCookie)
+        {
+            pdwCookie = ++lastCookie;
+            sinks[pdwCookie] = (ADXIEHTMLDocumentEvents)pUnkSink;
+        }
+
+        public void Unadvise(int dwCookie) => sinks.Remove(dwCookie);
+    }
+
+    /// <summary>
+    /// The page's window: its service provider leads to the browser that shows it.
+    /// </summary>
+    public class WindowStandIn : mshtml.IHTMLWindow2, IServiceProviderCOM
+    {
+        private readonly BrowserStandIn browser;
+
+        public WindowStandIn(BrowserStandIn browser) => this.browser = browser;
+
+        public int QueryService(ref Guid guidService, ref Guid riid, out object ppvObject)
+        {
+            ppvObject = guidService == ExplorerGUIDs.IID_IWebBrowserApp ? browser : null;
+            return ppvObject == null ? unchecked((int)0x80004002) : 0;
+        }
+
+        public mshtml.IHTMLEventObj @event => null;
+        public mshtml.IOmNavigator navigator => throw new NotSupportedException();
+        public mshtml.IHTMLLocation location => throw new NotSupportedException();
+        public object execScript(string code, string language) => throw new NotSupportedException();
     }
 
     [ComVisible(true), Guid("9A8B7C6D-5E4F-4A3B-8C2D-1E0F9A8B7C6D")]
@@ -316,6 +543,11 @@ namespace Tests
         private readonly Dictionary<int, ADXIEWebBrowserEvents> sinks = new Dictionary<int, ADXIEWebBrowserEvents>();
         private int lastCookie;
 
+        public BrowserStandIn() => Document = new DocumentStandIn(this);
+
+        public DocumentStandIn Document { get; }
+        public string LocationURL { get; private set; } = "about:blank";
+
         public bool Navigate(string url)
         {
             object address = url, flags = 0, target = null, postData = null, headers = null;
@@ -324,8 +556,13 @@ namespace Tests
                 sink.BeforeNavigate2(this, ref address, ref flags, ref target, ref postData, ref headers, ref cancel);
             if (cancel)
                 return false;
+            LocationURL = url;
+            foreach (ADXIEWebBrowserEvents sink in sinks.Values.ToArray())
+                sink.DownloadBegin();
             foreach (ADXIEWebBrowserEvents sink in sinks.Values.ToArray())
                 sink.NavigateComplete2(this, ref address);
+            foreach (ADXIEWebBrowserEvents sink in sinks.Values.ToArray())
+                sink.DownloadComplete();
             foreach (ADXIEWebBrowserEvents sink in sinks.Values.ToArray())
                 sink.DocumentComplete(this, ref address);
             return true;

@@ -104,6 +104,8 @@ namespace ObroVik.IE
 			this.visible = value;
 			if (raiseEvents && this.VisibleChanged != null)
 				this.VisibleChanged(this, EventArgs.Empty);
+			if (this.collection != null)
+				this.collection.Owner.UpdateBar(this);
 			if (!this.lockRemoteChanges && this.collection != null)
 				this.collection.Owner.PostToOtherTabs(11840, this.collection.IndexOf(this), value ? 1 : 0);
 		}
@@ -399,7 +401,39 @@ namespace ObroVik.IE
 				ADXIEAdvancedBarItem item = this.bars[i];
 				if (FindLayout(item.Id) == null)
 					MoveBar(item, item.Layout, item.Layout);
+				UpdateBar(item);
 			}
+		}
+
+		/// <summary>
+		/// Shows or hides the item's bar once the manager is connected to its module. The bar is
+		/// created from the item's BarType (in the module's assembly) the first time the item is
+		/// shown, connected to the module and put into the browser's tab window.
+		/// </summary>
+		internal void UpdateBar(ADXIEAdvancedBarItem item)
+		{
+			if (this.module == null)
+				return;
+			ADXIEAdvancedBar bar = item.BarObj as ADXIEAdvancedBar;
+			if (bar == null && item.Visible && !string.IsNullOrEmpty(item.BarType))
+			{
+				try
+				{
+					Type type = this.module.GetType().Assembly.GetType(item.BarType, true);
+					bar = (ADXIEAdvancedBar)Activator.CreateInstance(type);
+					bar.ConnectTo(this.module, item);
+					item.BarObj = bar;
+					if (this.hwndTabWindow != IntPtr.Zero)
+						Win32.SetParent(bar.Handle, this.hwndTabWindow);
+				}
+				catch (Exception ex)
+				{
+					this.module.DoError(this, ex);
+					return;
+				}
+			}
+			if (bar != null)
+				bar.Visible = item.Visible;
 		}
 
 		/// <summary>

@@ -17,6 +17,18 @@ namespace ObroVik.IE
 
 		public event ADXIEConnect_EventHandler OnConnect;
 
+		public ADXIEBar()
+		{
+		}
+
+		/// <summary>
+		/// The constructor that the add-ons' bars chain to besides the parameterless one; the
+		/// module creates bars with the parameterless constructor, so mode changes nothing.
+		/// </summary>
+		public ADXIEBar(int mode) : this()
+		{
+		}
+
 		/// <summary>
 		/// The container of the bar's components; a bar with components overrides it.
 		/// </summary>

@@ -5,6 +5,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 using SHDocVw;
+using mshtml;
 using System.Reflection;
 
 namespace ObroVik.IE

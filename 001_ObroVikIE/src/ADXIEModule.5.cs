@@ -464,18 +464,47 @@ namespace ObroVik.IE
 			string address = Convert.ToString(url);
 			try
 			{
+				bool rootDocLoaded = pDisp != null && this.ieObj != null && (pDisp == this.ieObj ||
+					Marshal.IsComObject(pDisp) && Marshal.IsComObject(this.ieObj) && Marshal.GetIUnknownForObject(pDisp) == Marshal.GetIUnknownForObject(this.ieObj));
+				if (rootDocLoaded)
+					ConnectHTMLDocEvents(false);
 				if (this.DocumentComplete != null)
 					this.DocumentComplete(pDisp, address);
 				if (this.DocumentComplete2 != null)
-				{
-					bool rootDocLoaded = pDisp != null && this.ieObj != null && (pDisp == this.ieObj ||
-						Marshal.IsComObject(pDisp) && Marshal.IsComObject(this.ieObj) && Marshal.GetIUnknownForObject(pDisp) == Marshal.GetIUnknownForObject(this.ieObj));
 					this.DocumentComplete2(pDisp, address, rootDocLoaded);
-				}
 			}
 			catch (Exception ex)
 			{
 				this.DoError(this, ADXIEExternalException.Wrap(ex));
+			}
+		}
+
+		/// <summary>
+		/// Connects the module's HTML event components to the document its browser shows, or, with
+		/// disconnect, lets them go.
+		/// </summary>
+		internal void ConnectHTMLDocEvents(bool disconnect)
+		{
+			IContainer container = GetContainer();
+			if (container == null)
+				return;
+			object htmlDocument = disconnect ? null : this.HTMLDocumentObj;
+			foreach (IComponent component in container.Components)
+			{
+				ADXIEHTMLDocEvents docEvents = component as ADXIEHTMLDocEvents;
+				if (docEvents == null)
+					continue;
+				try
+				{
+					if (disconnect)
+						docEvents.Disconnect();
+					else
+						docEvents.ConnectTo(this, htmlDocument);
+				}
+				catch (Exception ex)
+				{
+					DoError(this, ex);
+				}
 			}
 		}
 
@@ -666,12 +695,14 @@ namespace ObroVik.IE
 		}
 
 		/// <summary>
-		/// A click on one of the module's context-menu items: the item's menu id.
+		/// A click on one of the module's context-menu items, or on an item of one of its popups:
+		/// the item's menu id.
 		/// </summary>
 		internal void DoContextMenuItemClick(int itemId, int reserved)
 		{
 			ADXIEContextMenuCommandItem item = this.activeContextMenuItems[(uint)itemId] as ADXIEContextMenuCommandItem;
-			if (item == null)
+			ADXIECustomMenuItem popupItem = this.activeContextMenuItems[(uint)itemId] as ADXIECustomMenuItem;
+			if (item == null && popupItem == null)
 			{
 				for (int i = 0; i < this.contextMenu.Count; i++)
 				{
@@ -683,7 +714,7 @@ namespace ObroVik.IE
 					}
 				}
 			}
-			if (item == null)
+			if (item == null && popupItem == null)
 				return;
 			object selection = null;
 			try
@@ -695,7 +726,10 @@ namespace ObroVik.IE
 			catch
 			{
 			}
-			item.DoOnClick(this.contextEventObject, selection);
+			if (item != null)
+				item.DoOnClick(this.contextEventObject, selection);
+			else
+				popupItem.DoOnClick(this.contextEventObject, selection);
 		}
 
 		/// <summary>
@@ -1180,6 +1214,7 @@ namespace ObroVik.IE
 					if (this.toolBars[i].ToolBarObj != null)
 						this.toolBars[i].ToolBarObj.Disconnect();
 				}
+				ConnectHTMLDocEvents(true);
 				this.hookProviderService.DoDisconnect();
 				try
 				{

@@ -205,6 +205,45 @@ namespace ObroVik.IE
 		public event ADXIEDownloadComplete_EventHandler DownloadComplete;
 
 		/// <summary>
+		/// Occurs when the toolbar is about to be shown.
+		/// </summary>
+		public event EventHandler OnBeforeShow;
+
+		public ADXIEToolbar()
+		{
+		}
+
+		/// <summary>
+		/// The constructor that the add-ons' toolbars chain to besides the parameterless one; the
+		/// module creates toolbars with the parameterless constructor, so mode changes nothing.
+		/// </summary>
+		public ADXIEToolbar(int mode) : this()
+		{
+		}
+
+		/// <summary>
+		/// Raises OnBeforeShow before the toolbar is shown: the first time, when its window does
+		/// not exist yet, and each time it goes from hidden to shown.
+		/// </summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			if (value && (!this.IsHandleCreated || !this.Visible) && this.OnBeforeShow != null)
+			{
+				try
+				{
+					this.OnBeforeShow(this, EventArgs.Empty);
+				}
+				catch (Exception ex)
+				{
+					if (this.module == null)
+						throw;
+					this.module.DoError(this, ADXIEExternalException.Wrap(ex));
+				}
+			}
+			base.SetVisibleCore(value);
+		}
+
+		/// <summary>
 		/// The container of the toolbar's components; a toolbar with components overrides it.
 		/// </summary>
 		public virtual IContainer GetContainer()

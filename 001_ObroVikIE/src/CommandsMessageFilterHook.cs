@@ -72,7 +72,7 @@ namespace ObroVik.IE
     public bool HotTrackEnabled
     {
       get { return hotTrackEnabled; }
-      set { hotTrackEnabled = true; }
+      set { hotTrackEnabled = value; }
     }
 
     public void ConnectTo(IntPtr hmenu, IntPtr hwndCommands)

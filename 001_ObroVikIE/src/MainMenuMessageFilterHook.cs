@@ -74,7 +74,7 @@ namespace ObroVik.IE
         public bool HotTrackEnabled
         {
             get => hotTrackEnabled;
-            set => hotTrackEnabled = true;
+            set => hotTrackEnabled = value;
         }
         public void ConnectTo(nint hmenu, nint hwndMainMenu)
         {

@@ -607,6 +607,9 @@ namespace ObroVik.IE
 		[DllImport("user32.dll")]
 		public static extern IntPtr GetParent(IntPtr hWnd);
 
+		[DllImport("user32.dll", SetLastError = true)]
+		public static extern IntPtr SetParent(IntPtr hWndChild, IntPtr hWndNewParent);
+
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern int GetClassName(IntPtr hWnd, StringBuilder lpClassName, int nMaxCount);
 

@@ -70,7 +70,7 @@ namespace CyviVan
 
             ScreenShotDemo.ScreenCapture sc = new ScreenShotDemo.ScreenCapture();
             ReportData data = new ReportData(url);
-            data.AddScreenshot(sc.CaptureWindowToBytes(TabWindowHandle, ImageFormat.Jpeg));
+            data.AddScreenshot(sc.CaptureWindowToBytes(ParentHandle, ImageFormat.Jpeg));
             data.AddHistory(GlobalData.Instance.FindHistoryItems(data.host));
             if (server == null)
             {
