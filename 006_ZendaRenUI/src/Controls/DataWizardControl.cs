@@ -76,7 +76,7 @@ namespace ZendaRen.UI.Controls
         /// One instance per page type. pages.Add throws if a type is repeated, including types
         /// added by an earlier call. Types that CreatePage returns null for are skipped.
         /// </summary>
-        public void AddPages(PageType[] pageTypes)
+        public void AddPages(params PageType[] pageTypes)
         {
             if (SharedData == null)
             {

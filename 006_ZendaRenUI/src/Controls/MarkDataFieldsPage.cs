@@ -752,6 +752,33 @@ namespace ZendaRen.UI.Controls
             Cancel = true;
         }
 
+        /// <summary>
+        /// While the user marks fields, the browser must stay on its page: navigation, new
+        /// windows and new processes are cancelled. The flag keeps the handlers from being added
+        /// twice.
+        /// </summary>
+        private void HookNavigationEvents()
+        {
+            if (navigationEventsSet == false)
+            {
+                Explorer.BeforeNavigate2 += Explorer_BeforeNavigate2;
+                Explorer.NewWindow3 += Explorer_NewWindow3;
+                Explorer.NewProcess += Explorer_NewProcess;
+                navigationEventsSet = true;
+            }
+        }
+
+        private void UnhookNavigationEvents()
+        {
+            if (navigationEventsSet == true)
+            {
+                Explorer.BeforeNavigate2 -= Explorer_BeforeNavigate2;
+                Explorer.NewWindow3 -= Explorer_NewWindow3;
+                Explorer.NewProcess -= Explorer_NewProcess;
+                navigationEventsSet = false;
+            }
+        }
+
         private void HookDocumentControllerEvents()
         {
             // The flag keeps the document from being decorated or wrapped twice. It is set first,

@@ -24,7 +24,8 @@ namespace ZendaRen.UI.Controls
             DeleteButtonColumn.HeaderText = "";
             DeleteButtonColumn.Image = Properties.Resources.delete;
             DeleteButtonColumn.MinimumWidth = 32;
-            DeleteButtonColumn.Width = 16;
+            // Not below MinimumWidth: .NET raises a smaller width to it, Mono refuses one.
+            DeleteButtonColumn.Width = 32;
             DeleteButtonColumn.Name = "DeleteButtonColumn";
             DeleteButtonColumn.Resizable = DataGridViewTriState.False;
             DeleteButtonColumn.ToolTipText = "Delete Row";
