@@ -285,8 +285,9 @@ namespace Tests
 
         /// <summary>
         /// The task scheduler is Windows' own: here its library's type initializer fails, and its
-        /// finalizer then ends the process, so the program runs as its own process and its
-        /// Schedule button is clicked through X.
+        /// finalizer then ends the process, so the program runs as its own process, on an X
+        /// display of its own where nothing of this process stands over its window, and its
+        /// Schedule button is clicked through X until the program has taken the click.
         /// </summary>
         [Fact]
         public void ScheduleCommandOpensTheSchedulerPageWhichReachesTheTaskScheduler()
@@ -294,25 +295,24 @@ namespace Tests
             string layout = Path.Combine(root, "layout.json");
             File.WriteAllText(layout, serializer.Serialize(new SiteLayout { HostUrl = "shop.example" }));
             string scraper = Path.Combine(Path.GetDirectoryName(typeof(ScraperAccess).Assembly.Location), "ZendaRen.Scraper.exe");
-            using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + scraper + "\" Schedule \"" + layout + "\"") { UseShellExecute = false }))
-            {
-                try
-                {
-                    string window = null;
-                    Assert.True(Pump(() => (window = Run("xdotool", "search --name \"MelvoVia.*Free Edition\"")) != "", 20000));
-                    Assert.True(Pump(() => File.Exists(Log.FileName) && File.ReadAllText(Log.FileName).Contains("Page Scheduler"), 10000));
-                    // The Schedule button, in the bottom strip below the window's title bar.
-                    Run("xdotool", "mousemove --window " + window.Split('\n')[0] + " 343 388 click 1");
-                    Assert.True(Pump(() => File.ReadAllText(Log.FileName).Contains("TaskScheduler.TaskService"), 10000));
-                }
-                finally
-                {
-                    process.Kill();
-                }
-            }
+            string log = Log.FileName;
+            string script = Path.Combine(root, "schedule.sh");
+            File.WriteAllText(script, "mono '" + scraper + "' Schedule '" + layout + "' &\n"
+                + "window=$(timeout 20 xdotool search --sync --onlyvisible --name 'MelvoVia.*Free Edition' | head -1)\n"
+                + "for i in $(seq 20); do\n"
+                + "  grep -q 'Page Scheduler' '" + log + "' && xdotool mousemove --window \"$window\" 343 388 click 1\n"
+                + "  sleep 1\n"
+                + "  grep -q TaskScheduler.TaskService '" + log + "' && break\n"
+                + "done\n"
+                + "kill $!\n");
+            Run("xvfb-run", "-a sh '" + script + "'");
+
+            string text = File.ReadAllText(log);
+            Assert.Contains("Page Scheduler", text);
+            Assert.Contains("The type initializer for 'Microsoft.Win32.TaskScheduler.TaskService' threw an exception", text);
             string dataFolder = FileSystem.DataFolder;
             Assert.Contains("Scheduling task shop.example: " + scraper + " \"collect\" \"" + Path.Combine(dataFolder, "shop.example.layout.json") + "\" \""
-                + Path.Combine(dataFolder, "shop.example.data.json") + "\"", File.ReadAllText(Log.FileName));
+                + Path.Combine(dataFolder, "shop.example.data.json") + "\"", text);
             Assert.Equal("shop.example", serializer.Deserialize<SiteLayout>(File.ReadAllText(Path.Combine(dataFolder, "shop.example.layout.json"))).HostUrl);
         }
 
