@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -22,6 +23,10 @@ namespace Tests
     {
         public const string RegistryPath = "Software\\zaltatro Virtual Office\\Click2Pop";
         public readonly CtiServer.CtiServer Cti;
+        private readonly List<string> received = new List<string>();
+
+        /// <summary>Every message the stand-in received, in order, as "first line|header|...".</summary>
+        public string[] Received { get { lock (received) return received.ToArray(); } }
         public string AppData { get { return Program.AppDataPath; } }
         private Thread mainThread;
 
@@ -46,6 +51,8 @@ namespace Tests
             // The first run copies daemon.xml from the working folder.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Cti = new CtiServer.CtiServer(extensions);
+            // The stand-in logs each message it receives as "<< first line | header | ...".
+            Cti.Log += line => { if (line.StartsWith("<< ")) lock (received) received.Add(line.Substring(3).Replace(" | ", "|")); };
             Cti.Start();
             Start();
         }
@@ -154,7 +161,7 @@ namespace Tests
 
         private string[] ReceivedSince(int count)
         {
-            return fixture.Cti.Received.Skip(count).ToArray();
+            return fixture.Received.Skip(count).ToArray();
         }
 
         private void WaitForCti(int since, string startsWith, string contains = "")
@@ -235,14 +242,14 @@ namespace Tests
         public void LogInAnswersTheDigestChallengeAndLogOutEndsTheSession()
         {
             if (CTIClient.Instance.IsLogin) Ui(() => Form.logout());
-            int since = fixture.Cti.Received.Length;
+            int since = fixture.Received.Length;
             LogIn();
             Assert.Matches(@"^CTILOGIN \d+ CTI/1.0 TCP\|X: acme\|O: 1001\|AT: cti@click2pop/", ReceivedSince(since)[0]);
             Assert.Matches(@"^CTILOGIN \d+ CTI/1.0 TCP\|X: acme\|O: 1001\|A: digest=[0-9a-f]{32},nonce=", ReceivedSince(since)[1]);
             Assert.Equal("Logged in to extension 1001", Ui(() => Field<ToolStripStatusLabel>(Form, "toolStripStatusLabel1").Text));
             Assert.Equal("Log Out", Ui(() => Control<Button>("buttonLoginLogout").Text));
 
-            since = fixture.Cti.Received.Length;
+            since = fixture.Received.Length;
             Ui(() => Call(Form, "buttonLoginLogout_Click", null, EventArgs.Empty));
             WaitForCti(since, "CTILOGOUT ");
             Assert.False(CTIClient.Instance.IsLogin);
@@ -264,7 +271,7 @@ namespace Tests
                 Control<ComboBox>("comboBoxOpenBrowser").SelectedIndex = 1;
             });
             PrimePopup();
-            int since = fixture.Cti.Received.Length;
+            int since = fixture.Received.Length;
             string callId = fixture.Cti.Command("ring 14155550123 Jane Doe");
             WaitForCti(since, "CTI/1.0 200 TCP|R: ", " NOTIFY");
             Assert.Equal("Incoming call from 4155550123", PopupLine("labelLine1"));
@@ -276,7 +283,7 @@ namespace Tests
             // here and is logged.
             Ui(() => Control<CheckBox>("checkBoxShowPopup").Checked = false);
             int logLength = ReadLog(fixture.AppData).Length;
-            since = fixture.Cti.Received.Length;
+            since = fixture.Received.Length;
             callId = fixture.Cti.Command("ring 5550142 Bob");
             WaitForCti(since, "CTI/1.0 200 TCP|R: ", " NOTIFY");
             string log = ReadLog(fixture.AppData).Substring(logLength);
@@ -290,7 +297,7 @@ namespace Tests
         {
             LogIn();
             PrimePopup();
-            int since = fixture.Cti.Received.Length;
+            int since = fixture.Received.Length;
             Assert.Contains("Calling...", Get("/click2dial/(415)555-0100/0.123"));
             WaitForCti(since, "CLICK2CALL ", "|SP: 4155550100|");
             WaitFor(() => CTIClient.Instance.c2dCallId != "");
@@ -300,7 +307,7 @@ namespace Tests
             // A second number while the line is busy asks first; Continue drops the call and then dials.
             Assert.Equal("{\"message\":\"\"}", Get("/makeCall/555-0199/0.5"));
             Assert.Equal("A call is already in progress.", PopupLine("labelLine1"));
-            since = fixture.Cti.Received.Length;
+            since = fixture.Received.Length;
             Ui(() =>
             {
                 Call(Popup, "buttonNewCall_Click", null, EventArgs.Empty);
@@ -311,7 +318,7 @@ namespace Tests
             WaitFor(() => CTIClient.Instance.c2dCallId != "" && CTIClient.Instance.c2dCallId != firstCall);
             string secondCall = CTIClient.Instance.c2dCallId;
 
-            since = fixture.Cti.Received.Length;
+            since = fixture.Received.Length;
             Ui(() => Call(Popup, "buttonCancelCall_Click", null, EventArgs.Empty));
             WaitForCti(since, "DROPCALL ", "|I: " + secondCall + "|");
             WaitFor(() => CTIClient.Instance.c2dCallId == "");
@@ -325,7 +332,7 @@ namespace Tests
             Ui(() => Control<CheckBox>("checkBoxShowPopup").Checked = false);
             Ui(() => Control<CheckBox>("checkBoxOpenBrowser").Checked = false);
             WaitFor(() => Get("/poll") == "<messages></messages>");
-            int since = fixture.Cti.Received.Length;
+            int since = fixture.Received.Length;
             string callId = fixture.Cti.Command("ring 4155550177 Ann Lee");
             WaitForCti(since, "CTI/1.0 200 TCP|R: ", " NOTIFY");
 
@@ -353,11 +360,11 @@ namespace Tests
             WaitFor(() => CTIClient.Instance.IsLogin);
             Assert.Equal("{\"message\":\"True\"}", Get("/isLogin"));
 
-            int since = fixture.Cti.Received.Length;
+            int since = fixture.Received.Length;
             Assert.Equal("{\"message\":\"Success\"}", Get("/dropCall/C77"));
             WaitForCti(since, "DROPCALL ", "|I: C77|");
 
-            since = fixture.Cti.Received.Length;
+            since = fixture.Received.Length;
             Assert.Equal("{\"message\":\"False\"}", Get("/logOut"));
             WaitForCti(since, "CTILOGOUT ");
         }
@@ -419,7 +426,7 @@ namespace Tests
         public void ExitSavesTheSettingsAndLogsOut()
         {
             LogIn();
-            int since = fixture.Cti.Received.Length;
+            int since = fixture.Received.Length;
             fixture.ExitSecondWindow();
             WaitForCti(since, "CTILOGOUT ");
             Assert.False(CTIClient.Instance.IsLogin);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using SSLCertificate;
 using Xunit;
@@ -18,6 +19,20 @@ namespace Tests
         private static readonly string Pfx = Path.Combine(Beside, "zaltatro_Localhost.pfx");
         private static readonly string Cer = Path.Combine(Beside, "zaltatro_Inc.cer");
         private static readonly string Data = Path.Combine(Beside, "data");
+        private static readonly string Click2PopFolder;
+
+        /// <summary>
+        /// RemoveItems takes its folder from the user's application data when it is first used, so
+        /// that is pointed at a folder of the test's own rather than the user's.
+        /// </summary>
+        static SslCertificateTests()
+        {
+            string oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "ssl-" + Guid.NewGuid().ToString("N")));
+            Click2PopFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "zaltatro Virtual Office", "Click2Pop");
+            RuntimeHelpers.RunClassConstructor(typeof(RemoveItems).TypeHandle);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", oldConfig);
+        }
 
         public void Dispose()
         {
@@ -93,11 +108,10 @@ namespace Tests
         [Fact]
         public void RemoveXmlFilesDeletesTheFolderClick2PopWrites()
         {
-            string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "zaltatro Virtual Office", "Click2Pop");
-            Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "configuration.xml"), "<configuration />");
+            Directory.CreateDirectory(Click2PopFolder);
+            File.WriteAllText(Path.Combine(Click2PopFolder, "configuration.xml"), "<configuration />");
             RemoveItems.RemoveXmlFiles();
-            Assert.False(Directory.Exists(folder));
+            Assert.False(Directory.Exists(Click2PopFolder));
         }
     }
 }

@@ -5,7 +5,6 @@ using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
 using ObroVik.IE;
-using Interop;
 using SHDocVw;
 using mshtml;
 using Microsoft.Win32;

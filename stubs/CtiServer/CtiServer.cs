@@ -20,13 +20,9 @@ namespace CtiServer
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, Port);
         private readonly Dictionary<string, string[]> accounts = new Dictionary<string, string[]>();
         private readonly List<Session> sessions = new List<Session>();
-        private readonly List<string> received = new List<string>();
         private int nextCallId = 1000;
         private int nextNotifyId = 1;
         private string lastIncomingCallId;
-
-        /// <summary>Every message received, in order, as "&lt;first line&gt;|&lt;header&gt;|...".</summary>
-        public string[] Received { get { lock (received) return received.ToArray(); } }
 
         /// <summary>Lines written to the console as they happen.</summary>
         public event Action<string> Log = delegate { };
@@ -76,11 +72,11 @@ namespace CtiServer
                     Notify(lastIncomingCallId, "INCOMING", "RINGING", "CR: " + words[1], "CI: " + (words.Length > 2 ? words[2] : ""));
                     return lastIncomingCallId;
                 case "answer":
-                    Notify(words.Length > 1 ? words[1] : lastIncomingCallId, "INCOMING", "CONNECTED");
-                    return words.Length > 1 ? words[1] : lastIncomingCallId;
                 case "hangup":
-                    Notify(words.Length > 1 ? words[1] : lastIncomingCallId, "INCOMING", "DISCONNECTED");
-                    return words.Length > 1 ? words[1] : lastIncomingCallId;
+                    string callId = words.Length > 1 ? words[1] : lastIncomingCallId;
+                    if (callId == null) return null;
+                    Notify(callId, "INCOMING", words[0].ToLower() == "answer" ? "CONNECTED" : "DISCONNECTED");
+                    return callId;
             }
             return null;
         }
@@ -150,7 +146,6 @@ namespace CtiServer
                 int colon = lines[i].IndexOf(':');
                 if (colon > 0) headers[lines[i].Substring(0, colon).Trim().ToUpper()] = lines[i].Substring(colon + 1).Trim();
             }
-            lock (received) received.Add(string.Join("|", lines));
             Log("<< " + string.Join(" | ", lines));
 
             string command = first[0].ToUpper();
