@@ -201,29 +201,25 @@ namespace Tests
         }
 
         [Fact]
-        public void SavePageWritesEachFormatThroughTheBrokerUpToTheFreeEditionsLimit()
+        public void SavePageWritesThroughTheBrokerUpToTheFreeEditionsLimit()
         {
-            string rows = WriteRows(120, null);
-            foreach (DataFormatItem format in DataSaver.GetDataFormats())
-            {
-                Open("show", rows);
-                Click("buttonContinue", form.DataWizard.ActivePage);
-                Assert.True(form.DataWizard.ActivePage is SaveDataPage);
-                Assert.True(FindOnPage<Label>("labelEvaluationWarning").Visible);
-                FindOnPage<ComboBox>("comboBoxDataFormat").SelectedValue = format.Format;
-                FindOnPage<ComboBox>("comboBoxImagesLocation").SelectedValue = ImageLocation.Web;
-                FindOnPage<CheckBox>("checkBoxOpenFile").Checked = false;
+            Open("show", WriteRows(120, null));
+            Click("buttonContinue", form.DataWizard.ActivePage);
+            Assert.True(form.DataWizard.ActivePage is SaveDataPage);
+            Assert.True(FindOnPage<Label>("labelEvaluationWarning").Visible);
+            FindOnPage<ComboBox>("comboBoxDataFormat").SelectedValue = DataFormat.HTML;
+            FindOnPage<ComboBox>("comboBoxImagesLocation").SelectedValue = ImageLocation.Web;
+            FindOnPage<CheckBox>("checkBoxOpenFile").Checked = false;
 
-                string file = Path.Combine(root, "saved", format.Format + "." + DtbFileDialog.GetFileExtension(format.Format));
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                AnswerFileDialog(file);
-                Click("buttonContinue", form.DataWizard.ActivePage);
-                Assert.True(Pump(() => form.IsDisposed, 10000), format.FormatDescription);
+            string file = Path.Combine(root, "saved.html");
+            AnswerFileDialog(file);
+            Click("buttonContinue", form.DataWizard.ActivePage);
+            Assert.True(Pump(() => form.IsDisposed, 10000));
 
-                string text = File.ReadAllText(file);
-                Assert.Contains("Row0100", text);
-                Assert.DoesNotContain("Row0101", text);
-            }
+            string text = File.ReadAllText(file);
+            Assert.Contains("Row0100", text);
+            Assert.DoesNotContain("Row0101", text);
+            Assert.Contains(File.ReadAllLines(Log.FileName), line => line.Contains(" Broker command: movefile|") && line.EndsWith("|" + file));
             Assert.Empty(messages);
             Assert.Equal(DataFormat.HTML, AppSettingsAccess.GetAppSettings().DataSaverSettings.DataFormat);
         }

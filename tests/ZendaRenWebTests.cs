@@ -190,18 +190,9 @@ namespace Tests
 
             Assert.Equal(new[] { "list1", "lamp", "list1", "desk", "list1", "list2", "chair", "list2" }, visited);
             Assert.Equal(new[] { "Column1=lamp", "Column2=4 EUR", "Column3=Acme", "Column4=red" }, Values(rows[0]));
-            Assert.Equal(new[] { "Column1=chair", "Column2=5 EUR", "Column3=Zeta", "Column4=blue" }, Values(rows[2]));
-        }
-
-        [Fact]
-        public void OnlyTheValidItemsOfADetailPageJoinItsRow()
-        {
-            Dictionary<string, TreeNode> site = Site();
-            List<DataPage> rows = new List<DataPage>();
-
-            Crawl(site, Layout(site), "list1", rows);
-
+            // Only the valid items of a detail page join its row.
             Assert.Equal(new[] { "Column1=desk", "Column2=4 EUR", "Column3=Birch" }, Values(rows[1]));
+            Assert.Equal(new[] { "Column1=chair", "Column2=5 EUR", "Column3=Zeta", "Column4=blue" }, Values(rows[2]));
         }
 
         [Fact]

@@ -25,21 +25,11 @@ namespace ZendaRen.UI
             Application.SetCompatibleTextRenderingDefault(false);
             DataScrapingForm form = OpenWizard(args);
             Application.Run(form.Owner ?? form);
-            if (args.Length > 2 && IsCollect(ParseCommand(args[0])))
-            {
-                // The rows go to the browser file, where "show" reads them.
-                SaveData(form.DataWizard.SharedData.CollectedData, args[2]);
-            }
         }
 
         internal static ScraperCommand ParseCommand(string argument)
         {
             return (ScraperCommand)Enum.Parse(typeof(ScraperCommand), argument, true);
-        }
-
-        private static bool IsCollect(ScraperCommand command)
-        {
-            return command == ScraperCommand.Collect || command == ScraperCommand.CollectHidden;
         }
 
         /// <summary>
@@ -60,11 +50,10 @@ namespace ZendaRen.UI
             switch (command)
             {
                 case ScraperCommand.Collect:
-                case ScraperCommand.CollectHidden:
                     wizard.SharedData.SiteLayout = ReadLayout(args[1]);
                     wizard.AddPages(PageType.CollectData);
                     firstPage = PageType.CollectData;
-                    CreateBrowser(form, null, command == ScraperCommand.Collect);
+                    CreateBrowser(form, null);
                     break;
                 case ScraperCommand.Show:
                     wizard.SharedData.CollectedData = ReadData(args[1]);
@@ -80,15 +69,23 @@ namespace ZendaRen.UI
                     wizard.AddPages(PageType.MarkDataFields, PageType.ConfirmCollectData, PageType.CollectData, PageType.ShowData,
                         PageType.SaveData, PageType.Options, PageType.EditDataTag, PageType.Scheduler, PageType.NextElementTest, PageType.Licensing);
                     firstPage = PageType.MarkDataFields;
-                    CreateBrowser(form, args.Length > 1 ? args[1] : null, true);
+                    CreateBrowser(form, args.Length > 1 ? args[1] : null);
                     break;
                 default:
                     throw new ArgumentException("Unknown command " + args[0]);
             }
             Log.WriteLine("Scraper: " + string.Join(" ", args));
             // As the add-on does: the page is left when the window closes, so the collection
-            // releases its crawler and auto-saves.
-            form.FormClosed += delegate { wizard.CloseActivePage(); };
+            // releases its crawler and auto-saves. The rows go to the browser file before the
+            // wizard is disposed, which empties them.
+            form.FormClosed += delegate
+            {
+                wizard.CloseActivePage();
+                if (command == ScraperCommand.Collect && args.Length > 2)
+                {
+                    SaveData(wizard.SharedData.CollectedData, args[2]);
+                }
+            };
             if (form.Owner == null)
             {
                 form.Shown += delegate { wizard.ActivatePage(firstPage); };
@@ -114,7 +111,7 @@ namespace ZendaRen.UI
         /// The scraper's own browser window, which owns the wizard. It opens the URL, if any; the
         /// collection opens its start page itself.
         /// </summary>
-        private static void CreateBrowser(DataScrapingForm form, string url, bool visible)
+        private static void CreateBrowser(DataScrapingForm form, string url)
         {
             Form browserForm = new Form();
             BackgroundBrowser browser = new BackgroundBrowser();
@@ -123,11 +120,6 @@ namespace ZendaRen.UI
             browserForm.Controls.Add(browser);
             browserForm.Size = new System.Drawing.Size(1000, 700);
             browserForm.Text = ProductInfo.ProductName;
-            if (!visible)
-            {
-                browserForm.Opacity = 0;
-                browserForm.ShowInTaskbar = false;
-            }
             form.Owner = browserForm;
             form.FormClosed += delegate { browserForm.Close(); };
             if (!string.IsNullOrEmpty(url))

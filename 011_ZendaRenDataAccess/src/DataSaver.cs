@@ -158,7 +158,7 @@ namespace ZendaRen.DataAccess
             return false;
         }
 
-        private static bool IsImage(DataColumn dc)
+        internal static bool IsImage(DataColumn dc)
         {
             return (dc.ExtendedProperties["DataCaptureType"] is DataCaptureType) && ((DataCaptureType)dc.ExtendedProperties["DataCaptureType"] == DataCaptureType.Image);
         }

@@ -26,7 +26,7 @@ namespace ZendaRen.DataAccess
                 {
                     root = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                 }
-                string folder = Path.Combine(root, ProductInfo.CompanyName, ProductInfo.ProductName);
+                string folder = Path.Combine(root, TaskSchedulerAccess.Folder, ProductInfo.ProductName);
                 Directory.CreateDirectory(folder);
                 return folder;
             }

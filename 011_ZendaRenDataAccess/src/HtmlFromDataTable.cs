@@ -2,7 +2,6 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Text;
-using ZendaRen.DataModel;
 
 namespace ZendaRen.DataAccess
 {
@@ -31,9 +30,7 @@ namespace ZendaRen.DataAccess
                 foreach (DataColumn column in table.Columns)
                 {
                     string value = WebUtility.HtmlEncode(row[column].ToString());
-                    bool isImage = column.ExtendedProperties["DataCaptureType"] is DataCaptureType
-                        && (DataCaptureType)column.ExtendedProperties["DataCaptureType"] == DataCaptureType.Image;
-                    html.Append("<td>" + (isImage && value.Length > 0 ? "<img src=\"" + value + "\">" : value) + "</td>");
+                    html.Append("<td>" + (DataSaver.IsImage(column) && value.Length > 0 ? "<img src=\"" + value + "\">" : value) + "</td>");
                 }
                 html.AppendLine("</tr>");
             }

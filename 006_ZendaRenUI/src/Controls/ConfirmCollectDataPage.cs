@@ -5,8 +5,8 @@ using System.Windows.Forms;
 namespace ZendaRen.UI.Controls
 {
     /// <summary>
-    /// Asks before more rows are collected: the page shown in the browser is read with the same
-    /// data fields, and its rows are added to those collected so far.
+    /// Asks before more rows are collected: the layout is crawled again from its start page (the
+    /// browser goes back there from any other page), and the rows are added to those collected so far.
     /// </summary>
     public class ConfirmCollectDataPage : BasePage
     {
@@ -48,7 +48,7 @@ namespace ZendaRen.UI.Controls
             this.buttonCollect.Size = new Size(100, 23);
             this.buttonCollect.Text = "Collect >";
             this.buttonCollect.TextAlign = ContentAlignment.MiddleRight;
-            this.toolTipBase.SetToolTip(this.buttonCollect, "Collect the rows of the page shown in the browser");
+            this.toolTipBase.SetToolTip(this.buttonCollect, "Collect the rows again, from the start page of the data fields");
             this.buttonCollect.Click += new EventHandler(this.buttonCollect_Click);
             // 
             // buttonEdit
@@ -73,7 +73,7 @@ namespace ZendaRen.UI.Controls
 
         public override void OnAttach()
         {
-            labelQuestion.Text = string.Format("You have {0} rows of data collected.\nOpen the next web page in the browser, then collect its rows with the same data fields.",
+            labelQuestion.Text = string.Format("You have {0} rows of data collected.\nCollecting starts again from the page the data fields were marked on, and the rows it finds are added to these.",
                 this.SharedData.CollectedData.DataPages.Count);
             buttonEdit.Visible = this.HostPanel.ContainsPage(PageType.MarkDataFields);
             base.OnAttach();
