@@ -34,6 +34,9 @@ namespace Tests
         public ZendaRenUITests()
         {
             Directory.CreateDirectory(root);
+            // Mono's file dialog opens on the desktop folder when its last folder is gone, and
+            // stops on a message box when that folder does not exist either.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "data"));
             Environment.SetEnvironmentVariable("HOME", root);
         }
