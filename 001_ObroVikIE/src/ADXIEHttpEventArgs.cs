@@ -27,10 +27,7 @@ namespace ObroVik.IE
 	[ComVisible(false)]
 	public class ADXIERequestEventArgs : EventArgs
 	{
-		private readonly ADXIEModule module;
 		private readonly string url;
-		private readonly IntPtr protocolSink;
-		private readonly ReportDataObject dataObject;
 		private readonly string headers;
 		private string additionalHeaders;
 		private RequestResult result;
@@ -38,10 +35,7 @@ namespace ObroVik.IE
 		internal ADXIERequestEventArgs(ADXIEModule module, string url, IntPtr protocolSink, ReportDataObject dataObject,
 			string headers, string additionalHeaders, RequestResult result)
 		{
-			this.module = module;
 			this.url = url;
-			this.protocolSink = protocolSink;
-			this.dataObject = dataObject;
 			this.headers = headers;
 			this.additionalHeaders = additionalHeaders;
 			this.result = result;
@@ -82,10 +76,7 @@ namespace ObroVik.IE
 	[ComVisible(false)]
 	public class ADXIEResponseEventArgs : EventArgs
 	{
-		private readonly ADXIEModule module;
 		private readonly string url;
-		private readonly IntPtr protocolSink;
-		private readonly ReportDataObject dataObject;
 		private readonly uint responseCode;
 		private readonly string responseHeaders;
 		private readonly string requestHeaders;
@@ -95,10 +86,7 @@ namespace ObroVik.IE
 		internal ADXIEResponseEventArgs(ADXIEModule module, string url, IntPtr protocolSink, ReportDataObject dataObject, uint responseCode,
 			string responseHeaders, string requestHeaders, string additionalRequestHeaders, ResponseResult result)
 		{
-			this.module = module;
 			this.url = url;
-			this.protocolSink = protocolSink;
-			this.dataObject = dataObject;
 			this.responseCode = responseCode;
 			this.responseHeaders = responseHeaders;
 			this.requestHeaders = requestHeaders;

@@ -197,13 +197,6 @@ namespace ObroVik.IE
 			set { this.handleShortcuts = value; }
 		}
 
-		[DefaultValue(false)]
-		public bool HandleDocumentUICommands
-		{
-			get { return this.handleDocUICommands; }
-			set { this.handleDocUICommands = value; }
-		}
-
 		/// <summary>
 		/// Loads the module in the browser's frame process rather than in each tab's (browser 9 and
 		/// older, outside enhanced protected mode).
@@ -227,7 +220,8 @@ namespace ObroVik.IE
 		}
 
 		/// <summary>
-		/// Shows the message that asks to close the browser before the module is unregistered.
+		/// Shows the message that asks to close the browser before the module is unregistered, and
+		/// the message box of an error that no OnError handler marks as handled.
 		/// </summary>
 		[DefaultValue(true)]
 		public bool DisplayAlerts
@@ -354,18 +348,6 @@ namespace ObroVik.IE
 		{
 			get { return this.x86Process; }
 		}
-
-		[Browsable(false)]
-		public bool IsConnected
-		{
-			get { return this.connected; }
-		}
-
-		[Browsable(false)]
-		public bool IsBrokerStarted
-		{
-			get { return this.brokerAppConnected; }
-		}
 		#endregion
 
 		#region public events
@@ -391,33 +373,8 @@ namespace ObroVik.IE
 		public event ADXIEDocumentComplete2_EventHandler DocumentComplete2;
 		public event ADXIEDownloadBegin_EventHandler DownloadBegin;
 		public event ADXIEDownloadComplete_EventHandler DownloadComplete;
-		public event EventHandler OnTabActivated;
-		public event EventHandler OnTabDeactivated;
 
-		public event ADXIENewWindow2_EventHandler NewWindow2 { add { newWindow2 += value; } remove { newWindow2 -= value; } }
-		public event ADXIENewWindow3_EventHandler NewWindow3 { add { newWindow3 += value; } remove { newWindow3 -= value; } }
-		public event ADXIEBooleanValue_EventHandler OnFullScreen { add { onFullScreen += value; } remove { onFullScreen -= value; } }
-		public event ADXIEBooleanValue_EventHandler OnMenuBar { add { onMenuBar += value; } remove { onMenuBar -= value; } }
-		public event ADXIEBooleanValue_EventHandler OnStatusBar { add { onStatusBar += value; } remove { onStatusBar -= value; } }
-		public event ADXIEBooleanValue_EventHandler OnTheaterMode { add { onTheaterMode += value; } remove { onTheaterMode -= value; } }
-		public event ADXIEBooleanValue_EventHandler OnToolBar { add { onToolBar += value; } remove { onToolBar -= value; } }
-		public event ADXIEBooleanValue_EventHandler OnVisible { add { onVisible += value; } remove { onVisible -= value; } }
-		public event ADXIEDispatch_EventHandler PrintTemplateInstantiation { add { printTemplateInstantiation += value; } remove { printTemplateInstantiation -= value; } }
-		public event ADXIEDispatch_EventHandler PrintTemplateTeardown { add { printTemplateTeardown += value; } remove { printTemplateTeardown -= value; } }
-		public event ADXIEBooleanValue_EventHandler PrivacyImpactedStateChange { add { privacyImpactedStateChange += value; } remove { privacyImpactedStateChange -= value; } }
 		public event ADXIEProgressChange_EventHandler ProgressChange { add { progressChange += value; } remove { progressChange -= value; } }
-		public event ADXIEText_EventHandler PropertyChange { add { propertyChange += value; } remove { propertyChange -= value; } }
-		public event ADXIESetSecureLockIcon_EventHandler SetSecureLockIcon { add { setSecureLockIcon += value; } remove { setSecureLockIcon -= value; } }
-		public event ADXIEText_EventHandler StatusTextChange { add { statusTextChange += value; } remove { statusTextChange -= value; } }
-		public event ADXIEText_EventHandler TitleChange { add { titleChange += value; } remove { titleChange -= value; } }
-		public event ADXIEWindowClosing_EventHandler WindowClosing { add { windowClosing += value; } remove { windowClosing -= value; } }
-		public event ADXIEIntegerValue_EventHandler WindowSetHeight { add { windowSetHeight += value; } remove { windowSetHeight -= value; } }
-		public event ADXIEIntegerValue_EventHandler WindowSetLeft { add { windowSetLeft += value; } remove { windowSetLeft -= value; } }
-		public event ADXIEBooleanValue_EventHandler WindowSetResizable { add { windowSetResizable += value; } remove { windowSetResizable -= value; } }
-		public event ADXIEIntegerValue_EventHandler WindowSetTop { add { windowSetTop += value; } remove { windowSetTop -= value; } }
-		public event ADXIEIntegerValue_EventHandler WindowSetWidth { add { windowSetWidth += value; } remove { windowSetWidth -= value; } }
-		public event ADXIEIntegerValue_EventHandler SetPhishingFilterStatus { add { setPhishingFilterStatus += value; } remove { setPhishingFilterStatus -= value; } }
-		public event ADXIEWindowStateChanged_EventHandler WindowStateChanged { add { windowStateChanged += value; } remove { windowStateChanged -= value; } }
 		#endregion
 
 		#region browser event handlers
@@ -464,8 +421,7 @@ namespace ObroVik.IE
 			string address = Convert.ToString(url);
 			try
 			{
-				bool rootDocLoaded = pDisp != null && this.ieObj != null && (pDisp == this.ieObj ||
-					Marshal.IsComObject(pDisp) && Marshal.IsComObject(this.ieObj) && Marshal.GetIUnknownForObject(pDisp) == Marshal.GetIUnknownForObject(this.ieObj));
+				bool rootDocLoaded = pDisp != null && this.ieObj != null && pDisp == this.ieObj;
 				if (rootDocLoaded)
 					ConnectHTMLDocEvents(false);
 				if (this.DocumentComplete != null)
@@ -761,17 +717,6 @@ namespace ObroVik.IE
 		internal void DoTabActivated()
 		{
 			this.tabActive = true;
-			if (this.OnTabActivated != null)
-			{
-				try
-				{
-					this.OnTabActivated(this, EventArgs.Empty);
-				}
-				catch (Exception ex)
-				{
-					this.DoError(this, ADXIEExternalException.Wrap(ex));
-				}
-			}
 		}
 
 		internal void DoTabClosed()
@@ -781,26 +726,7 @@ namespace ObroVik.IE
 
 		internal void DoTabChange(uint newTabIndex)
 		{
-			bool active = (int)newTabIndex == this.tabIndex;
-			if (active == this.tabActive)
-				return;
-			if (active)
-				DoTabActivated();
-			else
-			{
-				this.tabActive = false;
-				if (this.OnTabDeactivated != null)
-				{
-					try
-					{
-						this.OnTabDeactivated(this, EventArgs.Empty);
-					}
-					catch (Exception ex)
-					{
-						this.DoError(this, ADXIEExternalException.Wrap(ex));
-					}
-				}
-			}
+			this.tabActive = (int)newTabIndex == this.tabIndex;
 		}
 
 		internal void DoTabFirst()
@@ -836,12 +762,11 @@ namespace ObroVik.IE
 
 		internal void DoWindowDeactivated()
 		{
-			DoTabChange(unchecked((uint)-1));
+			this.tabActive = false;
 		}
 
 		internal void DoOnTabDockChanged(IntPtr wParam)
 		{
-			this.hookProviderService.DoShowWindow(0x18, this.hwndTabWindow, wParam, IntPtr.Zero); // WM_SHOWWINDOW
 		}
 
 		internal void DoReconnectHTMLEvents()
@@ -850,13 +775,14 @@ namespace ObroVik.IE
 		}
 
 		/// <summary>
-		/// Browser 7 and older: the answer to a tab change request; -1 when it was given up.
+		/// Browser 7 and older: the answer to a tab change request; -1 when it was given up. A
+		/// granted activation request (11783) makes the module's tab the active one.
 		/// </summary>
 		internal void DoResetTabChangeRequest(uint message, IntPtr data, int result)
 		{
 			try
 			{
-				if (result == 1)
+				if (message == 11783 && result == 1)
 					DoTabActivated();
 			}
 			finally
@@ -1009,7 +935,7 @@ namespace ObroVik.IE
 		}
 
 		/// <summary>
-		/// Reads the browser's ready state and tells the bars that the document may have changed.
+		/// Reads the browser's ready state and hands it to the hook provider service's BrowserInProgress.
 		/// </summary>
 		internal void InitializeHTMLEvents()
 		{
@@ -1036,11 +962,11 @@ namespace ObroVik.IE
 				try
 				{
 					Win32.CWPSTRUCT msg = (Win32.CWPSTRUCT)Marshal.PtrToStructure(lParam, typeof(Win32.CWPSTRUCT));
-					if (msg.message == Win32.WM_INITMENUPOPUP && !IsMainMenuActive() && (long)msg.lParam >> 16 == 0)
+					if (msg.message == Win32.WM_INITMENUPOPUP && !IsMainMenuActive() && !this.contextMenuActive && (long)msg.lParam >> 16 == 0)
 						CreateContextMenuItems(msg.wParam);
 					else if (msg.message == Win32.WM_UNINITMENUPOPUP && msg.wParam == this.contextMenuHandle)
 						ReleaseContextMenuItems();
-					else if (msg.message == Win32.WM_COMMAND && this.contextMenuActive && this.activeContextMenuItems.ContainsKey((uint)((long)msg.wParam & 0xFFFF)))
+					else if (msg.message == Win32.WM_COMMAND && this.activeContextMenuItems.ContainsKey((uint)((long)msg.wParam & 0xFFFF)))
 						Win32.PostMessage(this.NativeWindowHandle, 11820, (IntPtr)((long)msg.wParam & 0xFFFF), IntPtr.Zero);
 					IntPtr msgWParam = msg.wParam;
 					IntPtr msgLParam = msg.lParam;
@@ -1445,11 +1371,6 @@ namespace ObroVik.IE
 					return false;
 				}
 			}
-
-			internal static void Forget(string typeName)
-			{
-				unregistered.Remove(typeName);
-			}
 		}
 
 		/// <summary>
@@ -1462,7 +1383,6 @@ namespace ObroVik.IE
 		public static void RegisterIEModuleInternal(Type t)
 		{
 			string strType = t.GUID.ToString("B").ToUpper();
-			UnregistrationChecker.Forget(t.FullName);
 			ADXIEModule module = InternalInstance;
 			bool dispose = false;
 			if (module == null || module.GetType() != t)

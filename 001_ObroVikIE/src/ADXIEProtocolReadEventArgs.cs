@@ -80,9 +80,6 @@ namespace ObroVik.IE {
 		private ADXIEProtocolReportProgressEventArgs.ADXIEProtocolBindStatus statusCode;
 		private string statusText;
 		private bool handled;
-		private string url = string.Empty;
-		private IntPtr protocolSink;
-		private ReportDataObject dataObject;
 
 		private ADXIEModule module;
 
@@ -97,13 +94,6 @@ namespace ObroVik.IE {
 			set {this.handled = value;}
 		}
 
-		/// <summary>
-		/// The URL of the download, empty when the sink reported it before one was known.
-		/// </summary>
-		public string Url {
-			get {return this.url;}
-		}
-
 		internal ADXIEProtocolReportProgressEventArgs(ADXIEModule module, uint statusCode, string statusText) {
 			// An unchecked cast: a status code with no named member keeps its number and does not
 			// throw.
@@ -114,9 +104,6 @@ namespace ObroVik.IE {
 
 		internal ADXIEProtocolReportProgressEventArgs(ADXIEModule module, string url, IntPtr protocolSink, ReportDataObject dataObject,
 			uint statusCode, string statusText) : this(module, statusCode, statusText) {
-			this.url = url;
-			this.protocolSink = protocolSink;
-			this.dataObject = dataObject;
 		}
 
 		[ComVisible(false)]

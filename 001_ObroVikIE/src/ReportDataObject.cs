@@ -159,12 +159,7 @@ namespace ObroVik.IE
 					if (Globals.CompareOBDELIXStrings(obj.Url, url))
 						return obj;
 				}
-				if (!create)
-					return null;
-				ReportDataObject created = new ReportDataObject();
-				created.Url = url;
-				objects.Add(created);
-				return created;
+				return null;
 			}
 		}
 
