@@ -155,14 +155,6 @@ namespace Tests
         }
 
         [Fact]
-        public void APrivateMessageAboveWmUserReachesOnSendMessage()
-        {
-            using var module = new TestAddonModule();
-            Deliver(module, 0x0400 + 1000, (IntPtr)7, (IntPtr)9);
-            Assert.Equal(new[] { "message 2024 7 9" }, module.Seen);
-        }
-
-        [Fact]
         public void ACommandReachesItsOnClickWithTheDocument()
         {
             using var module = new TestAddonModule();
@@ -195,6 +187,7 @@ namespace Tests
             browser.Navigate("http://127.0.0.1/page");
             Deliver(module, 0x0400 + 1000, (IntPtr)7, (IntPtr)9);
             Assert.Equal(new[] { "connect", "before show", "download begin", "navigated http://127.0.0.1/page", "download complete", "message 2024" }, toolbar.Seen);
+            Assert.Equal("message 2024 7 9", module.Seen.Last());
         }
 
         [Fact]

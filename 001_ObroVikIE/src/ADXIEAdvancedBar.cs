@@ -43,27 +43,6 @@ namespace ObroVik.IE
 		}
 
 		/// <summary>
-		/// The item the bar was created for.
-		/// </summary>
-		[Browsable(false)]
-		public ADXIEAdvancedBarItem Item
-		{
-			get { return this.item; }
-		}
-
-		[Browsable(false)]
-		public object IEObj
-		{
-			get { return this.module != null ? this.module.IEObj : null; }
-		}
-
-		[Browsable(false)]
-		public object HTMLDocumentObj
-		{
-			get { return this.module != null ? this.module.HTMLDocumentObj : null; }
-		}
-
-		/// <summary>
 		/// The text of the header.
 		/// </summary>
 		[DefaultValue(""), Localizable(true)]
@@ -173,7 +152,7 @@ namespace ObroVik.IE
 		{
 			base.SetVisibleCore(value);
 			if (this.item != null && this.item.BarObj == this)
-				this.item.SetVisible(value, true);
+				this.item.SetVisible(value);
 		}
 
 		internal void ConnectTo(ADXIEModule module, ADXIEAdvancedBarItem item)

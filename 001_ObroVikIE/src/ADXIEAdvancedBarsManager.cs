@@ -39,9 +39,6 @@ namespace ObroVik.IE
 		/// </summary>
 		internal bool lockRemoteChanges;
 
-		[Description("Occurs when Visible changes.")]
-		public event EventHandler VisibleChanged;
-
 		public ADXIEAdvancedBarItem()
 		{
 		}
@@ -90,20 +87,18 @@ namespace ObroVik.IE
 		public bool Visible
 		{
 			get { return this.visible; }
-			set { SetVisible(value, true); }
+			set { SetVisible(value); }
 		}
 
 		/// <summary>
 		/// Shows or hides the bar; a change made here (not one from another tab) goes to the other
 		/// tabs of the add-in.
 		/// </summary>
-		internal void SetVisible(bool value, bool raiseEvents)
+		internal void SetVisible(bool value)
 		{
 			if (this.visible == value)
 				return;
 			this.visible = value;
-			if (raiseEvents && this.VisibleChanged != null)
-				this.VisibleChanged(this, EventArgs.Empty);
 			if (this.collection != null)
 				this.collection.Owner.UpdateBar(this);
 			if (!this.lockRemoteChanges && this.collection != null)
@@ -233,11 +228,6 @@ namespace ObroVik.IE
 			return this.List.Add(item);
 		}
 
-		public void Remove(ADXIEAdvancedBarItem item)
-		{
-			this.List.Remove(item);
-		}
-
 		public int IndexOf(ADXIEAdvancedBarItem item)
 		{
 			return this.List.IndexOf(item);
@@ -293,7 +283,7 @@ namespace ObroVik.IE
 
 			/// <summary>
 			/// Takes the side's size from the bar's ActualSize (its width at the left and right, its
-			/// height at the top and bottom); with broadcast, the size goes to the other tabs too.
+			/// height at the top and bottom).
 			/// </summary>
 			public void SetSize(ADXIEAdvancedBarItem item, bool broadcast)
 			{
@@ -301,8 +291,6 @@ namespace ObroVik.IE
 					this.Size = item.ActualSize.Width;
 				else
 					this.Size = item.ActualSize.Height;
-				if (broadcast && item.Collection != null)
-					item.Collection.Owner.PostToOtherTabs(11834, item.Collection.IndexOf(item), (item.ActualSize.Width << 16) | (item.ActualSize.Height & 0xFFFF));
 			}
 		}
 
@@ -505,7 +493,7 @@ namespace ObroVik.IE
 
 		/// <summary>
 		/// Posts a bar change to the message windows of the module's other tabs (ids 11833 layout,
-		/// 11834 size, 11840 visibility), where the module applies it without sending it back.
+		/// 11840 visibility), where the module applies it without sending it back.
 		/// </summary>
 		internal void PostToOtherTabs(int message, int index, int value)
 		{
@@ -521,7 +509,7 @@ namespace ObroVik.IE
 
 		/// <summary>
 		/// A bar value that another tab changed: valueId 5 is Visible. The change is not sent back;
-		/// VisibleChanged is raised only with raiseEvents.
+		/// the bar raises no event for it, so raiseEvents changes nothing.
 		/// </summary>
 		void IRemoteHelper.SetItemValue(int index, int valueId, bool value, bool raiseEvents)
 		{
@@ -532,7 +520,7 @@ namespace ObroVik.IE
 			item.lockRemoteChanges = true;
 			try
 			{
-				item.SetVisible(value, raiseEvents);
+				item.SetVisible(value);
 			}
 			finally
 			{

@@ -15,8 +15,6 @@ namespace ObroVik.IE
 	{
 		private ADXIEModule module;
 
-		public event ADXIEConnect_EventHandler OnConnect;
-
 		public ADXIEBar()
 		{
 		}
@@ -58,17 +56,6 @@ namespace ObroVik.IE
 		internal void ConnectTo(ADXIEModule module)
 		{
 			this.module = module;
-			if (this.OnConnect != null)
-			{
-				try
-				{
-					this.OnConnect(this, module.ThreadID);
-				}
-				catch (Exception ex)
-				{
-					module.DoError(this, ADXIEExternalException.Wrap(ex));
-				}
-			}
 		}
 	}
 
@@ -99,11 +86,6 @@ namespace ObroVik.IE
 		public void Remove(ADXIEBarItem item)
 		{
 			this.List.Remove(item);
-		}
-
-		public int IndexOf(ADXIEBarItem item)
-		{
-			return this.List.IndexOf(item);
 		}
 
 		/// <summary>

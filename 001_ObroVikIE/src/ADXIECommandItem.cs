@@ -195,11 +195,6 @@ namespace ObroVik.IE
 			this.owner = owner;
 		}
 
-		public ADXIEModule Owner
-		{
-			get { return this.owner; }
-		}
-
 		public ADXIECustomContextMenuCommandItem this[int index]
 		{
 			get { return (ADXIECustomContextMenuCommandItem)this.List[index]; }
@@ -208,11 +203,6 @@ namespace ObroVik.IE
 		public int Add(ADXIECustomContextMenuCommandItem item)
 		{
 			return this.List.Add(item);
-		}
-
-		public void Remove(ADXIECustomContextMenuCommandItem item)
-		{
-			this.List.Remove(item);
 		}
 
 		protected override void OnValidate(object value)

@@ -87,16 +87,6 @@ namespace ObroVik.IE
 			set { this.style = value; }
 		}
 
-		/// <summary>
-		/// The checked state of a toggle button.
-		/// </summary>
-		[DefaultValue(false)]
-		public bool Pressed
-		{
-			get { return this.pressed; }
-			set { this.pressed = value; }
-		}
-
 		[Browsable(false)]
 		public virtual ADXIEMenuItemCollection Items
 		{
@@ -453,11 +443,6 @@ namespace ObroVik.IE
 		public readonly ArrayList ImageList24 = new ArrayList();
 
 		/// <summary>
-		/// The message windows of the modules attached to this browser window.
-		/// </summary>
-		public readonly ArrayList ModuleWindows = new ArrayList();
-
-		/// <summary>
 		/// The browser window's Commands toolbar (IE 7 and later), once a module with commands
 		/// connected.
 		/// </summary>
@@ -468,25 +453,18 @@ namespace ObroVik.IE
 		/// </summary>
 		public IntPtr lpSubClassID = IntPtr.Zero;
 
-		/// <summary>
-		/// True once a module that handles shortcuts connected.
-		/// </summary>
-		public bool HandleShortcuts;
-
 		private static int lastSubClassID;
 
 		/// <summary>
 		/// Connects a module's message window to the browser window: finds the Commands toolbar
 		/// (CommandBarClass > ToolbarWindow32) for a module with commands, and returns the window
-		/// that draws the tab row (DirectUIHWND) when tabs are shown, or zero.
+		/// that draws the tab row (DirectUIHWND) when tabs are shown, or zero. The module's window
+		/// and its shortcut flag are not kept.
 		/// </summary>
 		public IntPtr ConnectToMainWindow(IntPtr hwndMain, IntPtr hwndModule, bool tabbedBrowsing, bool quickTabs, bool handleShortcuts, bool hasCommands, int ieVersion)
 		{
-			if (!this.ModuleWindows.Contains(hwndModule))
-				this.ModuleWindows.Add(hwndModule);
 			if (this.lpSubClassID == IntPtr.Zero)
 				this.lpSubClassID = (IntPtr)System.Threading.Interlocked.Increment(ref lastSubClassID);
-			this.HandleShortcuts |= handleShortcuts;
 			if (hasCommands && ieVersion >= 7 && this.hwndCommands == IntPtr.Zero)
 				this.hwndCommands = FindDescendant(FindDescendant(hwndMain, "CommandBarClass"), "ToolbarWindow32");
 			if (tabbedBrowsing && (quickTabs || ieVersion >= 8))

@@ -11,31 +11,18 @@ namespace ObroVik.IE
 
 	/// <summary>
 	/// Raised before a context-menu item goes into the browser's context menu: the handler may move
-	/// it (Position) or leave it out (Cancel).
+	/// it (Position) or leave it out (Cancel). The menu, contexts and location are not kept.
 	/// </summary>
 	public class ADXIECreateMenuItemEventArgs : EventArgs
 	{
-		private readonly IntPtr menuHandle;
-		private readonly ADXIEMenuContexts contexts;
-		private readonly ADXIEExtendedMenuContexts extendedContexts;
-		private readonly Point menuLocation;
 		private int position;
 		private bool cancel;
 
 		public ADXIECreateMenuItemEventArgs(IntPtr menuHandle, int position, ADXIEMenuContexts contexts, ADXIEExtendedMenuContexts extendedContexts, Point menuLocation, bool cancel)
 		{
-			this.menuHandle = menuHandle;
 			this.position = position;
-			this.contexts = contexts;
-			this.extendedContexts = extendedContexts;
-			this.menuLocation = menuLocation;
 			this.cancel = cancel;
 		}
-
-		public IntPtr MenuHandle { get { return this.menuHandle; } }
-		public ADXIEMenuContexts Contexts { get { return this.contexts; } }
-		public ADXIEExtendedMenuContexts ExtendedContexts { get { return this.extendedContexts; } }
-		public Point MenuLocation { get { return this.menuLocation; } }
 
 		public int Position
 		{

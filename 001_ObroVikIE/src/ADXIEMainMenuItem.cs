@@ -22,9 +22,6 @@ namespace ObroVik.IE
 		private readonly SortedList submenuHandlesList = new SortedList();
 		private readonly ArrayList topItemIds = new ArrayList();
 
-		[Description("Occurs when the menu's popup is about to open, before the items go in.")]
-		public event EventHandler OnPopup;
-
 		public ADXIEMainMenuItem()
 		{
 			this.items = new ADXIEMenuItemCollection(this);
@@ -70,19 +67,12 @@ namespace ObroVik.IE
 			get { return this.hasOwnerDrawItems; }
 		}
 
+		/// <summary>
+		/// Called when the menu's popup is about to open, before the items go in; the item has
+		/// nothing to do then.
+		/// </summary>
 		internal void DoOnCreatePopupMenu(long hMenu)
 		{
-			if (this.OnPopup != null)
-			{
-				try
-				{
-					this.OnPopup(this, EventArgs.Empty);
-				}
-				catch (Exception ex)
-				{
-					this.ieModule.DoError(this, ADXIEExternalException.Wrap(ex));
-				}
-			}
 		}
 
 		/// <summary>

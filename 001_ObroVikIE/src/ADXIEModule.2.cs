@@ -641,7 +641,7 @@ namespace ObroVik.IE
 					// calls fall back to the default action.
 					switch (retVal)
 					{
-						case unchecked((int)0x8000000A): // E_PENDING
+						case (int)HRESULT.E_PENDING:
 							Marshal.WriteInt32(pUsedData, 0);
 							break;
 						case (int)HRESULT.S_OK:

@@ -49,11 +49,6 @@ namespace ObroVik.IE
 			this.mutex = new Mutex(false, "ADXIESharedMemory.Mutex." + pageName);
 		}
 
-		public uint Count
-		{
-			get { return this.valueCount; }
-		}
-
 		/// <summary>
 		/// Gets or sets the value in a slot; null when the slot was never set. Setting null clears it.
 		/// A value must be serializable and fit in maxValueSizeInBytes.

@@ -152,11 +152,6 @@ namespace ObroVik.IE
 			this.List.Remove(item);
 		}
 
-		public int IndexOf(ADXIEToolBarItem item)
-		{
-			return this.List.IndexOf(item);
-		}
-
 		/// <summary>
 		/// The index of the first toolbar whose ToolBarType is toolBarType (case ignored), or -1.
 		/// </summary>
@@ -197,10 +192,8 @@ namespace ObroVik.IE
 		private ADXIEModule module;
 
 		public event ADXIEConnect_EventHandler OnConnect;
-		public event EventHandler OnDisconnect;
 		public event ADXIESendMessage_EventHandler OnSendMessage;
 		public event ADXIENavigateComplete2_EventHandler NavigateComplete2;
-		public event ADXIEDocumentComplete_EventHandler DocumentComplete;
 		public event ADXIEDownloadBegin_EventHandler DownloadBegin;
 		public event ADXIEDownloadComplete_EventHandler DownloadComplete;
 
@@ -282,7 +275,8 @@ namespace ObroVik.IE
 		}
 
 		/// <summary>
-		/// Lays the toolbar out again; the browser's band calls it when the toolbar's buttons change.
+		/// Lays the toolbar out again. ADXIECommandBar.Refresh calls it by name on the command bar's
+		/// host object when that host is a toolbar.
 		/// </summary>
 		public virtual void RefreshToolbar()
 		{
@@ -301,7 +295,6 @@ namespace ObroVik.IE
 			this.module = module;
 			module.OnSendMessage += this.ModuleSendMessage;
 			module.NavigateComplete2 += this.ModuleNavigateComplete2;
-			module.DocumentComplete += this.ModuleDocumentComplete;
 			module.DownloadBegin += this.ModuleDownloadBegin;
 			module.DownloadComplete += this.ModuleDownloadComplete;
 			if (this.OnConnect != null)
@@ -324,21 +317,9 @@ namespace ObroVik.IE
 				return;
 			connected.OnSendMessage -= this.ModuleSendMessage;
 			connected.NavigateComplete2 -= this.ModuleNavigateComplete2;
-			connected.DocumentComplete -= this.ModuleDocumentComplete;
 			connected.DownloadBegin -= this.ModuleDownloadBegin;
 			connected.DownloadComplete -= this.ModuleDownloadComplete;
 			this.module = null;
-			if (this.OnDisconnect != null)
-			{
-				try
-				{
-					this.OnDisconnect(this, EventArgs.Empty);
-				}
-				catch (Exception ex)
-				{
-					connected.DoError(this, ADXIEExternalException.Wrap(ex));
-				}
-			}
 		}
 
 		private void ModuleSendMessage(ADXIESendMessageEventArgs e)
@@ -351,12 +332,6 @@ namespace ObroVik.IE
 		{
 			if (this.NavigateComplete2 != null)
 				this.NavigateComplete2(e);
-		}
-
-		private void ModuleDocumentComplete(object pDisp, string url)
-		{
-			if (this.DocumentComplete != null)
-				this.DocumentComplete(pDisp, url);
 		}
 
 		private void ModuleDownloadBegin()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
@@ -13,18 +14,16 @@ namespace ObroVik.IE
 	internal class MenuDrawHelper
 	{
 		private readonly int ieVersion;
-		private readonly IntPtr hwndParent;
 		private bool isThemed;
-		private MenuMode mode = MenuMode.mmMainMenu;
 		private bool drawItems = true;
-		private bool drawMenuBar = true;
 		private const int ImageWidth = 16;
 		private const int Gap = 4;
+		// Room for the image column on the left and a gap on the right, around the text.
+		private static Win32.MARGINS Margins = new Win32.MARGINS { cxLeftWidth = ImageWidth + 2 * Gap, cxRightWidth = Gap, cyTopHeight = Gap / 2, cyBottomHeight = Gap / 2 };
 
 		public MenuDrawHelper(int ieVersion, IntPtr hwndParent)
 		{
 			this.ieVersion = ieVersion;
-			this.hwndParent = hwndParent;
 		}
 
 		/// <summary>
@@ -42,13 +41,12 @@ namespace ObroVik.IE
 		}
 
 		/// <summary>
-		/// Sets which menu is drawn next and whether its items and the menu bar are drawn here.
+		/// Sets whether the items of the menu drawn next are drawn here; the mode and the menu bar
+		/// flag are not used for it.
 		/// </summary>
 		public void InitializeCustomDrawing(MenuMode mode, bool drawItems, bool drawMenuBar)
 		{
-			this.mode = mode;
 			this.drawItems = drawItems;
-			this.drawMenuBar = drawMenuBar;
 		}
 
 		public void DoMeasureItem(Win32.MEASUREITEMSTRUCT measureStruct, SortedList activeMenuItems)
@@ -56,12 +54,26 @@ namespace ObroVik.IE
 			MenuItemData data = GetData(measureStruct.itemID, activeMenuItems);
 			if (data == null || !this.drawItems)
 				return;
-			Font font = SystemInformation.MenuFont;
-			Size text = TextRenderer.MeasureText(data.itemText + (string.IsNullOrEmpty(data.shortcutText) ? string.Empty : "\t" + data.shortcutText), font);
-			measureStruct.itemWidth = (uint)(ImageWidth + 3 * Gap + text.Width);
-			measureStruct.itemHeight = (uint)Math.Max(ImageWidth + Gap, text.Height + Gap);
+			if ((data.fType & Win32.MFT_SEPARATOR) != 0)
+			{
+				measureStruct.itemHeight = (uint)(2 * Gap);
+				return;
+			}
+			Size text;
+			IntPtr hFont = Globals.GetMenuFont();
+			using (Font font = Font.FromHfont(hFont))
+				text = TextRenderer.MeasureText(data.itemText + (string.IsNullOrEmpty(data.shortcutText) ? string.Empty : "\t" + data.shortcutText), font);
+			Win32.DeleteObject(hFont);
+			SIZE textSize = new SIZE { cX = text.Width, cY = Math.Max(ImageWidth, text.Height) };
+			SIZE size = Globals.ToMeasureSize(ref textSize, ref Margins);
+			measureStruct.itemWidth = (uint)size.cX;
+			measureStruct.itemHeight = (uint)size.cY;
 		}
 
+		/// <summary>
+		/// Draws a separator as an etched line; any other item as the background, the check mark
+		/// when it is checked or else its image, and the text with the shortcut on the right.
+		/// </summary>
 		public void DoDrawItem(Win32.DRAWITEMSTRUCT drawStruct, SortedList activeMenuItems)
 		{
 			MenuItemData data = GetData(drawStruct.itemID, activeMenuItems);
@@ -70,17 +82,40 @@ namespace ObroVik.IE
 			bool selected = (drawStruct.itemState & (uint)MenuItemState.ODS_SELECTED) != 0;
 			bool disabled = (drawStruct.itemState & (uint)(MenuItemState.ODS_DISABLED | MenuItemState.ODS_GRAYED)) != 0;
 			Rectangle bounds = Rectangle.FromLTRB(drawStruct.rcItem.Left, drawStruct.rcItem.Top, drawStruct.rcItem.Right, drawStruct.rcItem.Bottom);
+			if ((data.fType & Win32.MFT_SEPARATOR) != 0)
+			{
+				using (Graphics g = Graphics.FromHdc(drawStruct.hDC))
+				{
+					g.FillRectangle(SystemBrushes.Menu, bounds);
+					ControlPaint.DrawBorder3D(g, bounds.Left + Gap, bounds.Top + bounds.Height / 2 - 1, bounds.Width - 2 * Gap, 2, Border3DStyle.Etched, Border3DSide.Top);
+				}
+				return;
+			}
+			IntPtr hFont = Globals.GetMenuFont();
+			using (Font font = Font.FromHfont(hFont))
 			using (Graphics g = Graphics.FromHdc(drawStruct.hDC))
 			{
 				g.FillRectangle(selected && !disabled ? SystemBrushes.Highlight : SystemBrushes.Menu, bounds);
-				if (data.image != null)
-					g.DrawImage(data.image, bounds.Left + Gap, bounds.Top + (bounds.Height - ImageWidth) / 2, ImageWidth, ImageWidth);
 				Color color = disabled ? SystemColors.GrayText : (selected ? SystemColors.HighlightText : SystemColors.MenuText);
-				Rectangle textBounds = Rectangle.FromLTRB(bounds.Left + ImageWidth + 2 * Gap, bounds.Top, bounds.Right - Gap, bounds.Bottom);
-				TextRenderer.DrawText(g, data.itemText, SystemInformation.MenuFont, textBounds, color, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+				Win32.RECT rcText = Globals.ToDrawRect(ref drawStruct.rcItem, ref Margins);
+				Rectangle textBounds = Rectangle.FromLTRB(rcText.Left, rcText.Top, rcText.Right, rcText.Bottom);
+				TextRenderer.DrawText(g, data.itemText, font, textBounds, color, TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
 				if (!string.IsNullOrEmpty(data.shortcutText))
-					TextRenderer.DrawText(g, data.shortcutText, SystemInformation.MenuFont, textBounds, color, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
+					TextRenderer.DrawText(g, data.shortcutText, font, textBounds, color, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
 			}
+			Win32.DeleteObject(hFont);
+			Win32.RECT rc = drawStruct.rcItem;
+			rc.Left += Gap;
+			rc.Top += (Globals.RectHeight(rc) - ImageWidth) / 2;
+			if ((drawStruct.itemState & (uint)MenuItemState.ODS_CHECKED) != 0)
+				Globals.DrawCheckMark(drawStruct.hDC, new SIZE { cX = SystemInformation.MenuCheckSize.Width, cY = SystemInformation.MenuCheckSize.Height }, (data.fType & Win32.MFT_RADIOCHECK) != 0, selected, ref rc);
+			else if (data.image != null)
+				using (ImageAttributes normal = new ImageAttributes(), grayed = new ImageAttributes())
+				{
+					// A disabled item's image is drawn at half opacity.
+					grayed.SetColorMatrix(new ColorMatrix { Matrix33 = 0.5f });
+					Globals.DrawBitmap(drawStruct.hDC, data.image, disabled, grayed, normal, ref rc);
+				}
 		}
 
 		private static MenuItemData GetData(uint itemId, SortedList activeMenuItems)
@@ -90,6 +125,8 @@ namespace ObroVik.IE
 				return ((ADXIECustomMenuItem)item).mdata;
 			if (item is ADXIECustomContextMenuCommandItem)
 				return ((ADXIECustomContextMenuCommandItem)item).mdata;
+			if (item is ADXIECustomCommand)
+				return ((ADXIECustomCommand)item).mdata;
 			return null;
 		}
 	}

@@ -56,7 +56,6 @@ namespace ObroVik.IE
 		public const int TB_BUTTONCOUNT = WM_USER + 24;
 		public const int TB_COMMANDTOINDEX = WM_USER + 25;
 		public const int TB_INSERTBUTTONW = WM_USER + 67;
-		public const int TB_DELETEBUTTON = WM_USER + 22;
 		public const int BTNS_AUTOSIZE = 0x10;
 		public const int BTNS_SHOWTEXT = 0x40;
 		public const int BTNS_WHOLEDROPDOWN = 0x80;
@@ -99,26 +98,9 @@ namespace ObroVik.IE
 		/// </summary>
 		public enum WindowsMessages
 		{
-			WM_NULL = 0x0000,
-			WM_DESTROY = 0x0002,
-			WM_SETFOCUS = 0x0007,
-			WM_KILLFOCUS = 0x0008,
 			WM_CLOSE = 0x0010,
-			WM_SHOWWINDOW = 0x0018,
-			WM_MOUSEACTIVATE = 0x0021,
 			WM_COPYDATA = 0x004A,
-			WM_NOTIFY = 0x004E,
 			WM_KEYDOWN = 0x0100,
-			WM_KEYUP = 0x0101,
-			WM_COMMAND = 0x0111,
-			WM_SYSCOMMAND = 0x0112,
-			WM_INITMENU = 0x0116,
-			WM_INITMENUPOPUP = 0x0117,
-			WM_MENUSELECT = 0x011F,
-			WM_UNINITMENUPOPUP = 0x0125,
-			WM_MOUSEMOVE = 0x0200,
-			WM_LBUTTONDOWN = 0x0201,
-			WM_LBUTTONUP = 0x0202,
 			WM_USER = 0x0400
 		}
 
@@ -527,7 +509,6 @@ namespace ObroVik.IE
 
 		#region Delegates
 		public delegate IntPtr MouseHookProc(int nCode, IntPtr wParam, IntPtr lParam);
-		public delegate IntPtr HookProc(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr CallWndHookProc(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr KeyboardHookProc(int nCode, IntPtr wParam, IntPtr lParam);
 		public delegate IntPtr CallMsgFilter(int nCode, IntPtr wParam, IntPtr lParam);
@@ -549,9 +530,6 @@ namespace ObroVik.IE
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref RECT lParam);
-
-		[DllImport("user32.dll", CharSet = CharSet.Auto)]
-		public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref COPYDATASTRUCT lParam);
 
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern int SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, ref RECT lParam);
@@ -884,7 +862,6 @@ namespace ObroVik.IE
 		public const int S_FALSE = 1;
 		public const int E_NOTIMPL = unchecked((int)0x80004001);
 		public const int E_NOINTERFACE = unchecked((int)0x80004002);
-		public const int E_POINTER = unchecked((int)0x80004003);
 		public const int E_ABORT = unchecked((int)0x80004004);
 		public const int E_FAIL = unchecked((int)0x80004005);
 		public const int E_PENDING = unchecked((int)0x8000000A);

@@ -50,11 +50,6 @@ namespace ObroVik.Projects.Common
             get { return this.target; }
         }
 
-        public RegistryKey Key
-        {
-            get { return this.key; }
-        }
-
         public OBDELIXRegistryKey OpenSubKey(string name, bool writable)
         {
             return Open(this.hive, Combine(name), writable, this.target);
