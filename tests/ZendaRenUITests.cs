@@ -191,15 +191,27 @@ namespace Tests
             FlowLayoutPanel preview = FindOnPage<FlowLayoutPanel>("picturePanel");
             Assert.True(Pump(() => preview.Controls.Count == 1, 3000));
             Assert.NotNull(((PictureBox)preview.Controls[0]).Image);
-            FindOnPage<Button>("buttonDeleteFilter").PerformClick();
-            Assert.True(Pump(() => grid.Rows.Count == 3, 3000));
 
-            // The delete column deletes the row and the record under it.
+            // The delete column deletes the row and the record under it, also under a filter.
             DataGridViewColumn delete = grid.Columns["DeleteButtonColumn"];
             typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(delete.Index, 0) });
-            Assert.Equal(2, grid.Rows.Count);
-            Assert.Equal(new[] { "Row0002", "Row0003" }, form.DataWizard.SharedData.CollectedData.DataPages.Select(p => p.DataItems[0].Data));
+            Assert.Equal(new[] { "Row0001", "Row0003" }, form.DataWizard.SharedData.CollectedData.DataPages.Select(p => p.DataItems[0].Data));
+            FindOnPage<Button>("buttonDeleteFilter").PerformClick();
+            Assert.True(Pump(() => grid.Rows.Count == 2, 3000));
+            Assert.Equal(new[] { "Row0001", "Row0003" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Name"].Value));
+
+            Click("buttonContinue", form.DataWizard.ActivePage);
+            FindOnPage<ComboBox>("comboBoxDataFormat").SelectedValue = DataFormat.CSV_ASCII;
+            FindOnPage<CheckBox>("checkBoxOpenFile").Checked = false;
+            string file = Path.Combine(root, "saved.csv");
+            AnswerFileDialog(file);
+            Click("buttonContinue", form.DataWizard.ActivePage);
+            Assert.True(Pump(() => form.IsDisposed, 10000));
+            string text = File.ReadAllText(file);
+            Assert.Contains("Row0001", text);
+            Assert.Contains("Row0003", text);
+            Assert.DoesNotContain("Row0002", text);
             Assert.Empty(messages);
         }
 
@@ -210,11 +222,12 @@ namespace Tests
             Click("buttonContinue", form.DataWizard.ActivePage);
             Assert.True(form.DataWizard.ActivePage is SaveDataPage);
             Assert.True(FindOnPage<Label>("labelEvaluationWarning").Visible);
-            FindOnPage<ComboBox>("comboBoxDataFormat").SelectedValue = DataFormat.HTML;
+            FindOnPage<ComboBox>("comboBoxDataFormat").SelectedValue = DataFormat.SQL;
+            FindOnPage<TextBox>("textBoxSqlTableName").Text = "Products";
             FindOnPage<ComboBox>("comboBoxImagesLocation").SelectedValue = ImageLocation.Web;
             FindOnPage<CheckBox>("checkBoxOpenFile").Checked = false;
 
-            string file = Path.Combine(root, "saved.html");
+            string file = Path.Combine(root, "saved.sql");
             AnswerFileDialog(file);
             Click("buttonContinue", form.DataWizard.ActivePage);
             Assert.True(Pump(() => form.IsDisposed, 10000));
@@ -223,8 +236,9 @@ namespace Tests
             Assert.Contains("Row0100", text);
             Assert.DoesNotContain("Row0101", text);
             Assert.Contains(File.ReadAllLines(Log.FileName), line => line.Contains(" Broker command: movefile|") && line.EndsWith("|" + file));
+            Assert.All(text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries), line => Assert.StartsWith("INSERT INTO [Products] (", line));
             Assert.Empty(messages);
-            Assert.Equal(DataFormat.HTML, AppSettingsAccess.GetAppSettings().DataSaverSettings.DataFormat);
+            Assert.Equal(DataFormat.SQL, AppSettingsAccess.GetAppSettings().DataSaverSettings.DataFormat);
         }
 
         [Fact]

@@ -31,6 +31,8 @@ namespace ZendaRen.DataAccess
         public delegate void ProcessCompleteHandler();
         public delegate void DownloadErrorHandler(string message);
 
+        public string SqlTableName { get; set; }
+
         public event ProgressChangeEventHandler ProgressChanged;
         public event ProcessCompleteHandler ProcessComplete;
         public event DownloadErrorHandler DownloadError;
@@ -127,7 +129,7 @@ namespace ZendaRen.DataAccess
                     encoding = Encoding.ASCII;
                     break;
                 case DataFormat.SQL:
-                    dataString = GenerateSQL.BuildInsertSQL(dataTable);
+                    dataString = GenerateSQL.BuildInsertSQL(dataTable, SqlTableName);
                     encoding = Encoding.ASCII;
                     break;
                 case DataFormat.XML:

@@ -5,13 +5,13 @@ using System.Text;
 namespace ZendaRen.DataAccess
 {
     /// <summary>
-    /// Writes a table as an export script of INSERT statements, one per row, into a table of the
-    /// same name. The script is a file for another database, so the values are written as quoted
+    /// Writes a table as an export script of INSERT statements, one per row, into the table named
+    /// (the DataTable's own name when none is given). The script is a file for another database, so the values are written as quoted
     /// literals: text in single quotes with inner quotes doubled, DBNull as NULL.
     /// </summary>
     public static class GenerateSQL
     {
-        public static string BuildInsertSQL(DataTable table)
+        public static string BuildInsertSQL(DataTable table, string tableName)
         {
             StringBuilder columns = new StringBuilder();
             foreach (DataColumn column in table.Columns)
@@ -31,7 +31,7 @@ namespace ZendaRen.DataAccess
                         values.Append(", ");
                     values.Append(row.IsNull(column) ? "NULL" : "'" + row[column].ToString().Replace("'", "''") + "'");
                 }
-                sql.Append("INSERT INTO " + QuoteName(table.TableName) + " (" + columns + ") VALUES (" + values + ");" + Environment.NewLine);
+                sql.Append("INSERT INTO " + QuoteName(string.IsNullOrEmpty(tableName) ? table.TableName : tableName) + " (" + columns + ") VALUES (" + values + ");" + Environment.NewLine);
             }
             return sql.ToString();
         }

@@ -129,7 +129,7 @@ namespace ZendaRen.UI.Controls
                     downloadProgressBar.Value = 0;
 
                     // The licence decides the row limit passed to the saver.
-                    DataSaver saver = new DataSaver(this.SharedData.CollectedData, imageLocation, dataFormat, path, license.GetMaxRows());
+                    DataSaver saver = new DataSaver(this.SharedData.CollectedData, imageLocation, dataFormat, path, license.GetMaxRows()) { SqlTableName = textBoxSqlTableName.Text };
 
                     saver.ProgressChanged += new DataSaver.ProgressChangeEventHandler(dataSaver_ProgressChanged);
                     saver.DownloadError += new DataSaver.DownloadErrorHandler(dataSaver_DownloadError);

@@ -143,12 +143,14 @@ namespace ZendaRen.UI.Controls
         }
 
         /// <summary>
-        /// Assumes the grid row index equals the record's position in DataPages.
+        /// The table holds one row per record, in the order of DataPages, so the clicked row's
+        /// place in the table is the record's position, whatever the filter shows.
         /// </summary>
         private void DeleteDataPage(int rowIndex)
         {
-            this.SharedData.CollectedData.DataPages.RemoveAt(rowIndex);
-            dataGridViewPages.Rows.RemoveAt(rowIndex);
+            DataRow row = ((DataRowView)dataGridViewPages.Rows[rowIndex].DataBoundItem).Row;
+            this.SharedData.CollectedData.DataPages.RemoveAt(DataPagesTable.Rows.IndexOf(row));
+            DataPagesTable.Rows.Remove(row);
         }
 
         /// <summary>
