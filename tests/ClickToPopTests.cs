@@ -16,7 +16,7 @@ namespace Tests
     /// Runs 017's tray program in this process (Program.Main on a thread of its own, as it starts) against the CTI
     /// stand-in on 127.0.0.1:23960. The client dials "ctiproxy.example", which this machine's hosts file points at
     /// 127.0.0.1 (.ci/run adds the line). The extension comes from the local extensions file of the unlocked mode.
-    /// On Linux the popup's first slide-in stops at user32 ShowWindow; tests that need the popup let that one call
+    /// On Linux the popup's slide-in from its hidden state stops at user32 ShowWindow; tests that need the popup let that call
     /// fail (PrimePopup), after which the popup is "appearing" and later calls run the rest of the code.
     /// </summary>
     public class ClickToPopFixture : IDisposable
