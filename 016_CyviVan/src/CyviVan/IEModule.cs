@@ -22,7 +22,8 @@ namespace CyviVan
     public class IEModule : ADXIEModule
     {
 	public static readonly string THIS_ADD_ON_VERSION = "3.1.0";
-        private static readonly string LATEST_VERSION_NUMBER_URL = "http://addon-updates.example/ie-add-on-latest-version.txt";
+        // The environment variable CYVIVAN_LATEST_VERSION_URL points the update check at another server (a test's own).
+        private static readonly string LATEST_VERSION_NUMBER_URL = Environment.GetEnvironmentVariable("CYVIVAN_LATEST_VERSION_URL") ?? "http://addon-updates.example/ie-add-on-latest-version.txt";
         private static readonly string IE_ADD_ON_DOWNLOAD = "http://addon-updates.example/browser-add-on/download/#ie";
 	public static readonly int WM_USER = 1024;
 	public static readonly int WM_SERVERS_UPDATED = WM_USER + 1000;
@@ -209,7 +210,7 @@ namespace CyviVan
 				object iframeName = iframe.getAttribute("name",0);
 				if(iframeName != null && iframeName.ToString().StartsWith("bdAddOnUploadFrame"))
 				{
-					checkMetaForUploadSignal(ConvertToDocument(iframe));
+					checkMetaForUploadSignal(ZendaRen.Web.HtmlDocumentController.ConvertToDocument(iframe));
 				}
 			}
 		}

@@ -42,6 +42,11 @@ namespace CyviVan
 
         public void AddScreenshot(byte[] imageBytes)
         {
+            // A screenshot that could not be taken (null) adds no entry; the report goes on without it.
+            if (imageBytes == null)
+            {
+                return;
+            }
             LogDig logDig = new LogDig();
             logDig.type = "screenshot";
             logDig.name = "screen_Page";
