@@ -50,6 +50,8 @@ namespace Jalbeza.IEsplit
             optionPageData[FILE_LOCKED] = 0;
             optionPageData[SHOW_TITLE] = 1;
             optionPageData[ENABLE_HOT_KEY] = 1;
+            // The options saved in an earlier session replace the defaults.
+            LoadOptions();
         }
 
         /// <summary>
@@ -159,7 +161,7 @@ namespace Jalbeza.IEsplit
         }
 
         /// <summary>
-        /// Make sure the settings are initialized
+        /// Make sure the settings are initialized, and hand the title and hot key options to the bar
         /// </summary>
         /// <param name="module"></param>
         public void RefreshOptions(IEsNavigationBar module)
@@ -167,6 +169,8 @@ namespace Jalbeza.IEsplit
             lock (instance)
             {
                 ConnectOptions();
+                module.set_show_title((int)optionPageData[SHOW_TITLE]);
+                module.set_enable_hotkey((int)optionPageData[ENABLE_HOT_KEY]);
             }
         }
 

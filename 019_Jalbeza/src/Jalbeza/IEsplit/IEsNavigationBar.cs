@@ -234,8 +234,13 @@ namespace Jalbeza.IEsplit
             IEApp.StatusText = FrameBrowser.StatusText;
         }
 
+        /// <summary>
+        /// Takes the saved title and hot key options when the bar is put into the browser's window.
+        /// </summary>
         private void IEsNavigationBar_Load(object sender, EventArgs e)
         {
+            GlobalData.Instance.RefreshOptions(this);
+            ShowHeader = get_show_title() == 1;
         }
 
         private void IEsNavigationBar_Click(object sender, EventArgs e)

@@ -283,6 +283,27 @@ namespace Jalbeza.IEsplit
             MessageBox.Show(counter);
         }
 
+        /// <summary>
+        /// True when the add-on was installed through ClickOnce, whose server it can ask for updates.
+        /// </summary>
+        public bool IsNetworkDeployed()
+        {
+            return System.Deployment.Application.ApplicationDeployment.IsNetworkDeployed;
+        }
+
+        /// <summary>
+        /// Asks the ClickOnce server for a newer version and tells what it found.
+        /// </summary>
+        public string CheckForUpdates()
+        {
+            if (!IsNetworkDeployed())
+                return "IE-Split was not installed from the web, so it cannot look for updates.";
+            System.Deployment.Application.UpdateCheckInfo info = System.Deployment.Application.ApplicationDeployment.CurrentDeployment.CheckForDetailedUpdate();
+            if (info.UpdateAvailable)
+                return "IE-Split " + info.AvailableVersion + " is available.";
+            return "IE-Split is up to date.";
+        }
+
         public void NavigationBar_PrintDialog()
         {
             IEsNavigationBar navbarobj = (IEsNavigationBar)NavBarItem.BarObj;
