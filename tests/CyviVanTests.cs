@@ -122,40 +122,44 @@ namespace Tests
         [Fact]
         public void APageWhoseUploadFrameAsksForTheReportGetsItPostedToTheServer()
         {
-            string site = "http://shop-" + Guid.NewGuid().ToString("N") + ".example";
-            string genid = ReportIssue(site);
-
-            var frame = new FrameStandIn("bdAddOnUploadFrame1");
-            frame.Page.Elements.Add(Meta("mellavik_go", genid));
-            frame.Page.Elements.Add(Meta("mellavik_action", "action-7"));
-            frame.Page.Elements.Add(Meta("mellavik_Cookie", "session=abc"));
-            browser.Page.Elements.Add(frame);
-
             using (var listener = new HttpListener())
             {
                 listener.Prefixes.Add(Server);
                 listener.Start();
-                var request = listener.GetContextAsync();
-                browser.Navigate(Server + "issue/report?scid=" + genid);
-                Assert.True(request.Wait(10000), "no upload");
-                HttpListenerContext context = request.Result;
-                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
-                context.Response.Close();
+                // One report after another to the same server, as the pending reports allow.
+                for (int i = 0; i < 3; i++)
+                {
+                    string site = "http://shop-" + Guid.NewGuid().ToString("N") + ".example";
+                    string genid = ReportIssue(site);
+                    var frame = new FrameStandIn("bdAddOnUploadFrame1");
+                    frame.Page.Elements.Add(Meta("mellavik_go", genid));
+                    frame.Page.Elements.Add(Meta("mellavik_action", "action-7"));
+                    frame.Page.Elements.Add(Meta("mellavik_Cookie", "session=abc"));
+                    browser.Page.Elements.Clear();
+                    browser.Page.Elements.Add(frame);
 
-                Assert.Equal("POST", context.Request.HttpMethod);
-                Assert.Equal("/logme/data", context.Request.Url.AbsolutePath);
-                Assert.Equal("session=abc", context.Request.Headers["Cookie"]);
-                Assert.StartsWith("application/json", context.Request.ContentType);
-                var json = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(body);
-                Assert.Equal(genid, json["genid"]);
-                Assert.Equal("ISSUE", json["kind"]);
-                Assert.Equal(site, json["host"]);
-                Assert.Equal("action-7", json["actionID"]);
-                var logdig = (Dictionary<string, object>)((ArrayList)json["logdig"])[0];
-                Assert.Equal("history", logdig["type"]);
-                Assert.Contains(site + "/cart", (string)logdig["text"]);
+                    IAsyncResult request = listener.BeginGetContext(null, null);
+                    browser.Navigate(Server + "issue/report?scid=" + genid);
+                    Assert.True(request.AsyncWaitHandle.WaitOne(10000), "no upload " + i);
+                    HttpListenerContext context = listener.EndGetContext(request);
+                    string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    context.Response.Close();
+
+                    Assert.Equal("POST", context.Request.HttpMethod);
+                    Assert.Equal("/logme/data", context.Request.Url.AbsolutePath);
+                    Assert.Equal("session=abc", context.Request.Headers["Cookie"]);
+                    Assert.StartsWith("application/json", context.Request.ContentType);
+                    var json = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(body);
+                    Assert.Equal(genid, json["genid"]);
+                    Assert.Equal("ISSUE", json["kind"]);
+                    Assert.Equal(site, json["host"]);
+                    Assert.Equal("action-7", json["actionID"]);
+                    var logdig = (Dictionary<string, object>)((ArrayList)json["logdig"])[0];
+                    Assert.Equal("history", logdig["type"]);
+                    Assert.Contains(site + "/cart", (string)logdig["text"]);
+                    Assert.Null(GlobalData.Instance.GetReport(genid, false));
+                }
             }
-            Assert.Null(GlobalData.Instance.GetReport(genid, false));
             Assert.Empty(errors);
         }
 

@@ -331,6 +331,8 @@ namespace CyviVan
 		Stream dataStream = req.GetRequestStream();
 		dataStream.Write(content, 0, content.Length);
 		dataStream.Close();
+		// Reading the answer lets the connection go; otherwise the third upload waits for a free one.
+		req.GetResponse().Close();
 	}
     }
 }
