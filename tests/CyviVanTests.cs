@@ -40,6 +40,9 @@ namespace Tests
 
         public CyviVanTests()
         {
+            // The first DocumentComplete of a session checks for updates in the background; the
+            // update test checks on its own.
+            GlobalData.Instance.SetVersionCheckedThisSession(true);
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ServersKey))
             {
                 key.SetValue("ServersCount", 1);
