@@ -155,10 +155,17 @@ namespace ObroVik.IE
 				this.item.SetVisible(value);
 		}
 
+		/// <summary>
+		/// Raised with the module's thread id when the manager has connected the bar to its module.
+		/// </summary>
+		public event ADXIEConnect_EventHandler OnConnect;
+
 		internal void ConnectTo(ADXIEModule module, ADXIEAdvancedBarItem item)
 		{
 			this.module = module;
 			this.item = item;
+			if (this.OnConnect != null)
+				this.OnConnect(this, module.ThreadID);
 		}
 	}
 }

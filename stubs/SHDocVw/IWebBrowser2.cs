@@ -37,6 +37,10 @@ namespace SHDocVw
         /// Like Navigate, with the URL passed as a variant too.
         /// </summary>
         void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers);
+        /// <summary>
+        /// Shows or hides the Explorer bar whose class id (a "{...}" string) is pvaClsid.
+        /// </summary>
+        void ShowBrowserBar(ref object pvaClsid, ref object pvarShow, ref object pvarSize);
         void Stop();
         /// <summary>
         /// Goes to the previous page of the history; throws when there is none.
