@@ -273,8 +273,8 @@ namespace DocumentExporterIE {
             [MethodImpl(MethodImplOptions.Synchronized)]
             [DebuggerNonUserCode]
             set {
-                // This item is captioned "Document Exporter Settings", but its click goes to
-                // AdxieContextMenuCommandItem1_OnClick, which is not among the handlers here.
+                // This item is captioned "Document Exporter Settings"; its click goes to
+                // AdxieContextMenuCommandItem1_OnClick (IEModule.Settings.cs), which shows the settings bar.
                 ADXIEMenuItemClick_EventHandler eventHandler = new ADXIEMenuItemClick_EventHandler(this.AdxieContextMenuCommandItem1_OnClick);
                 if (this._AdxieContextMenuCommandItem1 != null) {
                     this._AdxieContextMenuCommandItem1.OnClick -= eventHandler;

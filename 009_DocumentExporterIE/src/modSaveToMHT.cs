@@ -8,7 +8,6 @@ using ObroVik.IE;
 using SHDocVw;
 using mshtml;
 using Microsoft.Win32;
-using ADODB;
 
 
 namespace DocumentExporterIE
