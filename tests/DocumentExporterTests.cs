@@ -97,7 +97,8 @@ namespace Tests
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += delegate
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                // Only the forms of this test's thread: other tests' windows are open beside them.
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired).ToList())
                 {
                     if (open.GetType().FullName.Contains("MessageBox"))
                     {
