@@ -117,6 +117,7 @@ namespace AntiBotnetAddonIE
 			resources.ApplyResources(this, "$this");
 			this.OnConnect += new ObroVik.IE.ADXIEConnect_EventHandler(this.IEModule_OnConnect);
 			this.OnDisconnect += new System.EventHandler(this.IEModule_OnDisconnect);
+			this.OnQuit += new ObroVik.IE.ADXIEQuit_EventHandler(this.IEModule_OnQuit);
 			this.OnSendMessage += new ObroVik.IE.ADXIESendMessage_EventHandler(this.IEModule_OnSendMessage);
 		}
 

@@ -25,6 +25,8 @@ namespace AntiBotnetAddonIE
 
         private const int MILISEGUNDOS = 1000;
 
+        public const string VARIABLE_SERVICIO_WEB_RUTA = "ANTIBOTNET_SERVICIO_WEB_RUTA";
+
         private static readonly Temporizador instancia = new Temporizador();
 
         public static Temporizador Instancia
@@ -111,7 +113,9 @@ namespace AntiBotnetAddonIE
 
         private void BwDoWork(object sender, DoWorkEventArgs e)
         {
-            Uri uri = new Uri(ConstantesTextos.SERVICIO_WEB_RUTA);
+            // The environment variable, when set, points the query at another address (the tests'
+            // service on 127.0.0.1).
+            Uri uri = new Uri(Environment.GetEnvironmentVariable(VARIABLE_SERVICIO_WEB_RUTA) ?? ConstantesTextos.SERVICIO_WEB_RUTA);
 
             ServicioWeb.ServicioAntibotnet servicio = new ServicioWeb.ServicioAntibotnet(uri);
             // The query to the service runs with certificate validation turned on.
