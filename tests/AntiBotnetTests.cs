@@ -38,6 +38,7 @@ namespace Tests
         private readonly List<IDisposable> owned = new List<IDisposable>();
         private readonly string oldAddress = Environment.GetEnvironmentVariable(Temporizador.VARIABLE_SERVICIO_WEB_RUTA);
         private readonly string oldHash = Environment.GetEnvironmentVariable(ServicioAntibotnet.VARIABLE_CERTIFICADO_HASH);
+        private readonly bool oldAutoInstall = WindowsFormsSynchronizationContext.AutoInstall;
 
         /// <summary>
         /// The shared configuration and history take their folder from the user's application data
@@ -60,6 +61,7 @@ namespace Tests
             closed.Stop();
             Environment.SetEnvironmentVariable(Temporizador.VARIABLE_SERVICIO_WEB_RUTA, "https://127.0.0.1:" + port + "/consulta");
             Environment.SetEnvironmentVariable(ServicioAntibotnet.VARIABLE_CERTIFICADO_HASH, Certificate.GetCertHashString());
+            WindowsFormsSynchronizationContext.AutoInstall = false;
         }
 
         public void Dispose()
@@ -79,6 +81,7 @@ namespace Tests
             HistoricoAmenazas.Instancia.BorrarListadoInstancia();
             Environment.SetEnvironmentVariable(Temporizador.VARIABLE_SERVICIO_WEB_RUTA, oldAddress);
             Environment.SetEnvironmentVariable(ServicioAntibotnet.VARIABLE_CERTIFICADO_HASH, oldHash);
+            WindowsFormsSynchronizationContext.AutoInstall = oldAutoInstall;
         }
 
         [Fact]
@@ -142,6 +145,7 @@ namespace Tests
         [Fact]
         public void ConfigurationTurnsTheServiceOffAndOnAndSetsTheInterval()
         {
+            EndChecksOnThePool();
             IEModule module = Module(101);
             FormularioPrincipal form = Owned(new FormularioPrincipal(module));
             form.Show();
@@ -191,6 +195,7 @@ namespace Tests
         [Fact]
         public void TheTimersCheckStoresTheAnswerAndAThreatPopsTheNotice()
         {
+            EndChecksOnThePool();
             using var service = new ServiceStandIn(Threat);
             IEModule module = Module(101);
             // Connecting with the service on and no timer running starts the timer; its first
@@ -256,6 +261,7 @@ namespace Tests
         [Fact]
         public void QuittingTheBrowserStartsTheTimerWhenTheServiceIsOn()
         {
+            EndChecksOnThePool();
             IEModule module = Module(101);
             module.DoOnQuit();
             Assert.True(Temporizador.Instancia.Activo);
@@ -335,6 +341,16 @@ namespace Tests
                 action();
             };
             timer.Start();
+        }
+
+        /// <summary>
+        /// The timer's check ends through the context of the thread that starts it. Mono's Windows
+        /// Forms context posts to the thread that first used it, which after other tests runs no loop
+        /// any more; so the test's windows install none (AutoInstall) and the check ends on the pool.
+        /// </summary>
+        private static void EndChecksOnThePool()
+        {
+            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
         }
 
         private static void WaitFor(Func<bool> condition)

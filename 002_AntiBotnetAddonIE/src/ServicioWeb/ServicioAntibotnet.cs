@@ -80,14 +80,11 @@ namespace AntiBotnetAddonIE.ServicioWeb
             }
 
             object esBotnet;
-            Dictionary<string, object> botnet = null;
-            object valorBotnet;
-            if (respuesta.TryGetValue("botnet", out valorBotnet))
+            if (respuesta.TryGetValue("areBotnet", out esBotnet) && true.Equals(esBotnet))
             {
-                botnet = valorBotnet as Dictionary<string, object>;
-            }
-            if (respuesta.TryGetValue("areBotnet", out esBotnet) && true.Equals(esBotnet) && botnet != null)
-            {
+                object valorBotnet;
+                respuesta.TryGetValue("botnet", out valorBotnet);
+                Dictionary<string, object> botnet = valorBotnet as Dictionary<string, object>;
                 return new RegistroHistorico(
                     fechaConsulta,
                     ip,
