@@ -67,7 +67,9 @@ namespace Tests
         public void Dispose()
         {
             Temporizador.Instancia.Activo = false;
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            // The add-on's windows and its notice.
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Assembly == typeof(IEModule).Assembly
+                || f.GetType().Assembly == typeof(NotificationWindow.PopupNotifier).Assembly).ToArray())
                 form.Close();
             owned.Reverse();
             owned.ForEach(o => o.Dispose());
