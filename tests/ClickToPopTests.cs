@@ -108,7 +108,8 @@ namespace Tests
         }
     }
 
-    public class ClickToPopTests : IClassFixture<ClickToPopFixture>
+    [Collection("Click2Pop")]
+    public class ClickToPopTests
     {
         private readonly ClickToPopFixture fixture;
         private ConfigurationForm Form { get { return Program.Configuration; } }

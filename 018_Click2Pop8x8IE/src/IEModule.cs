@@ -94,7 +94,9 @@ namespace Click2Pop8x8IE {
                         isFirstTimeDocumentComplete = false;
                         // This runs on the browser's event thread, so page handling waits until
                         // the download finishes.
-                        javascript = wc.DownloadString("https://click2pop.zaltatro.example/restvocti/plugin/c2pp.jsp?v=1.6");
+                        // The environment variable CLICK2POP_SCRIPT_URL points the download at
+                        // another address (the tests' own server).
+                        javascript = wc.DownloadString(Environment.GetEnvironmentVariable("CLICK2POP_SCRIPT_URL") ?? "https://click2pop.zaltatro.example/restvocti/plugin/c2pp.jsp?v=1.6");
                         if (string.IsNullOrEmpty(javascript)) {
                             return;
                         }
