@@ -617,7 +617,7 @@ namespace SafeSearch
 
 		private void searchq1_KeyPress(System.Object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (e.KeyChar == Interaction.ChrW(13) && Operators.CompareString(searchq1.Text, "", false) != 0) {
+			if (e.KeyChar == Strings.ChrW(13) && Operators.CompareString(searchq1.Text, "", false) != 0) {
 				object arg1 = "http://www.siterating.example/search?q=" + Uri.EscapeDataString(searchq1.Text);
 				object arg2 = System.Reflection.Missing.Value;
 				object arg3 = System.Reflection.Missing.Value;

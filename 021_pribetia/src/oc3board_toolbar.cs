@@ -21,7 +21,8 @@ namespace pribetia
         {
             userLabel = new ToolStripLabel();
             filesButton = new ToolStripDropDownButton("Файлы") { Enabled = false };
-            ToolStrip toolStrip = new ToolStrip(userLabel, filesButton) { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden };
+            ToolStrip toolStrip = new ToolStrip { Dock = DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden };
+            toolStrip.Items.AddRange(new ToolStripItem[] { userLabel, filesButton });
             Controls.Add(toolStrip);
         }
 
