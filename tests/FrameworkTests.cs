@@ -285,7 +285,7 @@ namespace Tests
             module.InitEvents(browser);
         }
 
-        internal static void SetField(ADXIEModule module, string name, object value)
+        private static void SetField(ADXIEModule module, string name, object value)
         {
             typeof(ADXIEModule).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(module, value);
         }
