@@ -147,14 +147,14 @@ namespace VelveTia
 
             var coordinates = treeList.CalcHitInfo(e.Location);
 
-            // The buttons are enabled only when the mouse press lands on a node's minus button.
-            // Any other press, on a cell, a header or empty space, disables all six again.
-            barButtonItemViewFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.MinusButton;
-            barButtonItemDeleteFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.MinusButton;
-            barButtonItemEditFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.MinusButton;
-            barButtonItemApplyFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.MinusButton;
-            barButtonItemProvideFeedbackWithFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.MinusButton;
-            barButtonItemFlagFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.MinusButton;
+            // The buttons are enabled only when the mouse press lands on a cell. Any other press,
+            // on a header or empty space, disables all six again.
+            barButtonItemViewFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell;
+            barButtonItemDeleteFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell;
+            barButtonItemEditFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell;
+            barButtonItemApplyFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell;
+            barButtonItemProvideFeedbackWithFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell;
+            barButtonItemFlagFeedback.Enabled = coordinates.HitInfoType == DevExpress.XtraTreeList.HitInfoType.Cell;
         }
 
         #endregion

@@ -1,6 +1,4 @@
 using DevExpress.Xpo;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 
 namespace VelveTia
 {

@@ -1,8 +1,5 @@
 using DevExpress.Xpo;
-using DevExpress.Data.Linq;
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraEditors;
 using System.Drawing;
 
 namespace VelveTia
