@@ -277,7 +277,7 @@ namespace Tests
         /// What SetSite does after its window work: keeps the browser, notes the browser's version
         /// and advises the module's event sink.
         /// </summary>
-        private static void AttachToBrowser(ADXIEModule module, BrowserStandIn browser)
+        internal static void AttachToBrowser(ADXIEModule module, BrowserStandIn browser)
         {
             SetField(module, "ieObj", browser);
             SetField(module, "ieVersion", 11);
@@ -285,7 +285,7 @@ namespace Tests
             module.InitEvents(browser);
         }
 
-        private static void SetField(ADXIEModule module, string name, object value)
+        internal static void SetField(ADXIEModule module, string name, object value)
         {
             typeof(ADXIEModule).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(module, value);
         }
@@ -295,7 +295,7 @@ namespace Tests
         /// module. The window's handle is let go, not destroyed: Mono's NativeWindow.DestroyHandle
         /// takes every window for a control's and fails on this one.
         /// </summary>
-        private static void Deliver(ADXIEModule module, int message, IntPtr wParam, IntPtr lParam)
+        internal static void Deliver(ADXIEModule module, int message, IntPtr wParam, IntPtr lParam)
         {
             var window = new ADXIEModule.InternalMessaging(module.GetType().FullName, module);
             try
@@ -455,9 +455,9 @@ namespace Tests
     /// <summary>
     /// The page the browser stand-in shows: the document, whose connection point keeps the HTML
     /// event sinks, and Click, which hands a click to them and tells whether the browser would go
-    /// on with its own action.
+    /// on with its own action. A test gives it the selection and reads the commands it was sent.
     /// </summary>
-    public class DocumentStandIn : mshtml.IHTMLDocument2, IConnectionPointContainer, IConnectionPoint
+    public class DocumentStandIn : mshtml.HTMLDocument, IConnectionPointContainer, IConnectionPoint
     {
         private readonly Dictionary<int, ADXIEHTMLDocumentEvents> sinks = new Dictionary<int, ADXIEHTMLDocumentEvents>();
         private int lastCookie;
@@ -479,11 +479,23 @@ namespace Tests
         public string readyState => "complete";
         public object Script => null;
         public mshtml.IHTMLElementCollection all => throw new NotSupportedException();
-        public mshtml.IHTMLSelectionObject selection => null;
+        public mshtml.IHTMLSelectionObject selection { get; set; }
+        public readonly List<string> Commands = new List<string>();
         public mshtml.IHTMLFramesCollection2 frames => throw new NotSupportedException();
         public mshtml.IHTMLElement createElement(string eTag) => throw new NotSupportedException();
         public mshtml.IHTMLElement elementFromPoint(int x, int y) => throw new NotSupportedException();
-        public bool execCommand(string cmdID, bool showUI, object value) => throw new NotSupportedException();
+        public bool execCommand(string cmdID, bool showUI, object value)
+        {
+            Commands.Add(cmdID);
+            return true;
+        }
+
+        public mshtml.IHTMLElement documentElement => throw new NotSupportedException();
+        public mshtml.IHTMLElement getElementById(string v) => throw new NotSupportedException();
+        public mshtml.IHTMLElementCollection getElementsByTagName(string v) => throw new NotSupportedException();
+        public object onmouseover { get; set; }
+        public object onmouseout { get; set; }
+        public object onmousedown { get; set; }
 
         public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP) => ppCP = riid == typeof(ADXIEHTMLDocumentEvents).GUID ? this : null;
         public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotSupportedException();

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using DevExpress.Xpo;
 using DevExpress.Xpo.DB;
 using DevExpress.XtraTreeList;
+using ObroVik.IE;
 using VelveTia;
 using Xunit;
 
@@ -52,7 +53,7 @@ namespace Tests
         {
             string file = Connect();
             Type[] classes = typeof(ProjectFeedback).Assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(XPObject))).ToArray();
-            Assert.Equal(14, classes.Length);
+            Assert.Equal(15, classes.Length);
             var written = new Dictionary<Type, Dictionary<string, object>>();
             var owner = new ProjectInformation { ProjectName = "Owner" };
             foreach (Type type in classes)
@@ -209,19 +210,38 @@ namespace Tests
         }
 
         /// <summary>
-        /// Records and closes the next dialogs: a ViewFeedback with what it shows, a message box
-        /// with its caption, answered Yes when it asks.
+        /// Answers the dialogs that open: a dialog of the add-on is recorded with what it shows
+        /// (its read-only boxes), its empty boxes are filled with their caption and "entered", its
+        /// check boxes ticked, and it is saved (or closed); a list shown modally is recorded with its
+        /// rows' first cells and closed; a message box is recorded with its caption and answered Yes
+        /// when it asks.
         /// </summary>
         private System.Windows.Forms.Timer AnswerDialogs()
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += delegate
             {
                 foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (open is ViewFeedback)
+                    if (open is EntryForm)
                     {
-                        seen.Add(open.Text + ": " + string.Join(" ", open.Controls.OfType<TableLayoutPanel>().Single().Controls.OfType<TextBox>().Select(t => t.Text)));
+                        TableLayoutPanel table = open.Controls.OfType<TableLayoutPanel>().Single();
+                        List<Control> boxes = table.Controls.Cast<Control>().ToList();
+                        seen.Add(open.Text + ": " + string.Join(" ", boxes.OfType<TextBox>().Where(t => t.ReadOnly && t.Text != "").Select(t => t.Text)));
+                        for (int i = 1; i < boxes.Count; i += 2)
+                        {
+                            if (boxes[i] is TextBox box && !box.ReadOnly && box.Text == "")
+                                box.Text = boxes[i - 1].Text + " entered";
+                            else if (boxes[i] is CheckBox check)
+                                check.Checked = true;
+                        }
+                        Control[] save = open.Controls.Find("buttonSave", true);
+                        ((Button)(save.Length > 0 ? save[0] : open.Controls.Find("buttonClose", true)[0])).PerformClick();
+                    }
+                    else if (open.Modal && open.Controls.OfType<TreeList>().Any())
+                    {
+                        var view = (ListView)open.Controls.OfType<TreeList>().Single().Controls[0];
+                        seen.Add(open.Text + ": " + string.Join("|", view.Items.Cast<ListViewItem>().Select(i => i.Text)));
                         open.Close();
                     }
                     else if (open.GetType().FullName.Contains("MessageBox"))
@@ -248,6 +268,201 @@ namespace Tests
                 Thread.Sleep(20);
             }
             return until();
+        }
+    
+        [Fact]
+        public void TheModulesConnectRegistersTheSkinsAndAsksTheShellForTheUsersFolder()
+        {
+            using var module = new IEModule();
+            var connect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("nb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+            // SHGetKnownFolderPath is in shell32, which Windows alone has.
+            Assert.Throws<DllNotFoundException>(() => connect(module, 1));
+            var listed = new ListOfFeedbackApplied();
+            Assert.Equal(System.Drawing.Color.FromArgb(207, 221, 238), list(listed).BackColor);
+            listed.Dispose();
+
+            static Control list(Form form) => form.Controls.Cast<Control>().Single(c => c is DevExpress.XtraBars.Ribbon.RibbonControl);
+        }
+
+        /// <summary>
+        /// The module as the framework creates it, on the test's browser, whose page has the
+        /// selection; the store in the test's folder, as OnConnect opens it.
+        /// </summary>
+        private IEModule Attach(BrowserStandIn browser, string text, string html)
+        {
+            Connect();
+            InformationHelper.InformationDirectory = folder;
+            var module = new IEModule();
+            FrameworkTests.AttachToBrowser(module, browser);
+            browser.Document.selection = new SelectionStandIn(text, html);
+            return module;
+        }
+
+        private static void ClickContextItem(IEModule module, int index)
+        {
+            var popup = (ADXIEContextMenuPopupItem)module.ContextMenu[1];
+            var active = (System.Collections.SortedList)typeof(ADXIEModule).GetField("activeContextMenuItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+            active[0x7100u + (uint)index] = popup.Items[index];
+            FrameworkTests.Deliver(module, 11820, (IntPtr)(0x7100 + index), IntPtr.Zero);
+        }
+
+        [Fact]
+        public void EachContextMenuCommandSavesTheSelectionAndItsDialogSavesWhatTheListsShow()
+        {
+            var browser = new BrowserStandIn();
+            using IEModule module = Attach(browser, " Chosen text ", "<b>Chosen</b> text");
+            using (AnswerDialogs())
+            {
+                var popup = (ADXIEContextMenuPopupItem)module.ContextMenu[1];
+                for (int i = 0; i < popup.Items.Count; i++)
+                    if (!(popup.Items[i] is ADXIESeparatorMenuItem))
+                        ClickContextItem(module, i);
+            }
+            Assert.Equal(new[]
+            {
+                "Flag Selection for Analysis: WebPage Document Test page http://127.0.0.1/page <b>Chosen</b> text",
+                "Analyze Selection: WebPage Test page http://127.0.0.1/page <b>Chosen</b> text",
+                "Apply Selection as Feedback: WebPage Document Test page http://127.0.0.1/page <b>Chosen</b> text",
+                "Provide Feedback with Selection: WebPage Document Test page http://127.0.0.1/page <b>Chosen</b> text",
+                "Request Feedback with Selection: Webpage Document Test page http://127.0.0.1/page <b>Chosen</b> text",
+                "Flag Selection for Analysis: WebPage Document Test page http://127.0.0.1/page <b>Chosen</b> text",
+                "Analyze Selection: WebPage Test page http://127.0.0.1/page <b>Chosen</b> text",
+            }, seen);
+            Assert.Equal(new[] { "SelectAll", "SelectAll" }, browser.Document.Commands);
+            Assert.Equal(2, ((SelectionStandIn)browser.Document.selection).Emptied);
+
+            seen.Clear();
+            using (AnswerDialogs())
+            {
+                foreach (Form list in new Form[] { new ListOfFeedbackApplied(), new ListOfFeedbackProvided(), new ListOfFeedbackRequested(), new ListOfFeedback(),
+                    new ListFlaggedSelection(), new ListOfAnalysis(), new ListOfRetainedAnalysis(), new SelectionHistory() })
+                    using (list)
+                        list.ShowDialog();
+            }
+            Assert.Equal(new[]
+            {
+                "List of Feedback Applied: Application Name entered",
+                "List of Feedback Provided: " + Environment.UserName,
+                "List of Feedback Requested: Application Name entered",
+                "List of Feedback: Applied|Provided|Requested",
+                "List of Flagged Selection: Test page|Test page",
+                "List of Analysis: Problem Name entered|Problem Name entered",
+                "List of Retained Analysis: 1|2",
+                "List of Selection: Flagged for Analysis|Flagged for Analysis|Analysis|Analysis|Feedback Applied|Feedback Provided|Feedback Requested",
+            }, seen);
+            Assert.Equal("<b>Chosen</b> text", File.ReadAllText(folder + "/DataToAnalyze.html"));
+        }
+
+        [Fact]
+        public void AContextMenuCommandWithoutASelectionExplainsWhatToSelect()
+        {
+            var browser = new BrowserStandIn();
+            using IEModule module = Attach(browser, "  ", "<p> </p>");
+            using (AnswerDialogs())
+            {
+                ClickContextItem(module, 0);
+                ClickContextItem(module, 7);
+                browser.Document.selection = null;
+                ClickContextItem(module, 4);
+            }
+            Assert.Equal(new[] { "Text Selection Message", "Text Selection Message" }, seen);
+            Assert.False(File.Exists(folder + "/DataToAnalyze.html"));
+        }
+
+        [Fact]
+        public void EachToolbarEntryOpensItsDialog()
+        {
+            var browser = new BrowserStandIn();
+            using IEModule module = Attach(browser, "Chosen text", "<i>Chosen text</i>");
+            FrameworkTests.Deliver(module, 11782, IntPtr.Zero, IntPtr.Zero);
+            var toolbar = Assert.IsType<ObvaDorBar>(module.ToolBars[0].ToolBarObj);
+            var strip = toolbar.Controls.OfType<ToolStrip>().Single();
+            using (AnswerDialogs())
+            {
+                foreach (ToolStripDropDownButton menu in strip.Items.OfType<ToolStripDropDownButton>())
+                    foreach (ToolStripMenuItem entry in menu.DropDownItems.OfType<ToolStripMenuItem>())
+                    {
+                        seen.Add(menu.Text + " > " + entry.Text);
+                        entry.PerformClick();
+                    }
+            }
+            Assert.Equal(new[]
+            {
+                "Analysis > Analyze Selection",
+                "Analyze Selection: WebPage Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Analysis > Flag Selection for Analysis",
+                "Flag Selection for Analysis: WebPage Document Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Analysis > Analyze This Page",
+                "Analyze Selection: WebPage Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Analysis > Flag This Page for Analysis",
+                "Flag Selection for Analysis: WebPage Document Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Analysis > Selection Configuration",
+                "Selection Configuration: ",
+                "Feedback > Apply Selection as Feedback",
+                "Apply Selection as Feedback: WebPage Document Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Feedback > Provide Feedback With Selection",
+                "Provide Feedback with Selection: WebPage Document Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Feedback > Apply This Page as Feedback",
+                "Apply Selection as Feedback: WebPage Document Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Feedback > Provide Feedback With This Page",
+                "Provide Feedback with Selection: WebPage Document Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Feedback > Request Feedback With Selection",
+                "Request Feedback with Selection: Webpage Document Test page http://127.0.0.1/page <i>Chosen text</i>",
+                "Analysis History > View List of Selection",
+                "List of Selection: Flagged for Analysis|Flagged for Analysis|Analysis|Analysis|Feedback Applied|Feedback Provided|Feedback Applied|Feedback Provided|Feedback Requested",
+                "Analysis History > View List of Flagged Selection",
+                "List of Flagged Selection: Test page|Test page",
+                "Analysis History > View List of Analysis",
+                "List of Analysis: Problem Name entered|Problem Name entered",
+                "Analysis History > View List of Feedback",
+                "List of Feedback: Applied|Provided|Applied|Provided|Requested",
+                "Analysis History > View List of Retained Analysis",
+                "List of Retained Analysis: 1|2",
+                "Feedback History > View List of Feedback",
+                "List of Feedback: Applied|Provided|Applied|Provided|Requested",
+                "Feedback History > View List of Feedback Provided",
+                "List of Feedback Provided: " + Environment.UserName + "|" + Environment.UserName,
+                "Feedback History > View List of Feedback Applied",
+                "List of Feedback Applied: Application Name entered|Application Name entered",
+                "Feedback History > View List of Feedback Requested",
+                "List of Feedback Requested: Application Name entered",
+                "Principle > List Identified Principle",
+                "List of Identified Principle: ",
+                "Principle > List Interpreted Principle",
+                "List of Interpreted Principle: ",
+                "Principle > List Selection Related with Principle",
+                "List of Selection Related with Principle: ",
+                "Help > About ObvaDor Information Analysis",
+                "About ObvaDor Information Analysis: VelveTia toolbar for ObvaDor 1.0.0.0 " + folder,
+                "Help > Request Feedback From ObvaDor",
+                "Request Feedback from ObvaDor: ",
+                "Help > Communication Configuration",
+                "Communication Configuration: ",
+                "Help > Open Help Document",
+                "Open Help Message",
+            }, seen);
+            Assert.Equal("Project Name entered", Stored<ProjectInformation>().Single().ProjectName);
+            Assert.Equal("Person Name entered", Stored<CommunicationData>().Single().PersonName);
+            Assert.Equal(new[] { "VelveTia Toolbar" }, Stored<ProjectFeedback>().Where(f => f.ToPerson == "ObvaDor").Select(f => f.ApplicationName));
+        }
+
+        /// <summary>
+        /// A selection of the test's page: its text, and its HTML.
+        /// </summary>
+        private class SelectionStandIn : mshtml.IHTMLSelectionObject, mshtml.IHTMLTxtRange
+        {
+            public SelectionStandIn(string text, string htmlText)
+            {
+                this.text = text;
+                this.htmlText = htmlText;
+            }
+
+            public int Emptied;
+            public string type => "Text";
+            public string text { get; }
+            public string htmlText { get; }
+            public object createRange() => this;
+            public void empty() => Emptied++;
         }
     }
 }

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using ObroVik.IE;
 using mshtml;
-using DevExpress.XtraEditors;
 using System.IO;
 using HTMLDocument = mshtml.HTMLDocument;
 using DevExpress.XtraTreeList.Nodes;

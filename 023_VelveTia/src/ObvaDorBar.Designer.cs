@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using SHDocVw;
 using mshtml;
-using ObvaDorAnalyzer.ObvaDorAPI;
 using System;
 using System.Diagnostics;
 
