@@ -129,9 +129,8 @@ namespace Tests
             var principle = new PrincipleInsideReference();
             principle.Save();
             var solution = new ProjectProblemSolution();
-            var file = new AttachFileToProject { FileName = "notes.txt" };
-            solution.Files.Add(file);
-            solution.Save();
+            // Saving the file saves the solution it is attached to.
+            new AttachFileToProject { FileName = "notes.txt", ProjectProblemSolution = solution }.Save();
             Assert.Equal(1, principle.PrincipleID);
             Assert.Equal(1, solution.SolutionNumber);
 

@@ -1,5 +1,5 @@
-// Stands in for CriteriaOperator of DevExpress.Data, with only what 023 writes: a comparison of a
-// property with a value or a parameter ("FeedbackType == 'Applied'", "Oid = ?") and the aggregate
+// Stands in for CriteriaOperator of DevExpress.Data, with only what 023 writes: the equality of a
+// property with a string or a parameter ("FeedbackType == 'Applied'", "Oid == ?") and the aggregate
 // Max of a property ("Max(PrincipleID)"). Parse builds the tree; the XPO stand-in evaluates it.
 using System;
 using System.Collections.Generic;
@@ -46,13 +46,10 @@ namespace DevExpress.Data.Filtering
             {
                 CriteriaOperator left = ParseOperand();
                 SkipSpaces();
-                foreach (string op in new[] { "==", "!=", "<>", "=" })
+                if (string.CompareOrdinal(text, position, "==", 0, 2) == 0)
                 {
-                    if (string.CompareOrdinal(text, position, op, 0, op.Length) == 0)
-                    {
-                        position += op.Length;
-                        return new BinaryOperator(left, ParseOperand(), op == "==" || op == "=");
-                    }
+                    position += 2;
+                    return new BinaryOperator(left, ParseOperand());
                 }
                 return left;
             }
@@ -79,14 +76,6 @@ namespace DevExpress.Data.Filtering
                         throw new FormatException("Criteria '" + text + "' has more parameters than values.");
                     return new OperandValue(parameters[parameterIndex++]);
                 }
-                if (char.IsDigit(c) || c == '-')
-                {
-                    int start = position++;
-                    while (position < text.Length && (char.IsDigit(text[position]) || text[position] == '.'))
-                        position++;
-                    string number = text.Substring(start, position - start);
-                    return new OperandValue(number.Contains(".") ? (object)decimal.Parse(number, CultureInfo.InvariantCulture) : int.Parse(number, CultureInfo.InvariantCulture));
-                }
                 string name = ReadName();
                 SkipSpaces();
                 if (position < text.Length && text[position] == '(')
@@ -107,22 +96,12 @@ namespace DevExpress.Data.Filtering
 
             private string ReadName()
             {
-                bool bracketed = text[position] == '[';
-                if (bracketed)
-                    position++;
                 int start = position;
-                while (position < text.Length && (char.IsLetterOrDigit(text[position]) || text[position] == '_' || text[position] == '.'))
+                while (position < text.Length && (char.IsLetterOrDigit(text[position]) || text[position] == '_'))
                     position++;
                 if (position == start)
                     throw new FormatException("A name is expected at " + start + " in criteria '" + text + "'.");
-                string name = text.Substring(start, position - start);
-                if (bracketed)
-                {
-                    if (position >= text.Length || text[position] != ']')
-                        throw new FormatException("Missing ']' in criteria '" + text + "'.");
-                    position++;
-                }
-                return name;
+                return text.Substring(start, position - start);
             }
 
             private string ReadString()
@@ -189,13 +168,11 @@ namespace DevExpress.Data.Filtering
     internal sealed class BinaryOperator : CriteriaOperator
     {
         private readonly CriteriaOperator left, right;
-        private readonly bool equal;
 
-        public BinaryOperator(CriteriaOperator left, CriteriaOperator right, bool equal)
+        public BinaryOperator(CriteriaOperator left, CriteriaOperator right)
         {
             this.left = left;
             this.right = right;
-            this.equal = equal;
         }
 
         internal override object Evaluate(Func<string, object> getValue)
@@ -208,7 +185,7 @@ namespace DevExpress.Data.Filtering
                 same = Convert.ToDecimal(a, CultureInfo.InvariantCulture) == Convert.ToDecimal(b, CultureInfo.InvariantCulture);
             else
                 same = Equals(a.ToString(), b.ToString());
-            return same == equal;
+            return same;
         }
     }
 

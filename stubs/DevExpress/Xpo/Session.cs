@@ -110,9 +110,6 @@ namespace DevExpress.Xpo
             obj.Oid = layer.Store(classInfo, obj.Oid, values);
             if (isNew)
                 Map(classInfo)[obj.Oid] = obj;
-            foreach (XPCollection collection in obj.LoadedCollections)
-                foreach (XPObject item in collection.Cast<XPObject>().ToList())
-                    item.Save();
         }
 
         internal void Delete(XPObject obj)

@@ -1,7 +1,7 @@
 // Stands in for XPCollection and XPCollection<T> of DevExpress.Xpo, with only the members that 023
 // uses: the stored objects of ObjectType that meet Criteria, loaded from the session on first use and
 // again after Reload or a change of Criteria; a data source for the tree list stand-in. The collection
-// of an association holds the objects whose reference points at its owner, and Add sets it.
+// of an association holds the stored objects whose reference points at its owner.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -59,22 +59,11 @@ namespace DevExpress.Xpo
         }
 
         /// <summary>
-        /// XpoDefault.Session unless another is given.
+        /// XpoDefault.Session, or the owner's for an association.
         /// </summary>
         public Session Session
         {
             get { return session ?? XpoDefault.Session; }
-            set
-            {
-                Detach();
-                session = value;
-                Reload();
-            }
-        }
-
-        public int Count
-        {
-            get { return Objects.Count; }
         }
 
         public void Reload()
@@ -120,13 +109,6 @@ namespace DevExpress.Xpo
             }
         }
 
-        internal void AddObject(XPObject obj)
-        {
-            reference.SetValue(obj, owner);
-            if (!Objects.Contains(obj))
-                Objects.Add(obj);
-        }
-
         private void Detach()
         {
             if (objects != null)
@@ -146,19 +128,6 @@ namespace DevExpress.Xpo
         internal XPCollection(XPObject owner, PersistentMember reference)
             : base(owner, typeof(T), reference)
         {
-        }
-
-        public T this[int index]
-        {
-            get { return (T)Objects[index]; }
-        }
-
-        /// <summary>
-        /// Points the object's reference at the collection's owner.
-        /// </summary>
-        public void Add(T obj)
-        {
-            AddObject(obj);
         }
 
         IEnumerator<T> IEnumerable<T>.GetEnumerator()

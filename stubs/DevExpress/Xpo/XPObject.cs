@@ -35,11 +35,6 @@ namespace DevExpress.Xpo
 
         internal bool IsDeleted { get; set; }
 
-        internal IEnumerable<XPCollection> LoadedCollections
-        {
-            get { return collections.Values; }
-        }
-
         public virtual void AfterConstruction()
         {
         }

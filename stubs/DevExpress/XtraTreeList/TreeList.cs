@@ -21,20 +21,17 @@ namespace DevExpress.XtraTreeList
     public enum HitInfoType
     {
         None,
-        Cell,
-        MinusButton
+        Cell
     }
 
     public class TreeListHitInfo
     {
-        internal TreeListHitInfo(HitInfoType hitInfoType, TreeListNode node)
+        internal TreeListHitInfo(HitInfoType hitInfoType)
         {
             HitInfoType = hitInfoType;
-            Node = node;
         }
 
         public HitInfoType HitInfoType { get; }
-        public TreeListNode Node { get; }
     }
 
     public class TreeListOptionsBehavior
@@ -103,7 +100,7 @@ namespace DevExpress.XtraTreeList
         public TreeListHitInfo CalcHitInfo(Point pt)
         {
             ListViewHitTestInfo hit = view.HitTest(pt);
-            return hit.Item == null ? new TreeListHitInfo(HitInfoType.None, null) : new TreeListHitInfo(HitInfoType.Cell, (TreeListNode)hit.Item.Tag);
+            return new TreeListHitInfo(hit.Item == null ? HitInfoType.None : HitInfoType.Cell);
         }
 
         void ISupportInitialize.BeginInit()
