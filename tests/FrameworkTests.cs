@@ -455,9 +455,9 @@ namespace Tests
     /// <summary>
     /// The page the browser stand-in shows: the document, whose connection point keeps the HTML
     /// event sinks, and Click, which hands a click to them and tells whether the browser would go
-    /// on with its own action.
+    /// on with its own action. A test gives it the selection and reads the commands it was sent.
     /// </summary>
-    public class DocumentStandIn : mshtml.IHTMLDocument2, IConnectionPointContainer, IConnectionPoint
+    public class DocumentStandIn : mshtml.HTMLDocument, IConnectionPointContainer, IConnectionPoint
     {
         private readonly Dictionary<int, ADXIEHTMLDocumentEvents> sinks = new Dictionary<int, ADXIEHTMLDocumentEvents>();
         private int lastCookie;
@@ -479,11 +479,23 @@ namespace Tests
         public string readyState => "complete";
         public object Script => null;
         public mshtml.IHTMLElementCollection all => throw new NotSupportedException();
-        public mshtml.IHTMLSelectionObject selection => null;
+        public mshtml.IHTMLSelectionObject selection { get; set; }
+        public readonly List<string> Commands = new List<string>();
         public mshtml.IHTMLFramesCollection2 frames => throw new NotSupportedException();
         public mshtml.IHTMLElement createElement(string eTag) => throw new NotSupportedException();
         public mshtml.IHTMLElement elementFromPoint(int x, int y) => throw new NotSupportedException();
-        public bool execCommand(string cmdID, bool showUI, object value) => throw new NotSupportedException();
+        public bool execCommand(string cmdID, bool showUI, object value)
+        {
+            Commands.Add(cmdID);
+            return true;
+        }
+
+        public mshtml.IHTMLElement documentElement => throw new NotSupportedException();
+        public mshtml.IHTMLElement getElementById(string v) => throw new NotSupportedException();
+        public mshtml.IHTMLElementCollection getElementsByTagName(string v) => throw new NotSupportedException();
+        public object onmouseover { get; set; }
+        public object onmouseout { get; set; }
+        public object onmousedown { get; set; }
 
         public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP) => ppCP = riid == typeof(ADXIEHTMLDocumentEvents).GUID ? this : null;
         public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotSupportedException();
