@@ -11,6 +11,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
+using System.Runtime.InteropServices.ComTypes;
+using mshtml;
 
 #endregion
 

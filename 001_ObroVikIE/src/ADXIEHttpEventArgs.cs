@@ -264,6 +264,26 @@ namespace ObroVik.IE
 			set { this.blockData = value; }
 		}
 
+		/// <summary>
+		/// Reads a header or status of the download's response (an HTTP_QUERY_* option) from the
+		/// browser's protocol handler; null when it has none.
+		/// </summary>
+		public byte[] GetQueryInfo(int option)
+		{
+			return ADXIEHelper.GetQueryInfo(this.dataObject.ProtocolHandlerPtr, (uint)option, 0);
+		}
+
+		/// <summary>
+		/// Writes Data, as the handler left it, into the browser's cache file of the URL, so that
+		/// the cache holds what the browser is given.
+		/// </summary>
+		public void UpdateCacheFile(bool throwOnError)
+		{
+			ADXIEHelper.ADXIECacheEntry entry = ADXIEHelper.FindCacheEntry(this.url, throwOnError);
+			if (entry != null && !String.IsNullOrEmpty(entry.FileName))
+				File.WriteAllBytes(entry.FileName, this.Data.ToArray());
+		}
+
 		public enum ADXIEReportDataState
 		{
 			DataReadyForDownload = 0,

@@ -5,11 +5,13 @@ using System.Runtime.InteropServices.ComTypes;
 namespace ObroVik.IE
 {
     /// <summary>
+    /// The native BINDINFO of a download, as IInternetBindInfo.GetBindInfo fills it in.
     /// Field order and types must match the native BINDINFO layout exactly, since the URL-loading
     /// interfaces read it by offset; reordering or retyping any field corrupts the marshalled data.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
-    internal struct BINDINFO
+    [ComVisible(false)]
+    public struct ADXIEBindInfo
     {
         /// <summary>
         /// Byte size of this structure, which the native side uses to tell which fields are
@@ -34,5 +36,21 @@ namespace ObroVik.IE
         private Guid iid;
         private IntPtr pUnk;
         private uint dwReserved;
+
+        public uint Size
+        {
+            get { return cbSize; }
+            set { cbSize = value; }
+        }
+
+        public ADXIEBindInfoOptions Options
+        {
+            get { return (ADXIEBindInfoOptions)dwOptions; }
+        }
+
+        public ADXIEBICodepage CodePage
+        {
+            get { return (ADXIEBICodepage)dwCodePage; }
+        }
     }
 }

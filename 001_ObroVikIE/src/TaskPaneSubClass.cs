@@ -238,7 +238,7 @@ namespace ObroVik.IE
           }
           else
           {
-            this.oldIEServerWndProc = new IntPtr(Win32.SetWindowLongPtr(this.hwndIEServer,
+            this.oldIEServerWndProc = (IntPtr)(Win32.SetWindowLongPtr(this.hwndIEServer,
               Win32.GWL_WNDPROC, Marshal.GetFunctionPointerForDelegate(newIEServerWndProc).ToInt64()));
           }
           // The previous procedure is returned; Zero counts as failure and leaves the instance
@@ -349,7 +349,7 @@ namespace ObroVik.IE
         runningObjectTable.EnumRunning(out enumerator);
         enumerator.Reset();
         // Monikers are fetched one at a time; anything other than S_OK ends the scan.
-        while (enumerator.Next(1, monikers, IntPtr.Zero) == Win32.S_OK)
+        while (enumerator.Next(1, monikers, IntPtr.Zero) == HRESULT.S_OK)
         {
           Win32.CreateBindCtx(0, out bindCtx);
           monikers[0].GetDisplayName(bindCtx, null, out monikerName);

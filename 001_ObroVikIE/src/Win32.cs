@@ -814,7 +814,7 @@ namespace ObroVik.IE
 		public static extern bool InternetTimeFromSystemTime(ref SYSTEMTIME pst, int dwRFC, StringBuilder lpszTime, uint cbTime);
 
 		[DllImport("wininet.dll", CharSet = CharSet.Unicode, SetLastError = true)]
-		public static extern bool InternetGetCookieEx(string lpszURL, string lpszCookieName, StringBuilder lpszCookieData, ref uint lpdwSize, uint dwFlags, IntPtr lpReserved);
+		public static extern bool InternetGetCookieEx(string lpszURL, string lpszCookieName, IntPtr lpszCookieData, ref uint lpdwSize, uint dwFlags, IntPtr lpReserved);
 
 		[DllImport("wininet.dll", CharSet = CharSet.Unicode, SetLastError = true)]
 		public static extern uint InternetSetCookieEx(string lpszURL, string lpszCookieName, string lpszCookieData, uint dwFlags, IntPtr dwReserved);

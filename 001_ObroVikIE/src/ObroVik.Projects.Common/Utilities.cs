@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -109,9 +110,15 @@ namespace ObroVik.Projects.Common
             return RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, view).CreateSubKey("Software\\Classes");
         }
 
+        /// <summary>
+        /// A public, creatable, non-generic class that neither it nor its assembly marks ComVisible(false).
+        /// </summary>
         private static bool IsComClass(Type t)
         {
-            return t.IsClass && t.IsPublic && !t.IsAbstract && Marshal.IsTypeVisibleFromCom(t) && t.GetConstructor(Type.EmptyTypes) != null;
+            ComVisibleAttribute visible = (ComVisibleAttribute)Attribute.GetCustomAttribute(t, typeof(ComVisibleAttribute), false)
+                ?? (ComVisibleAttribute)Attribute.GetCustomAttribute(t.Assembly, typeof(ComVisibleAttribute));
+            return t.IsClass && t.IsPublic && !t.IsAbstract && !t.IsGenericType && (visible == null || visible.Value)
+                && t.GetConstructor(Type.EmptyTypes) != null;
         }
 
         private static void CallUserFunctions(Type t, Type attributeType)
@@ -131,12 +138,16 @@ namespace ObroVik.Projects.Common
 
         public void RegisterAssembly(Assembly assembly, bool setCodeBase, bool adminRegistration, OBDELIXTargetRegistryHive targetHive, bool callUserFunctions)
         {
+            // The types' own functions run after the class keys are closed: they open the same keys,
+            // and Mono's registry lets go of a key for every handle when one handle to it is closed.
+            List<Type> registered = new List<Type>();
             using (RegistryKey classes = OpenClassesRoot(adminRegistration, targetHive))
             {
                 foreach (Type t in assembly.GetExportedTypes())
                 {
                     if (!IsComClass(t))
                         continue;
+                    registered.Add(t);
                     string clsid = t.GUID.ToString("B").ToUpper();
                     string progId = Marshal.GenerateProgIdForType(t);
                     using (RegistryKey key = classes.CreateSubKey("CLSID\\" + clsid))
@@ -162,9 +173,12 @@ namespace ObroVik.Projects.Common
                         using (RegistryKey id = prog.CreateSubKey("CLSID"))
                             id.SetValue(string.Empty, clsid);
                     }
-                    if (callUserFunctions)
-                        CallUserFunctions(t, typeof(ComRegisterFunctionAttribute));
                 }
+            }
+            if (callUserFunctions)
+            {
+                foreach (Type t in registered)
+                    CallUserFunctions(t, typeof(ComRegisterFunctionAttribute));
             }
         }
 

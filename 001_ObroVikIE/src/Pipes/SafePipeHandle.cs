@@ -26,7 +26,7 @@ namespace ObroVik.IE.Pipes
         protected override bool ReleaseHandle()
         {
             // Both 0 and -1 count as invalid, so ReleaseHandle runs only for real handles.
-            return (UnsafeNativeMethods.CloseHandle(this.handle));
+            return (Win32.CloseHandle(this.handle));
         }
     }
 }
