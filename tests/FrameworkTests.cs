@@ -277,7 +277,7 @@ namespace Tests
         /// What SetSite does after its window work: keeps the browser, notes the browser's version
         /// and advises the module's event sink.
         /// </summary>
-        private static void AttachToBrowser(ADXIEModule module, BrowserStandIn browser)
+        internal static void AttachToBrowser(ADXIEModule module, BrowserStandIn browser)
         {
             SetField(module, "ieObj", browser);
             SetField(module, "ieVersion", 11);
@@ -295,7 +295,7 @@ namespace Tests
         /// module. The window's handle is let go, not destroyed: Mono's NativeWindow.DestroyHandle
         /// takes every window for a control's and fails on this one.
         /// </summary>
-        private static void Deliver(ADXIEModule module, int message, IntPtr wParam, IntPtr lParam)
+        internal static void Deliver(ADXIEModule module, int message, IntPtr wParam, IntPtr lParam)
         {
             var window = new ADXIEModule.InternalMessaging(module.GetType().FullName, module);
             try
@@ -457,7 +457,7 @@ namespace Tests
     /// event sinks, and Click, which hands a click to them and tells whether the browser would go
     /// on with its own action.
     /// </summary>
-    public class DocumentStandIn : mshtml.IHTMLDocument2, IConnectionPointContainer, IConnectionPoint
+    public class DocumentStandIn : mshtml.HTMLDocument, IConnectionPointContainer, IConnectionPoint
     {
         private readonly Dictionary<int, ADXIEHTMLDocumentEvents> sinks = new Dictionary<int, ADXIEHTMLDocumentEvents>();
         private int lastCookie;
@@ -484,6 +484,12 @@ namespace Tests
         public mshtml.IHTMLElement createElement(string eTag) => throw new NotSupportedException();
         public mshtml.IHTMLElement elementFromPoint(int x, int y) => throw new NotSupportedException();
         public bool execCommand(string cmdID, bool showUI, object value) => throw new NotSupportedException();
+        public mshtml.IHTMLElement documentElement => throw new NotSupportedException();
+        public mshtml.IHTMLElement getElementById(string v) => throw new NotSupportedException();
+        public mshtml.IHTMLElementCollection getElementsByTagName(string v) => throw new NotSupportedException();
+        public object onmouseover { get; set; }
+        public object onmouseout { get; set; }
+        public object onmousedown { get; set; }
 
         public void FindConnectionPoint(ref Guid riid, out IConnectionPoint ppCP) => ppCP = riid == typeof(ADXIEHTMLDocumentEvents).GUID ? this : null;
         public void EnumConnectionPoints(out IEnumConnectionPoints ppEnum) => throw new NotSupportedException();
@@ -501,10 +507,13 @@ namespace Tests
     }
 
     /// <summary>
-    /// The page's window: its service provider leads to the browser that shows it.
+    /// The page's window: its service provider leads to the browser that shows it; it keeps the
+    /// scripts run in it.
     /// </summary>
-    public class WindowStandIn : mshtml.IHTMLWindow2, IServiceProviderCOM
+    public class WindowStandIn : mshtml.IHTMLWindow2, IServiceProviderCOM, mshtml.IOmNavigator
     {
+        public readonly List<string> Scripts = new List<string>();
+
         private readonly BrowserStandIn browser;
 
         public WindowStandIn(BrowserStandIn browser) => this.browser = browser;
@@ -516,9 +525,14 @@ namespace Tests
         }
 
         public mshtml.IHTMLEventObj @event => null;
-        public mshtml.IOmNavigator navigator => throw new NotSupportedException();
+        public mshtml.IOmNavigator navigator => this;
+        public string userAgent => "Mozilla/5.0 (Windows NT 6.1; Trident/7.0; rv:11.0) like Gecko";
         public mshtml.IHTMLLocation location => throw new NotSupportedException();
-        public object execScript(string code, string language) => throw new NotSupportedException();
+        public object execScript(string code, string language)
+        {
+            Scripts.Add(language + ": " + code);
+            return null;
+        }
     }
 
     [ComVisible(true), Guid("9A8B7C6D-5E4F-4A3B-8C2D-1E0F9A8B7C6D")]

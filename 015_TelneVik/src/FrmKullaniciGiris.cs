@@ -672,7 +672,8 @@ namespace TelneVik
 
         private void btnGuncellemeYap2_Click(object sender, EventArgs e)
         {
-            btnGuncellemeYap.PerformClick();
+            // btnGuncellemeYap works on MouseDown, which PerformClick does not raise.
+            btnGuncellemeYap_MouseDown(btnGuncellemeYap, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
         }
 
         private void btnGuncellemeYap_MouseDown(object sender, MouseEventArgs e)

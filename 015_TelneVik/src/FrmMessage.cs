@@ -21,6 +21,11 @@ namespace TelneVik
             InitializeComponent();
         }
 
+        public FrmMessage(string mesaj) : this()
+        {
+            lblMessage.Text = mesaj;
+        }
+
         private void btnTamam_Click(object sender, EventArgs e)
         {
             Close();

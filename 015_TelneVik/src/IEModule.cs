@@ -68,6 +68,7 @@ namespace TelneVik
             // properties - collections
             this.ToolBars.Add(this.adxıeToolBarItem1);
             this.OnSendMessage += new ADXIESendMessage_EventHandler(this.IEModule_OnSendMessage);
+            this.OnDataAvailable += new ADXIEDataAvailable_EventHandler(this.IEModule_OnDataAvailable);
         }
 
         private void IEModule_OnDataAvailable(object sender, ADXIEDataAvailableEventArgs e)

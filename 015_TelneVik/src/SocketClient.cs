@@ -110,9 +110,11 @@ namespace TelneVik
         {
             try
             {
-                // Create the end point
-                ServerIpAdress = IPAddress.Parse("203.0.113.10");
-                IPEndPoint ipEnd = new IPEndPoint(ServerIpAdress, nPortListen);
+                // Create the end point: the add-on's "SunucuAdresi" setting ("address" or
+                // "address:port"), or 203.0.113.10 on nPortListen when it is not set.
+                string[] adres = Utilities.GetRegister.GetValue("SunucuAdresi", "203.0.113.10").ToString().Split(':');
+                ServerIpAdress = IPAddress.Parse(adres[0]);
+                IPEndPoint ipEnd = new IPEndPoint(ServerIpAdress, adres.Length > 1 ? int.Parse(adres[1]) : nPortListen);
 
                 m_sock.Blocking = true;
 
@@ -292,8 +294,9 @@ namespace TelneVik
         {
             if (m_sock != null && m_sock.Connected)
             {
-                this.m_sock.Disconnect(false);
+                // Shut down before disconnecting: a disconnected socket refuses Shutdown.
                 this.m_sock.Shutdown(SocketShutdown.Both);
+                this.m_sock.Disconnect(false);
                 this.m_sock.Close();
             }
         }
