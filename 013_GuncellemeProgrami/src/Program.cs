@@ -50,7 +50,6 @@ namespace GuncellemeProgrami
             else if (Tur == "ihsanislem")
             {
                 FrmGuncelleme.GarmemexIslemBildir(args[0]);
-                Application.Run();
             }
             else
             {
