@@ -513,10 +513,13 @@ namespace Tests
     }
 
     /// <summary>
-    /// The page's window: its service provider leads to the browser that shows it.
+    /// The page's window: its service provider leads to the browser that shows it; it keeps the
+    /// scripts run in it.
     /// </summary>
-    public class WindowStandIn : mshtml.IHTMLWindow2, IServiceProviderCOM
+    public class WindowStandIn : mshtml.IHTMLWindow2, IServiceProviderCOM, mshtml.IOmNavigator
     {
+        public readonly List<string> Scripts = new List<string>();
+
         private readonly BrowserStandIn browser;
 
         public WindowStandIn(BrowserStandIn browser) => this.browser = browser;
@@ -528,9 +531,14 @@ namespace Tests
         }
 
         public mshtml.IHTMLEventObj @event => null;
-        public mshtml.IOmNavigator navigator => throw new NotSupportedException();
+        public mshtml.IOmNavigator navigator => this;
+        public string userAgent => "Mozilla/5.0 (Windows NT 6.1; Trident/7.0; rv:11.0) like Gecko";
         public mshtml.IHTMLLocation location => throw new NotSupportedException();
-        public object execScript(string code, string language) => throw new NotSupportedException();
+        public object execScript(string code, string language)
+        {
+            Scripts.Add(language + ": " + code);
+            return null;
+        }
     }
 
     [ComVisible(true), Guid("9A8B7C6D-5E4F-4A3B-8C2D-1E0F9A8B7C6D")]
