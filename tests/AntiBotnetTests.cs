@@ -443,30 +443,15 @@ namespace Tests
         /// The tab's browser as the add-on sees it (SHDocVw.WebBrowser): Navigate notes the address
         /// and flags it is asked to open.
         /// </summary>
-        private sealed class TabBrowserStandIn : BrowserStandIn, SHDocVw.WebBrowser
+        private sealed class TabBrowserStandIn : WebBrowserStandIn
         {
             public readonly List<string> Opened = new List<string>();
 
-            public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
+            public override void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
             {
                 Opened.Add(URL + " " + Convert.ToInt32(Flags));
             }
 
-            public string StatusText { get; set; }
-            object SHDocVw.IWebBrowser2.Document => Document;
-            public bool Busy => false;
-            public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
-            public void Stop() => throw new NotSupportedException();
-            public void GoBack() => throw new NotSupportedException();
-#pragma warning disable CS0067
-            public event SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler DocumentComplete;
-            public event SHDocVw.DWebBrowserEvents2_DownloadBeginEventHandler DownloadBegin;
-            public event SHDocVw.DWebBrowserEvents2_DownloadCompleteEventHandler DownloadComplete;
-            public event SHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler ProgressChange;
-            public event SHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler BeforeNavigate2;
-            public event SHDocVw.DWebBrowserEvents2_NewWindow3EventHandler NewWindow3;
-            public event SHDocVw.DWebBrowserEvents2_NewProcessEventHandler NewProcess;
-#pragma warning restore CS0067
         }
     }
 }

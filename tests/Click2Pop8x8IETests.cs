@@ -51,7 +51,7 @@ namespace Tests
         {
             using var web = ScriptServer();
             using var module = new Click2Pop8x8IE.IEModule();
-            var browser = new WebBrowserStandIn();
+            var browser = new PageBrowser();
             try
             {
                 Connect(module, browser);
@@ -87,7 +87,7 @@ namespace Tests
             ClickToPopTests.WaitFor(() => CTIClient.Instance.IsLogin && form.Connected);
             using var web = ScriptServer();
             using var module = new Click2Pop8x8IE.IEModule();
-            var browser = new WebBrowserStandIn();
+            var browser = new PageBrowser();
             var page = browser.Page = new Page("http://127.0.0.1/crm", new Node(null, "SCRIPT", "c2pcb-reg", "crmPop"));
             try
             {
@@ -123,25 +123,13 @@ namespace Tests
     /// The browser stand-in as the add-ons' code sees it, an SHDocVw.WebBrowser: it shows the test's Page and keeps
     /// the addresses that Navigate2 is asked to open.
     /// </summary>
-    public class WebBrowserStandIn : BrowserStandIn, SHDocVw.WebBrowser
+    public class PageBrowser : WebBrowserStandIn
     {
         public Page Page;
         public readonly List<string> Opened = new List<string>();
 
-        object SHDocVw.IWebBrowser2.Document => Page;
-        public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Opened.Add((string)URL);
-        public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
-        public string StatusText { get; set; }
-        public void Stop() => throw new NotSupportedException();
-        public void GoBack() => throw new NotSupportedException();
-        public bool Busy => false;
-        event SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DocumentComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadBeginEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadBegin { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler SHDocVw.DWebBrowserEvents2_Event.ProgressChange { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler SHDocVw.DWebBrowserEvents2_Event.BeforeNavigate2 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewWindow3EventHandler SHDocVw.DWebBrowserEvents2_Event.NewWindow3 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewProcessEventHandler SHDocVw.DWebBrowserEvents2_Event.NewProcess { add { } remove { } }
+        protected override object ShownDocument => Page;
+        public override void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Opened.Add((string)URL);
     }
 
     /// <summary>

@@ -28,7 +28,7 @@ namespace Tests
         private static readonly int versionPort = FreePort();
         private readonly int serverPort = FreePort();
         private readonly IEModule module = new IEModule();
-        private readonly WebBrowserStandIn browser = new WebBrowserStandIn();
+        private readonly CyviVanBrowser browser = new CyviVanBrowser();
         private readonly List<string> errors = new List<string>();
         private readonly MellaVikIEToolbar toolbar;
 
@@ -291,39 +291,25 @@ namespace Tests
     /// The browser stand-in of FrameworkTests as Internet Explorer's browser object, showing a page
     /// of the test's own; Navigate and Navigate2 note where the add-on sends the browser.
     /// </summary>
-    public class WebBrowserStandIn : BrowserStandIn, SHDocVw.WebBrowser
+    public class CyviVanBrowser : WebBrowserStandIn
     {
         public readonly List<string> Sent = new List<string>();
 
-        public WebBrowserStandIn() : base(browser => new PageStandIn(browser))
+        public CyviVanBrowser() : base(browser => new PageStandIn(browser))
         {
         }
 
         public PageStandIn Page => (PageStandIn)Document;
-        public string StatusText { get; set; }
-        public bool Busy => false;
-        object SHDocVw.IWebBrowser2.Document => Document;
 
-        public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
+        public override void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
         {
             Sent.Add(URL + " flags " + Flags + " target " + TargetFrameName);
         }
 
-        public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
+        public override void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers)
         {
             Sent.Add(URL + " flags " + Flags);
         }
-
-        public void Stop() => throw new NotSupportedException();
-        public void GoBack() => throw new NotSupportedException();
-
-        event SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DocumentComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadBeginEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadBegin { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler SHDocVw.DWebBrowserEvents2_Event.ProgressChange { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler SHDocVw.DWebBrowserEvents2_Event.BeforeNavigate2 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewWindow3EventHandler SHDocVw.DWebBrowserEvents2_Event.NewWindow3 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewProcessEventHandler SHDocVw.DWebBrowserEvents2_Event.NewProcess { add { } remove { } }
     }
 
     /// <summary>
@@ -362,6 +348,7 @@ namespace Tests
 
     public class ElementStandIn : mshtml.IHTMLElement
     {
+        public string outerHTML { get; set; }
         public readonly Dictionary<string, string> Attributes = new Dictionary<string, string>();
         public Rectangle Bounds;
 
@@ -384,7 +371,7 @@ namespace Tests
         public void click() => throw new NotSupportedException();
     }
 
-    public class AnchorStandIn : ElementStandIn, mshtml.IHTMLAnchorElement
+    public class AnchorStandIn : ElementStandIn, mshtml.HTMLAnchorElement
     {
         public AnchorStandIn(string href) : base("A") => this.href = href;
 
@@ -396,7 +383,7 @@ namespace Tests
     /// </summary>
     public class FrameStandIn : ElementStandIn, mshtml.HTMLFrameElement, SHDocVw.IWebBrowser2
     {
-        private readonly WebBrowserStandIn frameBrowser = new WebBrowserStandIn();
+        private readonly CyviVanBrowser frameBrowser = new CyviVanBrowser();
 
         public FrameStandIn(string name) : base("IFRAME") => Attributes["name"] = name;
 
@@ -411,5 +398,6 @@ namespace Tests
         public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
         public void Stop() => throw new NotSupportedException();
         public void GoBack() => throw new NotSupportedException();
+        public void ShowBrowserBar(ref object pvaClsid, ref object pvarShow, ref object pvarSize) => throw new NotSupportedException();
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -23,6 +24,7 @@ namespace Tests
         private readonly string processor = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DocumentExporterIE.exe");
         private readonly string arguments;
         private readonly ArrayList messages = new ArrayList();
+        private readonly List<System.Windows.Forms.Timer> answerers = new List<System.Windows.Forms.Timer>();
 
         public DocumentExporterTests()
         {
@@ -34,11 +36,12 @@ namespace Tests
 
         public void Dispose()
         {
+            answerers.ForEach(timer => timer.Dispose());
             File.Delete(processor);
             Directory.Delete(folder, true);
         }
 
-        private static IEModule Attach(WebBrowserStandIn browser)
+        private static IEModule Attach(QuaroRaBrowser browser)
         {
             var module = new IEModule();
             FrameworkTests.AttachToBrowser(module, browser);
@@ -95,6 +98,7 @@ namespace Tests
         private void Answer(string path)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            answerers.Add(timer);
             timer.Tick += delegate
             {
                 // Only the forms of this test's thread: other tests' windows are open beside them.
@@ -121,7 +125,7 @@ namespace Tests
         [Fact]
         public void TheContextMenuSavesThePageAsTheFormatOrAddsItToAnExistingPdf()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
             string target = Path.Combine(folder, "page.docx");
             string existing = Path.Combine(folder, "existing.pdf");
@@ -142,7 +146,7 @@ namespace Tests
         [Fact]
         public void TheToolbarSavesEmailsAndGoesHome()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
             FrameworkTests.Deliver(module, 11782, IntPtr.Zero, IntPtr.Zero);
             var toolbar = Assert.IsType<DEIE>(module.ToolBars[0].ToolBarObj);
@@ -165,7 +169,7 @@ namespace Tests
         [Fact]
         public void ExportsWaitForTheLoadedPageAndNeedTheProcessor()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
 
             // No dialog opens for a page that is still loading.
@@ -184,7 +188,7 @@ namespace Tests
         [Fact]
         public void TheSettingsCommandAndContextItemShowTheSettingsBar()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
             Guid group = new Guid(module.cmdSettings.CommandGuid);
             object input = null, output = null;
@@ -242,7 +246,7 @@ namespace Tests
         [Fact]
         public void ExportItemsAreDisabledWhileAPageDownloads()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
             FrameworkTests.Deliver(module, 11782, IntPtr.Zero, IntPtr.Zero);
             var toolbar = (DEIE)module.ToolBars[0].ToolBarObj;

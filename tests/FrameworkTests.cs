@@ -600,4 +600,38 @@ namespace Tests
 
         public void Unadvise(int dwCookie) => sinks.Remove(dwCookie);
     }
+
+    /// <summary>
+    /// The browser stand-in as Internet Explorer's browser object (SHDocVw.WebBrowser), as the
+    /// add-ons' code reads it. A test's subclass gives the document it shows and keeps what it is
+    /// asked to open; its events reach the add-on through the connection point, so the interface's
+    /// own events do nothing.
+    /// </summary>
+    public class WebBrowserStandIn : BrowserStandIn, SHDocVw.WebBrowser
+    {
+        public WebBrowserStandIn()
+        {
+        }
+
+        protected WebBrowserStandIn(Func<BrowserStandIn, DocumentStandIn> page) : base(page)
+        {
+        }
+
+        protected virtual object ShownDocument => Document;
+        object SHDocVw.IWebBrowser2.Document => ShownDocument;
+        public string StatusText { get; set; }
+        public bool Busy => false;
+        public virtual void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
+        public virtual void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
+        public virtual void ShowBrowserBar(ref object pvaClsid, ref object pvarShow, ref object pvarSize) => throw new NotSupportedException();
+        public virtual void Stop() => throw new NotSupportedException();
+        public void GoBack() => throw new NotSupportedException();
+        event SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DocumentComplete { add { } remove { } }
+        event SHDocVw.DWebBrowserEvents2_DownloadBeginEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadBegin { add { } remove { } }
+        event SHDocVw.DWebBrowserEvents2_DownloadCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadComplete { add { } remove { } }
+        event SHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler SHDocVw.DWebBrowserEvents2_Event.ProgressChange { add { } remove { } }
+        event SHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler SHDocVw.DWebBrowserEvents2_Event.BeforeNavigate2 { add { } remove { } }
+        event SHDocVw.DWebBrowserEvents2_NewWindow3EventHandler SHDocVw.DWebBrowserEvents2_Event.NewWindow3 { add { } remove { } }
+        event SHDocVw.DWebBrowserEvents2_NewProcessEventHandler SHDocVw.DWebBrowserEvents2_Event.NewProcess { add { } remove { } }
+    }
 }

@@ -104,9 +104,9 @@ namespace Tests
     }
 
     /// <summary>
-    /// The browser as SHDocVw's WebBrowser: Open shows a new page at the URL and completes it.
+    /// The browser whose Open shows a new page at the URL and completes it.
     /// </summary>
-    public class HeliumBrowser : BrowserStandIn, SHDocVw.WebBrowser
+    public class HeliumBrowser : WebBrowserStandIn
     {
         private HeliumPage page;
 
@@ -117,20 +117,7 @@ namespace Tests
             return page;
         }
 
-        object SHDocVw.IWebBrowser2.Document => page;
-        string SHDocVw.IWebBrowser2.StatusText { get; set; }
-        bool SHDocVw.IWebBrowser2.Busy => false;
-        void SHDocVw.IWebBrowser2.Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
-        void SHDocVw.IWebBrowser2.Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
-        void SHDocVw.IWebBrowser2.Stop() => throw new NotSupportedException();
-        void SHDocVw.IWebBrowser2.GoBack() => throw new NotSupportedException();
-        event SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DocumentComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadBeginEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadBegin { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler SHDocVw.DWebBrowserEvents2_Event.ProgressChange { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler SHDocVw.DWebBrowserEvents2_Event.BeforeNavigate2 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewWindow3EventHandler SHDocVw.DWebBrowserEvents2_Event.NewWindow3 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewProcessEventHandler SHDocVw.DWebBrowserEvents2_Event.NewProcess { add { } remove { } }
+        protected override object ShownDocument => page;
     }
 
     /// <summary>

@@ -107,7 +107,7 @@ namespace Tests
         private sealed class Tab : IDisposable
         {
             public readonly IEModule Module = new IEModule();
-            public readonly WebBrowserStandIn Browser = new WebBrowserStandIn();
+            public readonly CyviVanBrowser Browser = new CyviVanBrowser();
             public readonly ADXIEAdvancedBarsManager Manager;
             public readonly IEsNavigationBar Bar;
             public readonly List<string> Errors = new List<string>();

@@ -22,7 +22,7 @@ namespace Tests
         /// The module as SetSite leaves it: its components found, its bars manager connected and
         /// the browser's events advised.
         /// </summary>
-        private static IEModule Attach(WebBrowserStandIn browser)
+        private static IEModule Attach(QuaroRaBrowser browser)
         {
             var module = new IEModule();
             module.FindComponents();
@@ -39,7 +39,7 @@ namespace Tests
         [Fact]
         public void TheCommandShowsAndHidesTheSidebar()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
             ADXIEAdvancedBarItem item = Manager(module).Bars[0];
             var bar = Assert.IsType<DFAdvancedBar>(item.BarObj);
@@ -58,7 +58,7 @@ namespace Tests
         [Fact]
         public void AddToQuaroRaSendsTheLinkOrThePageToTheSidebar()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
             var sidebar = new SidebarRecorder();
             module.BarInterface = sidebar;
@@ -68,7 +68,7 @@ namespace Tests
             var link = new AnchorStandIn("http://127.0.0.1/linked");
             var active = (SortedList)typeof(ADXIEModule).GetField("activeContextMenuItems", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
             active[0x7001u] = module.ContextMenu[0];
-            foreach (var clicked in new object[] { link, new ElementStandIn { parentElement = link }, new ElementStandIn() })
+            foreach (var clicked in new object[] { link, new ElementStandIn("SPAN", link), new ElementStandIn("SPAN") })
             {
                 FrameworkTests.SetField(module, "contextEventObject", clicked);
                 FrameworkTests.Deliver(module, 11820, (IntPtr)0x7001, IntPtr.Zero);
@@ -81,7 +81,7 @@ namespace Tests
         [Fact]
         public void OnlyAPageWithTheCommElementGetsTheExtensionThatDrivesTheSidebar()
         {
-            var browser = new WebBrowserStandIn();
+            var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
             var sidebar = new SidebarRecorder();
             module.BarInterface = sidebar;
@@ -90,7 +90,7 @@ namespace Tests
             browser.Navigate("http://127.0.0.1/page");
             Assert.Null(browser.Page.Window.QuaroRaIEExt);
 
-            browser.Page.Elements["QuaroRaSidebarComm"] = new ElementStandIn();
+            browser.Page.Elements["QuaroRaSidebarComm"] = new ElementStandIn("SPAN");
             browser.Navigate("http://127.0.0.1/page");
             var extension = Assert.IsType<IEModule>(browser.Page.Window.QuaroRaIEExt);
             Assert.Same(module, extension);
@@ -112,7 +112,7 @@ namespace Tests
             File.Delete(marker);
             try
             {
-                var browser = new WebBrowserStandIn();
+                var browser = new QuaroRaBrowser();
                 using IEModule module = Attach(browser);
                 ADXIEAdvancedBarItem item = Manager(module).Bars[0];
                 item.Visible = false;
@@ -199,31 +199,21 @@ namespace Tests
     /// a page with the members that the add-ons read. Navigate2 navigates; ShowBrowserBar notes
     /// the bar it was asked to show.
     /// </summary>
-    public class WebBrowserStandIn : BrowserStandIn, SHDocVw.WebBrowser
+    public class QuaroRaBrowser : WebBrowserStandIn
     {
         public readonly List<string> BarsShown = new List<string>();
 
-        public WebBrowserStandIn() => Page = new HtmlPageStandIn(this);
+        public QuaroRaBrowser() => Page = new HtmlPageStandIn(this);
 
         public HtmlPageStandIn Page { get; }
         public new object Document => Page;
         public tagREADYSTATE ReadyState { get; set; } = tagREADYSTATE.READYSTATE_COMPLETE;
-        public string StatusText { get; set; }
-        public bool Busy => false;
+        protected override object ShownDocument => Page;
 
-        public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate(URL);
-        public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate((string)URL);
-        public void ShowBrowserBar(ref object pvaClsid, ref object pvarShow, ref object pvarSize) => BarsShown.Add(pvaClsid + " " + pvarShow);
-        public void Stop() { }
-        public void GoBack() => throw new NotSupportedException();
-
-        public event SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler DocumentComplete { add { } remove { } }
-        public event SHDocVw.DWebBrowserEvents2_DownloadBeginEventHandler DownloadBegin { add { } remove { } }
-        public event SHDocVw.DWebBrowserEvents2_DownloadCompleteEventHandler DownloadComplete { add { } remove { } }
-        public event SHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler ProgressChange { add { } remove { } }
-        public event SHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler BeforeNavigate2 { add { } remove { } }
-        public event SHDocVw.DWebBrowserEvents2_NewWindow3EventHandler NewWindow3 { add { } remove { } }
-        public event SHDocVw.DWebBrowserEvents2_NewProcessEventHandler NewProcess { add { } remove { } }
+        public override void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate(URL);
+        public override void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate((string)URL);
+        public override void ShowBrowserBar(ref object pvaClsid, ref object pvarShow, ref object pvarSize) => BarsShown.Add(pvaClsid + " " + pvarShow);
+        public override void Stop() { }
     }
 
     /// <summary>
@@ -240,7 +230,7 @@ namespace Tests
 
         public ScriptWindow Window { get; } = new ScriptWindow();
         public new object Script => Window;
-        public mshtml.IHTMLElement documentElement { get; } = new ElementStandIn { outerHTML = "<html><body>Test page</body></html>" };
+        public mshtml.IHTMLElement documentElement { get; } = new ElementStandIn("HTML") { outerHTML = "<html><body>Test page</body></html>" };
         public mshtml.IHTMLElement getElementById(string v) => Elements.TryGetValue(v, out mshtml.IHTMLElement element) ? element : null;
         public mshtml.IHTMLElementCollection getElementsByTagName(string v) => throw new NotSupportedException();
         public object onmouseover { get; set; }
@@ -254,27 +244,5 @@ namespace Tests
         {
             public object QuaroRaIEExt { get; set; }
         }
-    }
-
-    public class ElementStandIn : mshtml.IHTMLElement
-    {
-        public mshtml.IHTMLElement parentElement { get; set; }
-        public string outerHTML { get; set; }
-        public string tagName => "SPAN";
-        public string id { get; set; }
-        public string className => null;
-        public string innerHTML => null;
-        public mshtml.IHTMLStyle style => null;
-        public object document => null;
-        public object children => null;
-        public object getAttribute(string strAttributeName, int lFlags) => null;
-        public void click() { }
-    }
-
-    public class AnchorStandIn : ElementStandIn, mshtml.HTMLAnchorElement
-    {
-        public AnchorStandIn(string href) => this.href = href;
-
-        public string href { get; set; }
     }
 }

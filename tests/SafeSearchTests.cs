@@ -19,7 +19,7 @@ namespace Tests
         private readonly LocalWeb web;
         private readonly IWebProxy oldProxy = WebRequest.DefaultWebProxy;
         private readonly SafeSearch.IEModule module = new SafeSearch.IEModule();
-        private readonly WebBrowserStandIn browser = new WebBrowserStandIn();
+        private readonly PageBrowser browser = new PageBrowser();
         private ToolStrip strip;
 
         public SafeSearchTests()

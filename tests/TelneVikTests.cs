@@ -29,6 +29,7 @@ namespace Tests
         private readonly IEModule module = new IEModule();
         private readonly TelneVikBrowser browser = new TelneVikBrowser();
         private readonly List<string> messages = new List<string>();
+        private readonly System.Windows.Forms.Timer messageBoxCloser = new System.Windows.Forms.Timer { Interval = 100 };
         private readonly UstToolbar toolbar;
 
         public TelneVikTests()
@@ -47,6 +48,7 @@ namespace Tests
 
         public void Dispose()
         {
+            messageBoxCloser.Dispose();
             foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                 open.Close();
             toolbar.Dispose();
@@ -232,8 +234,7 @@ namespace Tests
         /// </summary>
         private void CloseMessageBoxes()
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += delegate
+            messageBoxCloser.Tick += delegate
             {
                 foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
                 {
@@ -245,7 +246,7 @@ namespace Tests
                     open.Close();
                 }
             };
-            timer.Start();
+            messageBoxCloser.Start();
         }
 
         private static T Control<T>(Form form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
@@ -278,23 +279,10 @@ namespace Tests
     /// The browser as TelneVik sees it (SHDocVw.WebBrowser): it keeps the pages opened through
     /// Navigate with their flags.
     /// </summary>
-    public class TelneVikBrowser : BrowserStandIn, SHDocVw.WebBrowser
+    public class TelneVikBrowser : WebBrowserStandIn
     {
         public readonly List<string> Opened = new List<string>();
 
-        void SHDocVw.IWebBrowser2.Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Opened.Add(URL + " " + Flags);
-        string SHDocVw.IWebBrowser2.StatusText { get; set; }
-        object SHDocVw.IWebBrowser2.Document => Document;
-        void SHDocVw.IWebBrowser2.Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => throw new NotSupportedException();
-        void SHDocVw.IWebBrowser2.Stop() => throw new NotSupportedException();
-        void SHDocVw.IWebBrowser2.GoBack() => throw new NotSupportedException();
-        bool SHDocVw.IWebBrowser2.Busy => false;
-        event SHDocVw.DWebBrowserEvents2_DocumentCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DocumentComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadBeginEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadBegin { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_DownloadCompleteEventHandler SHDocVw.DWebBrowserEvents2_Event.DownloadComplete { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_ProgressChangeEventHandler SHDocVw.DWebBrowserEvents2_Event.ProgressChange { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_BeforeNavigate2EventHandler SHDocVw.DWebBrowserEvents2_Event.BeforeNavigate2 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewWindow3EventHandler SHDocVw.DWebBrowserEvents2_Event.NewWindow3 { add { } remove { } }
-        event SHDocVw.DWebBrowserEvents2_NewProcessEventHandler SHDocVw.DWebBrowserEvents2_Event.NewProcess { add { } remove { } }
+        public override void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Opened.Add(URL + " " + Flags);
     }
 }
