@@ -85,13 +85,16 @@ namespace Tests
             thread.IsBackground = true;
             thread.Start();
             ClickToPopTests.WaitFor(() => second != null && second.IsHandleCreated);
+            // Under Mono, Application.ExitThread, which the window calls once it has closed, posts its quit message to the
+            // thread that first used Windows Forms, not to this one, and ends that thread's loop (the program's or a
+            // test's): this window's loop is left running instead.
+            second.FormClosed -= (FormClosedEventHandler)Delegate.CreateDelegate(typeof(FormClosedEventHandler), second, "ConfigurationForm_FormClosed");
             second.Invoke((Action)(() =>
             {
                 ClickToPopTests.Field<TextBox>(second, "textBoxURL").Text = "http://crm.example/on-exit";
                 ClickToPopTests.Field<CheckBox>(second, "checkBoxShowPopup").Checked = false;
             }));
             second.BeginInvoke((Action)(() => ClickToPopTests.Call(second, "toolStripMenuItemExit_Click", null, EventArgs.Empty)));
-            // Under Mono, Application.ExitThread from FormClosed leaves this thread's loop running; it is a background thread.
             ClickToPopTests.WaitFor(() => second.IsDisposed);
 
             new configurationFormInstance(Program.Configuration);
