@@ -277,7 +277,7 @@ namespace Tests
         /// What SetSite does after its window work: keeps the browser, notes the browser's version
         /// and advises the module's event sink.
         /// </summary>
-        private static void AttachToBrowser(ADXIEModule module, BrowserStandIn browser)
+        internal static void AttachToBrowser(ADXIEModule module, BrowserStandIn browser)
         {
             SetField(module, "ieObj", browser);
             SetField(module, "ieVersion", 11);
@@ -295,7 +295,7 @@ namespace Tests
         /// module. The window's handle is let go, not destroyed: Mono's NativeWindow.DestroyHandle
         /// takes every window for a control's and fails on this one.
         /// </summary>
-        private static void Deliver(ADXIEModule module, int message, IntPtr wParam, IntPtr lParam)
+        internal static void Deliver(ADXIEModule module, int message, IntPtr wParam, IntPtr lParam)
         {
             var window = new ADXIEModule.InternalMessaging(module.GetType().FullName, module);
             try

@@ -202,14 +202,14 @@ namespace ZendaRen.Addon
                 dataScrapingForm.DataWizard.SetExplorer(this.IEObj);
                 dataScrapingForm.DataWizard.SetSiteLayoutFromExplorer();
 
-                dataScrapingForm.DataWizard.AddPages(PageType.Welcome, PageType.SelectTable, PageType.SelectNextLink, PageType.Question, PageType.Collect, PageType.CollectResults, PageType.Summary, PageType.Finish);
+                dataScrapingForm.DataWizard.AddPages(PageType.MarkDataFields, PageType.ConfirmCollectData, PageType.CollectData, PageType.ShowData, PageType.SaveData, PageType.Options, PageType.EditDataTag, PageType.Scheduler, PageType.NextElementTest);
 
                 dataScrapingForm.FormClosed += new FormClosedEventHandler(dataScrapingForm_FormClosed);
 
                 Win32Window win = new Win32Window(this.ParentHandle);
 
                 dataScrapingForm.Show(win);
-                dataScrapingForm.DataWizard.ActivatePage(PageType.Welcome);
+                dataScrapingForm.DataWizard.ActivatePage(PageType.MarkDataFields);
             }
             catch (Exception ex)
             {
@@ -244,13 +244,13 @@ namespace ZendaRen.Addon
                 DataScrapingForm form = new DataScrapingForm();
                 form.DataWizard.SharedData.CollectedData = dataPageList;
 
-                form.DataWizard.AddPages(PageType.CollectResults, PageType.Summary);
+                form.DataWizard.AddPages(PageType.ShowData, PageType.SaveData);
 
                 form.FormClosed += new FormClosedEventHandler(dataScrapingForm_FormClosed);
 
-                Win32Window win = new Win32Window(this.Module.ParentHandle);
+                Win32Window win = new Win32Window(this.ParentHandle);
                 form.Show(win);
-                form.DataWizard.ActivatePage(PageType.CollectResults);
+                form.DataWizard.ActivatePage(PageType.ShowData);
 
             }
             catch (Exception ex)
@@ -269,7 +269,7 @@ namespace ZendaRen.Addon
 
                 dataScrapingForm.FormClosed += new FormClosedEventHandler(dataScrapingForm_FormClosed);
 
-                Win32Window win = new Win32Window(this.Module.ParentHandle);
+                Win32Window win = new Win32Window(this.ParentHandle);
 
                 dataScrapingForm.Show(win);
                 dataScrapingForm.DataWizard.ActivatePage(PageType.Licensing);
