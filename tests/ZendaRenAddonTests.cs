@@ -47,12 +47,14 @@ namespace Tests
         public void Dispose()
         {
             messageBoxCloser.Dispose();
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            foreach (Form form in Open<DataScrapingForm>().Concat<Form>(Open<TracingForm>()))
                 form.Close();
             tab.Dispose();
             if (module != null)
             {
                 module.ToolBars[0].ToolBarObj?.Dispose();
+                // The module's tray icon.
+                module.GetContainer().Dispose();
                 module.Dispose();
             }
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", oldDataHome);
@@ -81,8 +83,7 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the message loop until the condition holds or the time is up. A message box that
-        /// opens meanwhile is recorded (caption and text) and closed.
+        /// Runs the message loop until the condition holds or the time is up.
         /// </summary>
         private bool Pump(Func<bool> until, int milliseconds)
         {
@@ -95,6 +96,9 @@ namespace Tests
             return until();
         }
 
+        /// <summary>
+        /// From now on each message box is recorded (caption and text) and closed.
+        /// </summary>
         private void CloseMessageBoxes()
         {
             messageBoxCloser.Tick += delegate
