@@ -308,18 +308,13 @@ namespace Tests
     /// The test's browser as the ZendaRen wizard sees it: with Internet Explorer's WebBrowser
     /// interface, whose events the wizard's pages listen to.
     /// </summary>
-    public class ZendaRenBrowser : BrowserStandIn, SHDocVw.WebBrowser
+    public class ZendaRenBrowser : WebBrowserStandIn, DWebBrowserEvents2_Event
     {
         public bool Listened => DocumentComplete != null && BeforeNavigate2 != null;
 
-        object IWebBrowser2.Document => Document;
-        public string StatusText { get; set; }
-        public bool Busy => false;
-
-        public void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate(URL);
-        public void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate((string)URL);
-        public void Stop() { }
-        public void GoBack() => throw new NotSupportedException();
+        public override void Navigate(string URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate(URL);
+        public override void Navigate2(ref object URL, ref object Flags, ref object TargetFrameName, ref object PostData, ref object Headers) => Navigate((string)URL);
+        public override void Stop() { }
 
         public event DWebBrowserEvents2_DocumentCompleteEventHandler DocumentComplete;
         public event DWebBrowserEvents2_DownloadBeginEventHandler DownloadBegin;
