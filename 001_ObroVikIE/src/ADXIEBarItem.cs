@@ -9,7 +9,7 @@ namespace ObroVik.IE
 {
 	[ 
 	ToolboxItem(false), DesignTimeVisible(false)] 
-	[Designer("ObroVik.IE.Design.ADXIEBarItemDesigner, ObroVik.IE.Design")]
+	[Designer(typeof(ADXIEBarItemDesigner))]
 	[ComVisible(false)]
 
 	public sealed class ADXIEBarItem : System.ComponentModel.Component

@@ -69,6 +69,7 @@ namespace ObroVik.IE
         [Description("Controls on the toolbar.")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [TypeConverter("ObroVik.IE.Design.ADXIEToolbarControlCollectionConverter, ObroVik.IE.Design")]
+        [Editor(typeof(ADXIECommandBarCollectionEditor), typeof(System.Drawing.Design.UITypeEditor))]
         public ADXIECommandBarControlCollection Controls
         {
             get { return GetControls(); }

@@ -7,12 +7,14 @@ using System.Windows.Forms;
 namespace ObroVik.IE
 {
 	/// <summary>
-	/// One entry of a command bar: a toolbar button with its id.
+	/// One entry of a command bar: a toolbar button with its id and caption.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false)]
-	internal abstract class ADXIECommandBarControl : Component
+	internal class ADXIECommandBarControl : Component
 	{
 		private int id;
+		private string caption = string.Empty;
+		private ADXIECommandBarControlCollection collection;
 
 		/// <summary>
 		/// The id of the entry's toolbar button.
@@ -21,6 +23,37 @@ namespace ObroVik.IE
 		{
 			get { return this.id; }
 			set { this.id = value; }
+		}
+
+		[DefaultValue(""), Localizable(true)]
+		public string Caption
+		{
+			get { return this.caption; }
+			set { this.caption = value == null ? string.Empty : value; }
+		}
+
+		/// <summary>
+		/// The collection that holds the entry; its Owner is the command bar.
+		/// </summary>
+		[Browsable(false)]
+		public ADXIECommandBarControlCollection Collection
+		{
+			get { return this.collection; }
+		}
+
+		internal void SetCollection(ADXIECommandBarControlCollection value)
+		{
+			this.collection = value;
+		}
+
+		/// <summary>
+		/// A disposed control leaves its collection, as the editor's removal of a control expects.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.collection != null)
+				this.collection.Remove(this);
+			base.Dispose(disposing);
 		}
 
 		/// <summary>
@@ -38,6 +71,22 @@ namespace ObroVik.IE
 		{
 			return false;
 		}
+	}
+
+	/// <summary>
+	/// A button of a command bar.
+	/// </summary>
+	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false)]
+	internal class ADXIECommandBarButton : ADXIECommandBarControl
+	{
+	}
+
+	/// <summary>
+	/// A command bar entry that opens a popup menu.
+	/// </summary>
+	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false)]
+	internal class ADXIECommandBarPopup : ADXIECommandBarControl
+	{
 	}
 
 	/// <summary>
@@ -106,10 +155,47 @@ namespace ObroVik.IE
 			this.List.Remove(control);
 		}
 
+		public int IndexOf(ADXIECommandBarControl control)
+		{
+			return this.List.IndexOf(control);
+		}
+
+		internal ADXIECommandBarControlCollection Copy()
+		{
+			ADXIECommandBarControlCollection result = new ADXIECommandBarControlCollection(this.owner);
+			foreach (ADXIECommandBarControl control in this.List)
+				result.Add(control);
+			return result;
+		}
+
 		protected override void OnValidate(object value)
 		{
 			if (!(value is ADXIECommandBarControl))
 				throw new ArgumentException("The collection holds command bar controls only.");
+		}
+
+		protected override void OnInsertComplete(int index, object value)
+		{
+			((ADXIECommandBarControl)value).SetCollection(this);
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			this.Release(value);
+		}
+
+		protected override void OnClear()
+		{
+			foreach (object control in this.List)
+				this.Release(control);
+		}
+
+		// A control already moved to a copy keeps the copy as its collection.
+		private void Release(object value)
+		{
+			ADXIECommandBarControl control = value as ADXIECommandBarControl;
+			if (control != null && control.Collection == this)
+				control.SetCollection(null);
 		}
 
 		/// <summary>

@@ -11,7 +11,7 @@ namespace ObroVik.IE
 	/// reaches the module as a command and raises OnClick with the page's document.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false)]
-	[Designer("ObroVik.IE.Design.ADXIECommandItemDesigner, ObroVik.IE.Design")]
+	[Designer(typeof(ADXIECommandItemDesigner))]
 	public sealed class ADXIECommandItem : Component
 	{
 		private bool disposed;

@@ -100,7 +100,7 @@ namespace ObroVik.IE
         [Browsable(true)]
         [Description("Controls on the IE Commands toolbar.")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        [Editor("ObroVik.IE.Design.ADXIECommandsCollectionEditor2, ObroVik.IE.Design", "System.Drawing.Design.UITypeEditor, System.Drawing")]
+        [Editor(typeof(ADXIECommandsCollectionEditor2), typeof(System.Drawing.Design.UITypeEditor))]
         [TypeConverter("ObroVik.IE.Design.ADXIECommandsControlCollectionConverter, ObroVik.IE.Design")]
         public ADXIECommandsControlCollection Controls
         {

@@ -8,7 +8,7 @@ using System.Collections;
 namespace ObroVik.IE
 {
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false),
-	Designer("ObroVik.IE.Design.ADXIEContextMenuSeparatorItemDesigner, ObroVik.IE.Design")]
+	Designer(typeof(ADXIEContextMenuSeparatorItemDesigner))]
 	public sealed class ADXIEContextMenuSeparatorItem : ADXIECustomContextMenuCommandItem
 	{
 		[Description("")]

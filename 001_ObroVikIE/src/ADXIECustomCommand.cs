@@ -231,6 +231,9 @@ namespace ObroVik.IE
 			get { return false; }
 		}
 
+		/// <summary>
+		/// A disposed command leaves its collection, as the editors' removal of a command expects.
+		/// </summary>
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && this.mdata.image != null)
@@ -238,6 +241,8 @@ namespace ObroVik.IE
 				this.mdata.image.Dispose();
 				this.mdata.image = null;
 			}
+			if (disposing && this.collection != null)
+				this.collection.Remove(this);
 			base.Dispose(disposing);
 		}
 	}

@@ -66,7 +66,7 @@ namespace ObroVik.IE
 			set { this.contexts = value; }
 		}
 
-		[TypeConverter(typeof(ADXIEExtendedMenuContextsConvertor)), Description("The HTML elements the item is shown for; none for every element.")]
+		[TypeConverter(typeof(ADXIEExtendedMenuContextsConvertor)), Editor(typeof(ADXIEExtendedContextsEditor), typeof(System.Drawing.Design.UITypeEditor)), Description("The HTML elements the item is shown for; none for every element.")]
 		public ADXIEExtendedMenuContexts ExtendedContexts
 		{
 			get { return this.extendedContexts; }
@@ -219,7 +219,7 @@ namespace ObroVik.IE
 	/// mouse and OnClickEx with the element and the page's text selection.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false),
-	Designer("ObroVik.IE.Design.ADXIEContextMenuCommandItemDesigner, ObroVik.IE.Design")]
+	Designer(typeof(ADXIEContextMenuCommandItemDesigner))]
 	public sealed class ADXIEContextMenuCommandItem : ADXIEContextMenuItemBase
 	{
 		[Description("Occurs when the user clicks the item.")]
@@ -353,7 +353,7 @@ namespace ObroVik.IE
 	/// A submenu in the browser's context menu; its items are menu items, separators and popups.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false),
-	Designer("ObroVik.IE.Design.ADXIEContextMenuPopupItemDesigner, ObroVik.IE.Design")]
+	Designer(typeof(ADXIEContextMenuPopupItemDesigner))]
 	public sealed class ADXIEContextMenuPopupItem : ADXIEContextMenuItemBase
 	{
 		private ADXIEMenuItemCollection items;

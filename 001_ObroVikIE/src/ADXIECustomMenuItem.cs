@@ -96,6 +96,16 @@ namespace ObroVik.IE
 			get { return this.Items != null && this.Items.Count > 0; }
 		}
 
+		/// <summary>
+		/// A disposed item leaves its collection, as the editors' removal of a submenu item expects.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.collection != null)
+				this.collection.Remove(this);
+			base.Dispose(disposing);
+		}
+
 		internal void SetCollection(ADXIEMenuItemCollection value)
 		{
 			this.collection = value;

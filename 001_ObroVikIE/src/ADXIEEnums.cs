@@ -25,18 +25,6 @@ namespace ObroVik.IE
 	}
 
 	/// <summary>
-	/// The contexts of the designer's extended-contexts editor.
-	/// </summary>
-	[Flags]
-	public enum ADXIECustomContextMenuContexts
-	{
-		ccHyperlink = 0x01,
-		ccText = 0x02,
-		ccImages = 0x04,
-		ccTables = 0x08
-	}
-
-	/// <summary>
 	/// The kinds of HTML object whose events an events component sinks. The two lowest bits are the
 	/// document and the window; the others are element kinds. The design-time converter reads it as a long.
 	/// </summary>

@@ -61,13 +61,13 @@ namespace ObroVik.IE
 						ADXIECustomContextMenuCommandItem instance = context.Instance as ADXIECustomContextMenuCommandItem;
 						// Each context is tested as a whole flag; if no context is set the list
 						// stays empty.
-						if((instance.Contexts & ADXIECustomContextMenuContexts.ccHyperlink) == ADXIECustomContextMenuContexts.ccHyperlink)
+						if((instance.Contexts & ADXIEMenuContexts.mcAnchor) == ADXIEMenuContexts.mcAnchor)
 						{
 							listBox.Items.Add("Anchor");
 							listBox.Items.Add("Link");
 							listBox.Height += 40;
 						}
-						if((instance.Contexts & ADXIECustomContextMenuContexts.ccText) == ADXIECustomContextMenuContexts.ccText)
+						if((instance.Contexts & ADXIEMenuContexts.mcHtml) == ADXIEMenuContexts.mcHtml)
 						{
 							listBox.Items.Add("Button");
 							listBox.Items.Add("Form");
@@ -100,13 +100,13 @@ namespace ObroVik.IE
 							listBox.Items.Add("Style");
 							listBox.Height += 200;
 						}
-						if((instance.Contexts & ADXIECustomContextMenuContexts.ccImages) == ADXIECustomContextMenuContexts.ccImages)
+						if((instance.Contexts & ADXIEMenuContexts.mcImage) == ADXIEMenuContexts.mcImage)
 						{
 							listBox.Items.Add("Image");
 							listBox.Items.Add("InputImage");
 							listBox.Height += 40;
 						}
-						if((instance.Contexts & ADXIECustomContextMenuContexts.ccTables) == ADXIECustomContextMenuContexts.ccTables)
+						if((instance.Contexts & ADXIEMenuContexts.mcTable) == ADXIEMenuContexts.mcTable)
 						{
 							listBox.Items.Add("Table");
 							listBox.Items.Add("TableCaption");

@@ -25,6 +25,7 @@ namespace ObroVik.IE
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+		[Editor(typeof(ADXIEMainMenuCollectionEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		public ADXIEMainMenuItemCollection Items
 		{
 			get { return this.items; }
@@ -123,10 +124,53 @@ namespace ObroVik.IE
 			this.List.Remove(item);
 		}
 
+		public ADXIEMainMenuItemCollection Copy()
+		{
+			ADXIEMainMenuItemCollection result = new ADXIEMainMenuItemCollection(this.owner);
+			foreach (ADXIEMainMenuItem item in this.List)
+				result.Add(item);
+			return result;
+		}
+
+		/// <summary>
+		/// Disposes the items and empties the list.
+		/// </summary>
+		public void Dispose()
+		{
+			ArrayList items = new ArrayList(this.List);
+			this.Clear();
+			foreach (ADXIEMainMenuItem item in items)
+				item.Dispose();
+		}
+
 		protected override void OnValidate(object value)
 		{
 			if (!(value is ADXIEMainMenuItem))
 				throw new ArgumentException("The collection holds main menu items only.");
+		}
+
+		protected override void OnInsertComplete(int index, object value)
+		{
+			((ADXIEMainMenuItem)value).SetCollection(this);
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			this.Release(value);
+		}
+
+		protected override void OnClear()
+		{
+			foreach (object item in this.List)
+				this.Release(item);
+		}
+
+		// An item already moved to a copy keeps the copy as its collection.
+		private void Release(object value)
+		{
+			ADXIEMainMenuItem item = value as ADXIEMainMenuItem;
+			if (item != null && item.Collection == this)
+				item.SetCollection(null);
 		}
 	}
 }

@@ -16,6 +16,7 @@ namespace ObroVik.IE
 		private string caption = string.Empty;
 		private uint commandId;
 		private IRemoteModule ieModule;
+		private ADXIEMainMenuItemCollection collection;
 		private bool hasOwnerDrawItems;
 		private IntPtr menuHandle = IntPtr.Zero;
 		private readonly SortedList menuItemsList = new SortedList();
@@ -54,6 +55,30 @@ namespace ObroVik.IE
 		{
 			get { return this.commandId; }
 			set { this.commandId = value; }
+		}
+
+		/// <summary>
+		/// The collection that holds the item; its Owner is the main menu.
+		/// </summary>
+		[Browsable(false)]
+		public ADXIEMainMenuItemCollection Collection
+		{
+			get { return this.collection; }
+		}
+
+		internal void SetCollection(ADXIEMainMenuItemCollection value)
+		{
+			this.collection = value;
+		}
+
+		/// <summary>
+		/// A disposed item leaves its collection, as the editor's removal of a menu expects.
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && this.collection != null)
+				this.collection.Remove(this);
+			base.Dispose(disposing);
 		}
 
 		internal IRemoteModule IEModule

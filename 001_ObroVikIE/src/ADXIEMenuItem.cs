@@ -8,7 +8,7 @@ namespace ObroVik.IE
 {
     /// <exclude/>
     [ComVisible(false)]
-    [Designer("ObroVik.IE.Design.ADXIEMenuItemDesigner, ObroVik.IE.Design")]
+    [Designer(typeof(ADXIEMenuItemDesigner))]
     [ToolboxItem(false)]
     [DesignTimeVisible(false)]
     public sealed class ADXIEMenuItem : ObroVik.IE.ADXIECustomMenuItem

@@ -9,7 +9,7 @@ namespace ObroVik.IE
 	/// open from it.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false),
-	Designer("ObroVik.IE.Design.ADXIEPopupMenuItemDesigner, ObroVik.IE.Design")]
+	Designer(typeof(ADXIEPopupMenuItemDesigner))]
 	public sealed class ADXIEPopupMenuItem : ADXIECustomMenuItem
 	{
 		private string caption = string.Empty;

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace ObroVik.IE
 {
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false),
-	Designer("ObroVik.IE.Design.ADXIESeparatorMenuItemDesigner, ObroVik.IE.Design")]
+	Designer(typeof(ADXIESeparatorMenuItemDesigner))]
 	public sealed class ADXIESeparatorMenuItem : ADXIECustomMenuItem
 	{
 		private bool disposed = false;		

@@ -12,7 +12,7 @@ namespace ObroVik.IE
 	/// ToolBarType once it is attached.
 	/// </summary>
 	[ToolboxItem(false), DesignTimeVisible(false), ComVisible(false)]
-	[Designer("ObroVik.IE.Design.ADXIEToolBarItemDesigner, ObroVik.IE.Design")]
+	[Designer(typeof(ADXIEToolBarItemDesigner))]
 	public sealed class ADXIEToolBarItem : Component
 	{
 		private bool disposed;
