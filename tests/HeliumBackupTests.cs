@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.Dynamic;
 using System.IO;
 using System.Reflection;
@@ -26,12 +25,6 @@ namespace Tests
 
         public HeliumBackupTests()
         {
-            // Under Mono, System.Web's encoder (HttpUtility, used by other add-ons in this process)
-            // replaces the program's configuration system with the web one, which reads none of
-            // the test host's appSettings: the add-on's settings come from the program's again.
-            FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            if (configSystem.GetValue(null).GetType().Name == "HttpConfigurationSystem")
-                configSystem.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             File.Delete(backupFile);
             module.InitEvents(browser);
             // What SetSite raises once its window work is done.
