@@ -87,12 +87,19 @@ namespace Tests
             string bho = @"Software\Microsoft\Windows\CurrentVersion\Explorer\Browser Helper Objects\" + clsid;
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Classes\CLSID\" + clsid))
                 key.SetValue(string.Empty, typeof(IEModule).FullName);
-            IEModule.RegisterIEModule(typeof(IEModule));
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(bho))
-                Assert.Equal(typeof(IEModule).FullName, key.GetValue(string.Empty));
-            IEModule.UnregisterIEModule(typeof(IEModule));
-            Assert.Null(Registry.CurrentUser.OpenSubKey(bho));
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\CLSID\" + clsid, false);
+            try
+            {
+                IEModule.RegisterIEModule(typeof(IEModule));
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(bho))
+                    Assert.Equal(typeof(IEModule).FullName, key.GetValue(string.Empty));
+                IEModule.UnregisterIEModule(typeof(IEModule));
+                Assert.Null(Registry.CurrentUser.OpenSubKey(bho));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(bho, false);
+                Registry.CurrentUser.DeleteSubKeyTree(@"Software\Classes\CLSID\" + clsid, false);
+            }
         }
     }
 

@@ -47,8 +47,13 @@ namespace Tests
             listener.Stop();
             ServicePointManager.ServerCertificateValidationCallback = oldCallback;
             AddOnConstants.ISSECONDFACTORENABLED = false;
+            frmBrowser.isreasonreq = null;
+            frmBrowser.logoutTimer?.Dispose();
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 form.Close();
+            foreach (int slot in new[] { 0, 1, 4, 7, 8, 13, 14 })
+                shared[slot] = null;
+            shared.Dispose();
         }
 
         private void Serve()

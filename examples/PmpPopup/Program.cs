@@ -19,6 +19,10 @@ namespace PmpPopup
             shared[1] = args[1];
             shared[8] = args[2];
             shared[4] = args[3];
+            // The page's variables read these too: the user's id, role and the server's build.
+            shared[7] = shared[7] ?? "";
+            shared[13] = shared[13] ?? "";
+            shared[14] = shared[14] ?? "";
             var popup = new frmBrowser(100, 100) { Location = new Point(100, 100) };
             popup.ShowDialog();
             Console.WriteLine("Signed in: " + !string.IsNullOrEmpty((string)shared[4]));

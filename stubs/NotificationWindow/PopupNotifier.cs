@@ -27,27 +27,27 @@ namespace NotificationWindow
         }
 
         public int AnimationDuration { get; set; }
-        public Color BodyColor { get; set; } = SystemColors.Control;
-        public Color BorderColor { get; set; } = SystemColors.WindowFrame;
-        public Color ButtonBorderColor { get; set; } = SystemColors.WindowFrame;
-        public Color ButtonHoverColor { get; set; } = SystemColors.Highlight;
-        public Color ContentColor { get; set; } = SystemColors.ControlText;
-        public Font ContentFont { get; set; } = SystemFonts.DefaultFont;
-        public Color ContentHoverColor { get; set; } = SystemColors.HotTrack;
+        public Color BodyColor { get; set; }
+        public Color BorderColor { get; set; }
+        public Color ButtonBorderColor { get; set; }
+        public Color ButtonHoverColor { get; set; }
+        public Color ContentColor { get; set; }
+        public Font ContentFont { get; set; }
+        public Color ContentHoverColor { get; set; }
         public Padding ContentPadding { get; set; }
         public string ContentText { get; set; }
-        public int Delay { get; set; } = 3000;
+        public int Delay { get; set; }
         public int GradientPower { get; set; }
-        public Color HeaderColor { get; set; } = SystemColors.ActiveCaption;
-        public int HeaderHeight { get; set; } = 9;
+        public Color HeaderColor { get; set; }
+        public int HeaderHeight { get; set; }
         public Image Image { get; set; }
         public Padding ImagePadding { get; set; }
         public ContextMenuStrip OptionsMenu { get; set; }
         public bool Scroll { get; set; }
         public bool ShowGrip { get; set; }
-        public Size Size { get; set; } = new Size(400, 100);
-        public Color TitleColor { get; set; } = SystemColors.ControlText;
-        public Font TitleFont { get; set; } = SystemFonts.CaptionFont;
+        public Size Size { get; set; }
+        public Color TitleColor { get; set; }
+        public Font TitleFont { get; set; }
         public Padding TitlePadding { get; set; }
         public string TitleText { get; set; }
 

@@ -55,21 +55,17 @@ namespace DevExpress.UserSkins
             lock (UserLookAndFeel.Skins)
             {
                 UserLookAndFeel.Skins["Office 2010 Blue"] = Color.FromArgb(207, 221, 238);
-                UserLookAndFeel.Skins["Office 2010 Silver"] = Color.FromArgb(233, 237, 241);
-                UserLookAndFeel.Skins["Office 2010 Black"] = Color.FromArgb(104, 104, 104);
             }
         }
     }
 
+    /// <summary>
+    /// 023 names none of the bonus skins, so there are none to register here.
+    /// </summary>
     public static class BonusSkins
     {
         public static void Register()
         {
-            lock (UserLookAndFeel.Skins)
-            {
-                UserLookAndFeel.Skins["Bonus Light"] = Color.FromArgb(245, 240, 225);
-                UserLookAndFeel.Skins["Bonus Dark"] = Color.FromArgb(64, 64, 72);
-            }
         }
     }
 }

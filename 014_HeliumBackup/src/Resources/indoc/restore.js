@@ -1,9 +1,13 @@
-// Replaces the page's localStorage with the backup. The original functions are used, so the restore
-// is not reported back as a change.
+// Replaces the page's localStorage with the backup; the restore is not reported back as a change.
 (function () {
     var backup = JSON.parse(backupLocalStorage);
-    Storage.prototype.clear.call(localStorage);
-    for (var key in backup) {
-        Storage.prototype.setItem.call(localStorage, key, backup[key]);
+    window.heliumRestoring = true;
+    try {
+        localStorage.clear();
+        for (var key in backup) {
+            localStorage.setItem(key, backup[key]);
+        }
+    } finally {
+        window.heliumRestoring = false;
     }
 })();
