@@ -10,7 +10,7 @@ namespace TelneVik
     {
         /// <summary>
         /// Connects to the pipe within timeout milliseconds and writes the data; false when no
-        /// toolbar listens on it.
+        /// toolbar listens on it. A pipe with no name (no toolbar has kept one yet) throws.
         /// </summary>
         public bool Send(byte[] data, string pipe, int timeout)
         {

@@ -72,7 +72,7 @@ namespace IWshRuntimeLibrary
                 writer.Write(0);                // file size
                 writer.Write(0);                // icon index
                 writer.Write(1);                // SW_SHOWNORMAL
-                writer.Write(new byte[10]);     // hot key and reserved
+                writer.Write(new byte[12]);     // hot key (2) and reserved (2, 4, 4)
                 WriteString(writer, Description);
                 WriteString(writer, Arguments);
                 writer.Write(0x314);

@@ -17,7 +17,7 @@ namespace Telerik.WinControls.UI
     }
 
     /// <summary>
-    /// A label that sizes itself to its text, within its minimum and maximum size.
+    /// A label that sizes itself to its text.
     /// </summary>
     public class RadLabel : Label, ISupportInitialize
     {

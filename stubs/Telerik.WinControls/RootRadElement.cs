@@ -1,5 +1,5 @@
 // Stands in for RootRadElement of Telerik's WinForms controls (Telerik.WinControls), with only the
-// members that TelneVik's forms set: the element tree's root, here the control's shape and size limits.
+// members that TelneVik's forms set: the element tree's root, here the control's shape and size limits, which it keeps.
 using System.Drawing;
 
 namespace Telerik.WinControls
