@@ -302,14 +302,14 @@ namespace Tests
             LogIn();
             PrimePopup();
             int since = fixture.Received.Length;
-            Assert.Contains("Calling...", Get("/click2dial/(415)555-0100/0.123"));
+            Assert.Contains("Calling...", Get("/click2dial/(415) 555-0100/0.123"));
             WaitForCti(since, "CLICK2CALL ", "|SP: 4155550100|");
             WaitFor(() => CTIClient.Instance.c2dCallId != "");
             string firstCall = CTIClient.Instance.c2dCallId;
             Assert.Equal("Calling 4155550100", PopupLine("labelLine1"));
 
             // A second number while the line is busy asks first; Continue drops the call and then dials.
-            Assert.Equal("{\"message\":\"\"}", Get("/makeCall/555-0199/0.5"));
+            Assert.Equal("{\"message\":\"\"}", Get("/makeCall/555 0199/0.5"));
             Assert.Equal("A call is already in progress.", PopupLine("labelLine1"));
             since = fixture.Received.Length;
             Ui(() =>

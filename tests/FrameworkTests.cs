@@ -474,7 +474,7 @@ namespace Tests
 
         public mshtml.IHTMLWindow2 parentWindow { get; }
         public string title => "Test page";
-        public string url => "http://127.0.0.1/page";
+        public string url { get; set; } = "http://127.0.0.1/page";
         public string cookie => string.Empty;
         public string readyState => "complete";
         public object Script => null;

@@ -126,6 +126,14 @@ namespace Tests
 
             MouseDown(form, "btnGuncellemeYap", Keys.Control);
             Assert.Equal("https://www.vendor.example/download.asp?id=telnevik " + 0x800, browser.Opened.Single());
+
+            // A login after the check sends the login, not another check.
+            OpenLoginWindow("ayse", "gizli");
+            Task<SocketPacket> login = Answer("Kullanıcı Girişi Yapıldı", null);
+            Click(form, "cmdGiris");
+            Assert.True(Pump(() => login.IsCompleted, 10000));
+            Assert.Equal("Kullanıcı Girişi Yap", login.Result.Islem);
+            Assert.StartsWith("ayse<|>gizli<|>", (string)login.Result.Nesne);
         }
 
         [Fact]

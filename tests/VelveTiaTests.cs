@@ -350,6 +350,13 @@ namespace Tests
                 "List of Selection: Flagged for Analysis|Flagged for Analysis|Analysis|Analysis|Feedback Applied|Feedback Provided|Feedback Requested",
             }, seen);
             Assert.Equal("<b>Chosen</b> text", File.ReadAllText(folder + "/DataToAnalyze.html"));
+
+            // Analyzing a selection on another page records that page.
+            browser.Document.url = "http://127.0.0.1/second";
+            using (AnswerDialogs())
+                ClickContextItem(module, 1);
+            Connect();
+            Assert.Equal("http://127.0.0.1/second", Stored<ProblemStatement>().Last().ProblemStatementIdentification);
         }
 
         [Fact]

@@ -706,8 +706,8 @@ namespace TelneVik
                     // still leaves one subscription.
                     TB.MevcutSocketClient.BaglantiKuruldu += Socket_BaglantiKuruldu;
 
-                    // Marks this connection as an update check. The login path sets this flag to
-                    // false.
+                    // Marks this connection as an update check. The toolbar sets this flag back to
+                    // false once the check is sent.
                     TB.GuncellemeKontrolu = true;
                     TB.MevcutSocketClient.Connect();
                 }

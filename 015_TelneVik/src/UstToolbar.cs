@@ -208,7 +208,7 @@ namespace TelneVik
 
         /// <summary>
         /// A packet from the server. "Bağlantı Kuruldu" gives the connection its id and is answered
-        /// with the login, or with the update check when GuncellemeKontrolu is set;
+        /// with the login, or with the update check when GuncellemeKontrolu is set (which clears it);
         /// "Kullanıcı Girişi Yapıldı" and "Kullanıcı Girişi Yapılamadı" answer the login,
         /// "Güncelleme Kontrolü" the update check.
         /// </summary>
@@ -244,6 +244,7 @@ namespace TelneVik
                                 Nesne = Assembly.GetExecutingAssembly().GetName().Version.ToString()
                             };
                             client.SendData(Utilities.ObjectToByteArray(kontrol));
+                            GuncellemeKontrolu = false;
                         }
                         else
                         {

@@ -123,7 +123,7 @@ namespace Click2Pop8x8
                     }
                     else if (REGEX_CLICK2DIAL.IsMatch(requestUrl))
                     {
-                        String numberToDial = Utilities.SanitizeNumber(REGEX_CLICK2DIAL.Matches(requestUrl)[0].Groups[1].ToString());
+                        String numberToDial = Utilities.SanitizeNumber(Uri.UnescapeDataString(REGEX_CLICK2DIAL.Matches(requestUrl)[0].Groups[1].ToString()));
                         if (!String.IsNullOrEmpty(numberToDial))
                         {
                             CTIClient.Instance.PlaceCall(numberToDial);
@@ -180,7 +180,7 @@ namespace Click2Pop8x8
                         try
                         {
                             var number = REGEX_MAKECALL.Matches(requestUrl)[0].Groups[1].ToString();
-                            String toMakeCall = Utilities.SanitizeNumber(number);
+                            String toMakeCall = Utilities.SanitizeNumber(Uri.UnescapeDataString(number));
                             if (!String.IsNullOrEmpty(toMakeCall))
                             {
 

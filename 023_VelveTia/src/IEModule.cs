@@ -378,11 +378,6 @@ namespace VelveTia
 
         }
 
-        /// <summary>
-        /// Same flow as the other selection handlers, but this one does not set
-        /// AnalysisHelper.ProjectName or FileName. The analysis dialog therefore sees whatever
-        /// values an earlier command left there.
-        /// </summary>
         private void adxieMenuItemAnalyzeSelection_OnClick(object sender, object eventObject)
         {
 
@@ -405,7 +400,8 @@ namespace VelveTia
                         SW.Write(txtRage.htmlText);
                         SW.Close();
 
-
+                        AnalysisHelper.ProjectName = HTMLDocument.title;
+                        AnalysisHelper.FileName = HTMLDocument.url;
                         AnalysisDialog RetrieveAnalysisDialog = new
                          AnalysisDialog("WebPage");
 
