@@ -131,8 +131,7 @@ namespace Tests
             form.Show();
             // The newest threat is a day old: threats within the week.
             Assert.True(Field<Panel>(form, "panelEstadoAmenInicio").Visible);
-            Assert.Equal(string.Format("Último chequeo realizado a las {0}h del {1} con el siguiente resultado:", check.ToString("HH:mm"), check.ToString("dd/MM/yyyy")),
-                Field<Label>(form, "lblInfoServicioInicio").Text);
+            Assert.Equal("Última amenaza encontrada:", Field<Label>(form, "lblInfoServicioInicio").Text);
             DataGridView latest = Field<DataGridView>(form, "dgvIncidentes");
             Assert.Equal(new[] { "Amenaza 1", "Amenaza 2", "Amenaza 3", "Amenaza 4", "Amenaza 5" }, latest.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[2].Value));
 
