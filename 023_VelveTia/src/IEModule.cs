@@ -400,6 +400,7 @@ namespace VelveTia
                         SW.Write(txtRage.htmlText);
                         SW.Close();
 
+
                         AnalysisHelper.ProjectName = HTMLDocument.title;
                         AnalysisHelper.FileName = HTMLDocument.url;
                         AnalysisDialog RetrieveAnalysisDialog = new
