@@ -364,6 +364,7 @@ namespace TelneVik
                     TB.cmbErrorListAdd("Satır4:" + System.DateTime.Now.Ticks.ToString());
                     // Only the connection is opened here. The login packet is not sent from this
                     // method.
+                    TB.GuncellemeKontrolu = false;
                     TB.MevcutSocketClient.Connect();
                     TB.cmbErrorListAdd("Satır5:" + System.DateTime.Now.Ticks.ToString());
                 }
@@ -706,8 +707,8 @@ namespace TelneVik
                     // still leaves one subscription.
                     TB.MevcutSocketClient.BaglantiKuruldu += Socket_BaglantiKuruldu;
 
-                    // Marks this connection as an update check. The toolbar sets this flag back to
-                    // false once the check is sent.
+                    // Marks this connection as an update check. The login path sets this flag to
+                    // false.
                     TB.GuncellemeKontrolu = true;
                     TB.MevcutSocketClient.Connect();
                 }

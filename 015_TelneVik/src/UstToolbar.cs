@@ -208,7 +208,7 @@ namespace TelneVik
 
         /// <summary>
         /// A packet from the server. "Bağlantı Kuruldu" gives the connection its id and is answered
-        /// with the login, or with the update check when GuncellemeKontrolu is set (which clears it);
+        /// with the login, or with the update check when GuncellemeKontrolu is set;
         /// "Kullanıcı Girişi Yapıldı" and "Kullanıcı Girişi Yapılamadı" answer the login,
         /// "Güncelleme Kontrolü" the update check.
         /// </summary>
@@ -244,7 +244,6 @@ namespace TelneVik
                                 Nesne = Assembly.GetExecutingAssembly().GetName().Version.ToString()
                             };
                             client.SendData(Utilities.ObjectToByteArray(kontrol));
-                            GuncellemeKontrolu = false;
                         }
                         else
                         {
