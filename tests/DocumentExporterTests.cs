@@ -57,7 +57,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// The processor's command lines so far, once count of them have arrived.
+        /// The processor's command lines so far, once count of them have arrived; a test waits for
+        /// each before the next export, since two processors may write in either order.
         /// </summary>
         private string[] Started(int count)
         {
@@ -133,6 +134,7 @@ namespace Tests
 
             Answer(target);
             ClickContextItem(module, module.ContextDOCX);
+            Started(1);
             Answer(existing);
             ClickContextItem(module, module.AdxieContextMenuCommandItem2);
 
@@ -155,6 +157,7 @@ namespace Tests
 
             Answer(target);
             buttonClick.Invoke(toolbar.tbSave, new object[] { EventArgs.Empty });
+            Started(1);
             toolbar.EmailAsRTFToolStripMenuItem.PerformClick();
 
             string[] started = Started(2);
