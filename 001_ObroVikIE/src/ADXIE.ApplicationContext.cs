@@ -341,6 +341,7 @@ namespace ObroVik.IE {
             }
          } finally {
             Marshal.ReleaseComObject(m_ConnectionPoint);
+            m_ConnectionPoint = null;
          }
       }
 
@@ -374,11 +375,12 @@ namespace ObroVik.IE {
             if (!matches(helper))
                continue;
             m_aEventSinkHelpers.RemoveAt(i);
-            m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+            if (m_ConnectionPoint != null)
+               m_ConnectionPoint.Unadvise(helper.m_dwCookie);
             // count was read before the removal, so a value of 1 means the list has just become
-            // empty. The connection point is then released and the list is set to null, and later
-            // AddSinkHelper calls do nothing.
-            if (count <= 1) {
+            // empty. If a connection point exists, it is then released and the list is set to null,
+            // and later AddSinkHelper calls do nothing.
+            if (count <= 1 && m_ConnectionPoint != null) {
                Marshal.ReleaseComObject(m_ConnectionPoint);
                m_ConnectionPoint = null;
                m_aEventSinkHelpers = null;
