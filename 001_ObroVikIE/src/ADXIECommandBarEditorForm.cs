@@ -778,13 +778,16 @@ namespace ObroVik.IE
 					
 					if ((createdItems != null) && createdItems.Contains(si.Value))
 					{
-						// Instances created in this session are destroyed and forgotten outright.
-						// Pre-existing ones must pass CanRemoveInstance first, and then Items is
-						// rebuilt.
+						// Instances created in this session are destroyed outright. Pre-existing
+						// ones must pass CanRemoveInstance first. Items is rebuilt in both cases.
 						DestroyInstance(si.Value);
 						createdItems.Remove(si.Value);
 						listBox.SelectedNode.Remove();
 						listBox.SelectedNode = null;
+						object[] objs = new object[listBox.Nodes[0].Nodes.Count];
+						for (int i=0; i<objs.Length; i++)
+							objs[i] = ((ListItem)listBox.Nodes[0].Nodes[i].Tag).Value;
+						Items = objs;
 					}
 					else
 					{
@@ -1071,6 +1074,11 @@ namespace ObroVik.IE
 							{
 								listBox.EndUpdate();
 							}
+						}
+						else
+						{
+							DestroyInstance(instance);
+							return;
 						}
 						nodeAdded.Parent.Expand();
 						listBox.SelectedNode = nodeAdded.Parent;
