@@ -837,6 +837,12 @@ namespace ObroVik.IE
 						this.createdItems.Remove(lItem.Value);
 						this.listBox.SelectedNode.Remove();
 						this.listBox.SelectedNode	= null;
+						System.Object[] items = new object[this.listBox.Nodes[0].Nodes.Count];
+						for (System.Int32 i=0; i < items.Length; i++)
+						{
+							items[i] = ((ListItem)this.listBox.Nodes[0].Nodes[i].Tag).Value;
+						}
+						this.Items = items;
 					}
 					else
 					{
