@@ -76,6 +76,9 @@ namespace Tests
             eventsHolder.SupportedEvents = (ADXIEHTMLSupportedEvents)events.Converter.ConvertFromString(events, "Body;Form");
             Assert.Equal(ADXIEHTMLSupportedEvents.seBody | ADXIEHTMLSupportedEvents.seForm, eventsHolder.SupportedEvents);
             Assert.Equal("Body;Form", events.Converter.ConvertToString(events, eventsHolder.SupportedEvents));
+            // A name inside a longer name is not read as set.
+            Assert.Equal(ADXIEHTMLSupportedEvents.seInputButton | ADXIEHTMLSupportedEvents.seTableCaption,
+                events.Converter.ConvertFromString(events, "InputButton; TableCaption"));
 
             using var commands = new ADXIECommands();
             var button = new ADXIECommandButton();

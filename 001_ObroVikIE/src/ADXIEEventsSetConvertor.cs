@@ -104,15 +104,16 @@ namespace ObroVik.IE
 				// Parsing starts from seUnknown, and each name found in the text is ORed in.
 				ADXIEHTMLSupportedEvents OBDELIXValue = ADXIEHTMLSupportedEvents.seUnknown;
 				string strValue = value as string;
+				strValue = ";" + strValue.Replace(" ", "") + ";";
 
-                // Each name is searched for anywhere in the whole string, and the text is not
-                // split on ';'. A name that is part of a longer name therefore also counts as
-                // found, so "InputButton" also matches "Button". Keep this in mind when adding
-                // names.
+                // Each name is searched for in the whole string, with ';' added at both ends and
+                // spaces removed. A name that is part of a longer name is searched for together
+                // with its separators, so "InputButton" does not match "Button". Keep this in mind
+                // when adding names.
                 if (Globals.IndexOfOBDELIXString(strValue, "Anchors") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seAnchors;
 
-                if (Globals.IndexOfOBDELIXString(strValue, "Area") >= 0)
+                if (Globals.IndexOfOBDELIXString(strValue, ";Area;") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seArea;
 
                 if (Globals.IndexOfOBDELIXString(strValue, "Block") >= 0)
@@ -124,7 +125,7 @@ namespace ObroVik.IE
                 if (Globals.IndexOfOBDELIXString(strValue, "BR") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seBR;
 
-                if (Globals.IndexOfOBDELIXString(strValue, "Button") >= 0)
+                if (Globals.IndexOfOBDELIXString(strValue, ";Button;") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seButton;
 
                 if (Globals.IndexOfOBDELIXString(strValue, "Document") >= 0)
@@ -144,13 +145,13 @@ namespace ObroVik.IE
                 if (Globals.IndexOfOBDELIXString(strValue, "Form") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seForm;
 
-                if (Globals.IndexOfOBDELIXString(strValue, "Frame") >= 0)
+                if (Globals.IndexOfOBDELIXString(strValue, ";Frame;") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seFrame;
 
                 if (Globals.IndexOfOBDELIXString(strValue, "FrameSet") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seFrameSet;
 
-                if (Globals.IndexOfOBDELIXString(strValue, "Image") >= 0)
+                if (Globals.IndexOfOBDELIXString(strValue, ";Image;") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seImage;
 
                 if (Globals.IndexOfOBDELIXString(strValue, "InputButton") >= 0)
@@ -183,13 +184,13 @@ namespace ObroVik.IE
                 if (Globals.IndexOfOBDELIXString(strValue, "Object") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seObject;
 
-                if (Globals.IndexOfOBDELIXString(strValue, "Option") >= 0)
+                if (Globals.IndexOfOBDELIXString(strValue, ";Option;") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seOption;
 
                 if (Globals.IndexOfOBDELIXString(strValue, "OptionButton") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seOptionButton;
 
-                if (Globals.IndexOfOBDELIXString(strValue, "Para") >= 0)
+                if (Globals.IndexOfOBDELIXString(strValue, ";Para;") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.sePara;
 
                 if (Globals.IndexOfOBDELIXString(strValue, "Param") >= 0)
@@ -207,7 +208,7 @@ namespace ObroVik.IE
                 if (Globals.IndexOfOBDELIXString(strValue, "Style") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seStyle;
 
-                if (Globals.IndexOfOBDELIXString(strValue, "Table") >= 0)
+                if (Globals.IndexOfOBDELIXString(strValue, ";Table;") >= 0)
                     OBDELIXValue |= ADXIEHTMLSupportedEvents.seTable;
 
                 if (Globals.IndexOfOBDELIXString(strValue, "TableCaption") >= 0)
