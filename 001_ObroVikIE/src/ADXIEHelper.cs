@@ -615,11 +615,11 @@ public class ADXIEHelper
                         // back as the number of bytes read.
                         ReadUrlCacheEntryStream(streamHandle, 0, ptrBuffer, ref cb, 0);
                         CheckLastError(this.SourceUrlName, false);
-                        return Marshal.PtrToStringAnsi(ptrBuffer);
+                        return Marshal.PtrToStringAnsi(ptrBuffer, (int)cb);
                     }
                     finally
                     {
-                        if (ptrBuffer.ToInt32() > 0)
+                        if (ptrBuffer != IntPtr.Zero)
                         {
                             try
                             {
@@ -633,7 +633,7 @@ public class ADXIEHelper
                 }
                 finally
                 {
-                    if (ptrEntry.ToInt32() > 0)
+                    if (ptrEntry != IntPtr.Zero)
                     {
                         try
                         {
