@@ -607,7 +607,7 @@ namespace ObroVik.IE
 								if (dataStreamLength > 0)
 									protocolDataObj.DataStream.Seek(0, SeekOrigin.Begin);
 								ADXIEDataAvailableEventArgs args = new ADXIEDataAvailableEventArgs(this, protocolDataObj,
-									ADXIEDataAvailableEventArgs.ADXIEReportDataState.DataFullyAvailable, this.CurrentReportDataUrl, 0, (uint)dataStreamLength);
+									ADXIEDataAvailableEventArgs.ADXIEReportDataState.DataFullyAvailable, szUrl, 0, (uint)dataStreamLength);
 								oc(this, args);
 							}
 							catch (Exception ex)
