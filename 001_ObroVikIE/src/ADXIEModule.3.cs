@@ -211,8 +211,8 @@ namespace ObroVik.IE
 					}
 					bool browserClosed;
 					// The loop repeats until no iexplore process is found, and it shows one
-					// message per pass. If the ng handler sets Handled without the browser being
-					// closed, the loop polls with no pause and no way out.
+					// message per pass. If the ng handler sets Handled, the loop ends without
+					// waiting further.
 					do
 					{
 						browserClosed = true;
@@ -248,6 +248,10 @@ namespace ObroVik.IE
 							if (!handled)
 							{
 								MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+							}
+							else
+							{
+								browserClosed = true;
 							}
 						}
 					}
@@ -684,7 +688,7 @@ namespace ObroVik.IE
 			{
 				item = module.Commands[i];
 				// CreateSubKey makes sure CLSID exists before each command GUID is deleted. The
-				// deletes use throwOnMissing true, with no catch here.
+				// deletes are recursive, and a missing command key is skipped.
 				using (ObroVik.Projects.Common.OBDELIXRegistryKey clsidKey = hkcr.CreateSubKey("CLSID"))
 				{
 					if (clsidKey != null)
