@@ -1110,8 +1110,9 @@ public class ADXIEHelper
                 IntPtr ptr = IntPtr.Zero;
                 try
                 {
-                    // Two extra bytes leave room for a UTF-16 terminator after the data.
-                    ptr = Marshal.AllocHGlobal((int)size + 2);
+                    // The size counts UTF-16 characters, so it is doubled. Two extra bytes leave
+                    // room for a UTF-16 terminator after the data.
+                    ptr = Marshal.AllocHGlobal((int)size * 2 + 2);
                     if (Win32.InternetGetCookieEx(url, cookieName, ptr, ref size, (uint)flags, IntPtr.Zero))
                     {
                         // The cookie data is read as UTF-16 up to the first terminator.

@@ -372,9 +372,9 @@ namespace ObroVik.IE {
           d.Invoke(url, cookieName, IntPtr.Zero, ref pc, (uint)flags);
           if (pc > 0) {
             try {
-              // Two bytes beyond the reported size leave room for a UTF-16 terminator, which
-              // PtrToStringUni relies on.
-              data = Marshal.AllocHGlobal((int)pc + 2);
+              // The reported size counts UTF-16 characters, so it is doubled. Two extra bytes leave
+              // room for a UTF-16 terminator, which PtrToStringUni relies on.
+              data = Marshal.AllocHGlobal((int)pc * 2 + 2);
               // The second call reuses the same url, name and flags so the size still matches. If
               // it fails, the buffer is freed and an empty string is returned.
               if (d.Invoke(url, cookieName, data, ref pc, (uint)flags) == (int) HRESULT.S_OK) {
