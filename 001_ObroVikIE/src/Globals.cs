@@ -380,7 +380,7 @@ namespace ObroVik.IE
                     }
                     Win32.DeleteDC(hMemDC);
                 }
-                Win32.ReleaseDC(IntPtr.Zero, hScreenDC);
+                Win32.DeleteDC(hScreenDC);
             }
             return color;
         }
@@ -515,6 +515,7 @@ namespace ObroVik.IE
 				Win32.DeleteDC(horgMemDC);
 				Win32.SelectObject(hoffscreenDC, holdOffscreenBmp);
 				Win32.DeleteDC(hoffscreenDC);
+				Win32.DeleteObject(hoffscreenBmp);
 			}
 		}
 
@@ -883,10 +884,10 @@ namespace ObroVik.IE
                     }
 
                     e = dom.elementFromPoint(p.x, p.y);
-                    // For a frame, the element is searched again inside the frame document. Screen
-                    // coordinates are used there, not the client point.
+                    // For a frame, the element is searched again inside the frame document. The
+                    // same client point is used there.
                     if (e is mshtml.IHTMLIFrameElement || e is mshtml.IHTMLFrameElement)
-                        e = GetElementByPoint(dom, curX, curY, false) as mshtml.IHTMLElement;
+                        e = GetElementByPoint(dom, p.x, p.y, false) as mshtml.IHTMLElement;
 
                     if (e != null)
                     {
@@ -1982,7 +1983,7 @@ namespace ObroVik.IE
             // freed only after enumeration returns.
             List<IntPtr> res = new List<IntPtr>();
             GCHandle gch = GCHandle.Alloc(res, GCHandleType.Normal);
-            Win32.EnumWindowsCallback proc = new Win32.EnumWindowsCallback(EnumWindows);
+            Win32.EnumWindowsCallback proc = new Win32.EnumWindowsCallback(EnumChildren);
             Win32.EnumChildWindows(parent, proc, (IntPtr)gch);
             gch.Free();
             if ((res.Count > 0))
@@ -2087,7 +2088,7 @@ namespace ObroVik.IE
         {
             List<IntPtr> res = new List<IntPtr>();
             GCHandle gch = GCHandle.Alloc(res, GCHandleType.Normal);
-            Win32.EnumWindowsCallback proc = new Win32.EnumWindowsCallback(EnumWindows);
+            Win32.EnumWindowsCallback proc = new Win32.EnumWindowsCallback(EnumChildren);
             Win32.EnumChildWindows(parent, proc, (IntPtr)gch);
             gch.Free();
             if ((visibleOnly && parent != IntPtr.Zero && res.Count > 0))
@@ -2128,11 +2129,11 @@ namespace ObroVik.IE
                 if ((string.Compare("#32770", name, true) == 0))
                 {
                     IntPtr[] subWnds = GetSubWindows(hdlg, true);
-                    if ((subWnds != null && subWnds.Length == 0))
+                    if ((subWnds != null && subWnds.Length > 0))
                     {
                         foreach (IntPtr hW in subWnds)
                         {
-                            name = Win32.GetClassName(hdlg);
+                            name = Win32.GetClassName(hW);
                             if ((string.Compare("#32770", name, true) == 0))
                             {
                                 hdlg = hW;
@@ -2507,10 +2508,12 @@ namespace ObroVik.IE
                     IntPtr pMarkupContainer = IntPtr.Zero;
                     Guid guid = typeof(mshtml.IMarkupContainer2).GUID;
                     Marshal.QueryInterface(pUnk, ref guid, out pMarkupContainer);
+                    Marshal.Release(pUnk);
                     if (pMarkupContainer != IntPtr.Zero)
                     {
                         // A unique wrapper is created so the result has its own lifetime.
                         object markupContainer = Marshal.GetUniqueObjectForIUnknown(pMarkupContainer);
+                        Marshal.Release(pMarkupContainer);
                         return markupContainer as mshtml.IMarkupContainer2;
                     }
                 }
