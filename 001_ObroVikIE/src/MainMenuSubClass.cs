@@ -600,8 +600,11 @@ namespace ObroVik.IE {
 			if (message == Win32.WM_MEASUREITEM) {
 				Win32.MEASUREITEMSTRUCT measureStruct = (Win32.MEASUREITEMSTRUCT)Marshal.PtrToStructure(lParam, typeof(Win32.MEASUREITEMSTRUCT));
 				if ((measureStruct.CtlType == Win32.ODT_MENU) && (measureStruct.itemID >= this.startId && measureStruct.itemID <= this.endId)) {
-					// Each call replaces dynamicWndProcHandle without freeing the handle allocated
-					// before.
+					// Each call replaces dynamicWndProcHandle, freeing the handle allocated before
+					// once its subclass has been removed.
+					if (this.dynamicWndProcHandle.IsAllocated && this.oldDynamicWndProc == IntPtr.Zero) {
+						this.dynamicWndProcHandle.Free();
+					}
 					this.dynamicWndProc = new Win32.WndProc(this.DynamicWndProc);
 					this.dynamicWndProcHandle = GCHandle.Alloc(this.dynamicWndProc);
 					#pragma warning disable 618
@@ -616,6 +619,9 @@ namespace ObroVik.IE {
 			} else if (message == Win32.WM_DRAWITEM) {
 				Win32.DRAWITEMSTRUCT drawStruct = (Win32.DRAWITEMSTRUCT)Marshal.PtrToStructure(lParam, typeof(Win32.DRAWITEMSTRUCT));
 				if ((drawStruct.CtlType == Win32.ODT_MENU) && (drawStruct.itemID >= this.startId && drawStruct.itemID <= this.endId)) {
+					if (this.dynamicWndProcHandle.IsAllocated && this.oldDynamicWndProc == IntPtr.Zero) {
+						this.dynamicWndProcHandle.Free();
+					}
 					this.dynamicWndProc = new Win32.WndProc(this.DynamicWndProc);
 					this.dynamicWndProcHandle = GCHandle.Alloc(this.dynamicWndProc);
 					#pragma warning disable 618
