@@ -121,10 +121,15 @@ namespace ObroVik.IE
         IRemoteModule ram;
         ADXIETaskPaneItem taskPane;
 
-        // This module takes the key after all siblings found, e.g. two siblings give listOrder 3.
+        // This module takes a key after the highest sibling order found, e.g. siblings 1 and 2 give listOrder 3.
         // SortedList indexer assignment overwrites an existing key instead of throwing.
         ArrayList aramList = this.CollectModules();
         this.listOrder = aramList.Count + 1;
+        for (int i = 0; i < aramList.Count; i++)
+        {
+          if (aramList[i] is IRemoteModule && (aramList[i] as IRemoteModule).ListOrder >= this.listOrder)
+            this.listOrder = (aramList[i] as IRemoteModule).ListOrder + 1;
+        }
         this.moduleList[this.listOrder] = this.module;
 
         for (int i = 0; i < aramList.Count; i++)
