@@ -313,7 +313,7 @@ namespace AntiBotnetAddonIE.Forms
             {
                 etiquetaInfoAmpliada.Text = ConstantesTextos.AmpliaInfo;
                 panelInfoAmpliada.Hide();
-                panelInfoAmpliada.Size = new System.Drawing.Size(panelInfoAmpliada.Size.Width, panelInfoAmpliada.Size.Height - tamanoInfoAmpliada);
+                panelInfoAmpliada.Size = new System.Drawing.Size(panelInfoAmpliada.Size.Width, Math.Max(0, panelInfoAmpliada.Size.Height - tamanoInfoAmpliada));
             }
             else
             {
@@ -451,7 +451,7 @@ namespace AntiBotnetAddonIE.Forms
         private void ContenidoDataGridViewClick(object sender, DataGridViewCellEventArgs e)
         {
             string enlace;
-            if (e.ColumnIndex.Equals(columnaInformacion) || e.ColumnIndex.Equals(columnaDesinfeccion))
+            if (e.RowIndex >= 0 && (e.ColumnIndex.Equals(columnaInformacion) || e.ColumnIndex.Equals(columnaDesinfeccion)))
             {
                 enlace = ((DataGridView)sender)[e.ColumnIndex, e.RowIndex].ToolTipText;
                 if (!string.IsNullOrEmpty(enlace))
