@@ -138,8 +138,9 @@ namespace AntiBotnetAddonIE
         {
             set
             {
-                // Every setter writes the whole cached object back. Any field another process
-                // changed since this process last read is overwritten with the cached value.
+                // Every setter rereads shared memory before writing the whole object back, so
+                // fields changed by another process are kept.
+                ActualizarConfiguracion();
                 opcionesConfiguracion.ChequeoConexion = value;
 				ConfirmarConfiguracion();
 			}
@@ -159,6 +160,7 @@ namespace AntiBotnetAddonIE
         {
             set
             {
+                ActualizarConfiguracion();
                 opcionesConfiguracion.IntervaloChequeo = value;
 				ConfirmarConfiguracion();
 			}
@@ -176,6 +178,7 @@ namespace AntiBotnetAddonIE
         {
             set
             {
+                ActualizarConfiguracion();
                 opcionesConfiguracion.UltimaActualizacion = value;
 				ConfirmarConfiguracion();
 			}
@@ -193,6 +196,7 @@ namespace AntiBotnetAddonIE
         {
             set
             {
+                ActualizarConfiguracion();
                 opcionesConfiguracion.Ip = value;
 				ConfirmarConfiguracion();
 			}
@@ -210,6 +214,7 @@ namespace AntiBotnetAddonIE
         {
             set
             {
+                ActualizarConfiguracion();
                 opcionesConfiguracion.TipoError = value;
 				ConfirmarConfiguracion();
 			}
@@ -227,6 +232,7 @@ namespace AntiBotnetAddonIE
         {
             set
             {
+                ActualizarConfiguracion();
                 opcionesConfiguracion.TextoError = value;
 				ConfirmarConfiguracion();
 			}
