@@ -99,11 +99,11 @@ namespace AntiBotnetAddonIE
         /// <returns></returns>
         public int AgregarAmenaza(RegistroHistorico registro)
         {
-            // The lock only orders threads within this process. It works on the cached list
-            // without rereading shared memory first. The stored result is this process's cache
-            // plus the new entry.
+            // The lock only orders threads within this process. It rereads shared memory into
+            // the cached list first. The stored result is the shared list plus the new entry.
             lock (instancia)
             {
+                ActualizarHistorico();
                 // Newest entry goes first, so trimming the tail drops the oldest. For example, a
                 // 1001st insert brings the count back to 1000.
                 lstAmenazas.Insert(0, registro);
