@@ -186,7 +186,14 @@ namespace AntiBotnetAddonIE
         /// </summary>
         public int Grabar(object o)
         {
-            this.mutex.WaitOne();
+            try
+            {
+                this.mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                // El mutex queda adquirido por este hilo aunque otro proceso lo abandonara
+            }
             int longBytes;
             try
             {
@@ -223,7 +230,14 @@ namespace AntiBotnetAddonIE
 
         public T Leer<T>()
         {
-            this.mutex.WaitOne();
+            try
+            {
+                this.mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                // El mutex queda adquirido por este hilo aunque otro proceso lo abandonara
+            }
             object temp = null;
             byte[] buffer;
             try
