@@ -213,6 +213,11 @@ namespace ZendaRen.Addon
             }
             catch (Exception ex)
             {
+                if (dataScrapingForm != null && !dataScrapingForm.Visible)
+                {
+                    dataScrapingForm.Dispose();
+                    dataScrapingForm = null;
+                }
                 MessageBox.Show(ex.Message);
             }
         }
