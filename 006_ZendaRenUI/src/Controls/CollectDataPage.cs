@@ -245,6 +245,7 @@ namespace ZendaRen.UI.Controls
                 // loaded and 1500 ms later the page changes.
                 this.Explorer.Stop();
                 ReleaseCrawler();
+                this.buttonShowData.Enabled = false;
                 this.timerStopDelay.Enabled = true;
                 this.timerStopDelay.Interval = 500;
             }
