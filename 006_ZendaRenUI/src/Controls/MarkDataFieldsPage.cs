@@ -1042,7 +1042,6 @@ namespace ZendaRen.UI.Controls
         {
             siteLayout.Clear(CurrentDataTagType);
             
-            this.SharedData.SiteLayout.Clear();
             dataTagBindingSource.ResetBindings(false);
         }
 
