@@ -32,6 +32,8 @@ namespace ZendaRen.UI.Controls
             {
                 infoLabel.Text = string.Format("You have {0} rows of data collected. \nYou can save data to a file or add more data rows from another web page",
                     this.SharedData.CollectedData.DataPages.Count);
+                radioButtonSaveToFile.Enabled = true;
+                radioButtonSaveToFile.Checked = true;
             }
             else
             {
