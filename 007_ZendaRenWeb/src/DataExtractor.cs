@@ -188,7 +188,12 @@ namespace ZendaRen.Web
                 if (pages != null && pages.Count == DataContext.DataPages.Count)
                 {
                     RaiseLogEvent("Detail Page failed to load. Scraper is on the master page");
-                    RaisePerformRefresh();
+                    if (!RaisePerformRefresh())
+                    {
+                        RaiseLogEvent("Cannot return to master page. Stop data extraction");
+                        RaiseExtractionComplete();
+                        return;
+                    }
                     State = ExtractorState.WaitForMasterPageReload;
                     DataContext.Position += 1;
                     return;
@@ -246,8 +251,7 @@ namespace ZendaRen.Web
             if (dataPages.Count == 0)
             {
                 // Retry budget spent: with StopPagingOnEmptyPage the run ends. Otherwise the
-                // method returns with no navigation and no completion event, so it waits for a
-                // document that is not requested here.
+                // empty page is skipped and paging moves on to the next listing page.
                 if (RetryCount > MaxRetryCount)
                 {
                     RetryCount = 0;
@@ -258,6 +262,7 @@ namespace ZendaRen.Web
                         RaiseExtractionComplete();
                         return;
                     }                        
+                    NavigateToNextMasterPage(dtc);
                 }
                 else
                 {
