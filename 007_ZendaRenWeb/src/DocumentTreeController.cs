@@ -597,7 +597,7 @@ namespace ZendaRen.Web
             List<PathElement> relativePath = new List<PathElement>();
 
             // One parent step for each element of path1 below the first point of divergence.
-            for (int i = path1.Count - 1; i > commonPathLength + 1; i--)
+            for (int i = path1.Count - 1; i > commonPathLength + (path2.Count > commonPathLength + 1 ? 1 : 0); i--)
             {
                 relativePath.Add(new PathElement() { TagName = "..", Index = 0, ClassName = null, Axis = "parent" });
             }
@@ -625,7 +625,7 @@ namespace ZendaRen.Web
                     relativePath.Add(pe2.Clone());
                 }
             }
-            for (int i = commonPathLength + 2; i < path2.Count; i++)
+            for (int i = commonPathLength + (path1.Count > commonPathLength + 1 ? 2 : 1); i < path2.Count; i++)
             {
                 relativePath.Add(path2[i].Clone());
             }
