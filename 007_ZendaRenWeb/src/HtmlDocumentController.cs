@@ -553,10 +553,10 @@ namespace ZendaRen.Web
 			}
 			ScriptEngine.DecorateDocumentText(doc);
 			List<DocumentFrame> frames = GetDocumentFrames(doc);
-			//If we have any frames, call the public method recursively
+			//The frame list already holds nested frames, so decorate each frame document once
 			foreach (DocumentFrame df in frames) {
 				try {
-					DecorateTextNodes(df.Document);
+					ScriptEngine.DecorateDocumentText(df.Document);
 				} catch {
 				}
 			}
