@@ -79,7 +79,7 @@ namespace Tests
         }
 
         [Fact]
-        public void OnlyAPageWithTheCommElementGetsTheExtensionThatDrivesTheSidebar()
+        public void OnlyAServicePageWithTheCommElementGetsTheExtensionThatDrivesTheSidebar()
         {
             var browser = new QuaroRaBrowser();
             using IEModule module = Attach(browser);
@@ -87,11 +87,17 @@ namespace Tests
             module.BarInterface = sidebar;
             ADXIEAdvancedBarItem item = Manager(module).Bars[0];
 
-            browser.Navigate("http://127.0.0.1/page");
+            browser.Page.url = "http://www.sidebar-service.example/page";
+            browser.Navigate(browser.Page.url);
             Assert.Null(browser.Page.Window.QuaroRaIEExt);
 
             browser.Page.Elements["QuaroRaSidebarComm"] = new ElementStandIn("SPAN");
-            browser.Navigate("http://127.0.0.1/page");
+            browser.Page.url = "http://127.0.0.1/page";
+            browser.Navigate(browser.Page.url);
+            Assert.Null(browser.Page.Window.QuaroRaIEExt);
+
+            browser.Page.url = "http://www.sidebar-service.example/page";
+            browser.Navigate(browser.Page.url);
             var extension = Assert.IsType<IEModule>(browser.Page.Window.QuaroRaIEExt);
             Assert.Same(module, extension);
 

@@ -19,6 +19,7 @@ namespace QuaroRa.IEAddon
         private ImageList _imageList;
         private ADXIEAdvancedBarItem quaroRaBarItem;
         private IContainer components;
+        private const string RegisterUrl = "http://www.sidebar-service.example/Register";
 
         public IEModule()
         {
@@ -172,6 +173,13 @@ namespace QuaroRa.IEAddon
                     return;
                 }
 
+                // Only pages served by the sidebar service receive the add-on object
+                Uri pageUri;
+                if (!Uri.TryCreate(doc.url, UriKind.Absolute, out pageUri) || pageUri.Host != new Uri(RegisterUrl).Host)
+                {
+                    return;
+                }
+
                 try
                 {
                     var win = HTMLDocument.Script;
@@ -262,7 +270,7 @@ namespace QuaroRa.IEAddon
                     object targetFrameName = System.Type.Missing;
                     object headers = System.Type.Missing;
                     object postData = System.Type.Missing;
-                    object registerUrl = "http://www.sidebar-service.example/Register";
+                    object registerUrl = RegisterUrl;
                     IEApp.Navigate2(ref registerUrl, ref flags, ref targetFrameName, ref postData, ref headers);
                 };
             navigateToRegistrationTimer.Start();
