@@ -530,6 +530,7 @@ namespace SafeSearch
 			InitializeComponent();
 		}
 		private string cUrl;
+		private BackgroundWorker currentWorker;
 
 		public SHDocVw.WebBrowser IEApp
 		{
@@ -647,10 +648,12 @@ namespace SafeSearch
 				Uri myUri = new Uri(url);
 				if (Operators.CompareString(myUri.Host, "", false) != 0) {
 					BackgroundWorker myBackgroundWorker = new BackgroundWorker();
+					currentWorker = myBackgroundWorker;
 					myBackgroundWorker.RunWorkerCompleted += JobDone;
 					myBackgroundWorker.DoWork += DoJob;
 					myBackgroundWorker.RunWorkerAsync(url);
 				} else {
+					currentWorker = null;
 					ToolStripButton4.Image = ImageList2.Images[2];
 					ToolStripButton4.Text = "Local file";
 				}
@@ -761,6 +764,9 @@ namespace SafeSearch
 		private void JobDone(object sender, RunWorkerCompletedEventArgs e)
 		{
 			object ResultArray;
+			if (!object.ReferenceEquals(sender, currentWorker)) {
+				return;
+			}
 			try {
 				if (Operators.CompareString(e.Result.ToString(), "", false) != 0) {
 					ResultArray = e.Result.ToString().Split('|');
