@@ -281,6 +281,12 @@ namespace Tests
             Assert.Equal(90000, loaded.DetailsPageNavigation.NavigationTimeout);
             Assert.Single(SiteLayoutAccess.GetSiteLayoutList().SiteLayouts);
 
+            // A layouts file that cannot be read stops the save instead of being replaced by one site.
+            string stored = File.ReadAllText(FileSystem.SiteDataTagsFileName);
+            File.WriteAllText(FileSystem.SiteDataTagsFileName, stored.Substring(0, stored.Length / 2));
+            Assert.ThrowsAny<Exception>(() => SiteLayoutAccess.SaveSiteLayout(new SiteLayout { HostUrl = "empty.example" }));
+            Assert.Equal(stored.Substring(0, stored.Length / 2), File.ReadAllText(FileSystem.SiteDataTagsFileName));
+
             DataPageList pages = Pages(new[] { "a", "http://shop.example/a.png" }, new[] { "b", null });
             new DataSaver(pages, ImageLocation.Web, DataFormat.JSON, FileSystem.AutoSaveFileName, 0).Save();
             DataPageList autoSaved = DataSaver.GetAutoSaveData();

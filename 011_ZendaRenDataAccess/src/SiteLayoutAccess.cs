@@ -1,5 +1,6 @@
 using ZendaRen.DataModel;
 using System;
+using System.IO;
 using System.Web.Script.Serialization;
 
 namespace ZendaRen.DataAccess
@@ -92,7 +93,11 @@ namespace ZendaRen.DataAccess
                 var serializer = new JavaScriptSerializer { MaxJsonLength = int.MaxValue };
                 siteList = serializer.Deserialize<SiteLayoutList>(FileSystem.ReadText(FileSystem.SiteDataTagsFileName));
             }
-            catch
+            catch (FileNotFoundException)
+            {
+                siteList = new SiteLayoutList();
+            }
+            catch (DirectoryNotFoundException)
             {
                 siteList = new SiteLayoutList();
             }
