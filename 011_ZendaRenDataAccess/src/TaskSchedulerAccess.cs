@@ -132,6 +132,7 @@ namespace ZendaRen.DataAccess
                     if (t.Name == taskName)
                     {
                         fdr.DeleteTask(taskName);
+                        ret = true;
                     }
                 }
             }
