@@ -247,7 +247,14 @@ namespace HeliumBackup
                 log.Info(UltLastU + " < " + bkpLastU + ". Must restore Helium local Storage.");
                 string JSONLocalStorage = JsonConvert.SerializeObject(bkpDic, Formatting.None);
                 Injecter injecter = new Injecter(message.HTMLDocument);
-                RestoreLocalStorage(injecter, JSONLocalStorage);
+                try
+                {
+                    RestoreLocalStorage(injecter, JSONLocalStorage);
+                }
+                catch (Exception)
+                {
+                    return;
+                }
                 ((DispHTMLDocument)message.HTMLDocument).parentWindow.location.reload(false);
             }
         }
@@ -275,6 +282,7 @@ namespace HeliumBackup
             catch (Exception e)
             {
                 log.Error(e.Message + " " + e.StackTrace);
+                throw;
             }
         }
 
