@@ -43,6 +43,13 @@ namespace TelneVik
                 }
                 res=request.GetResponse() as HttpWebResponse;
             } catch (Exception x) {
+                WebException wx = x as WebException;
+                if (wx != null) {
+                    res = wx.Response as HttpWebResponse;
+                }
+                if (res == null) {
+                    throw;
+                }
             }
             return res;
         }
