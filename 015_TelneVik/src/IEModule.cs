@@ -92,7 +92,7 @@ namespace TelneVik
                         case ADXIEDataAvailableEventArgs.ADXIEReportDataState.DataFullyAvailable:
                             if ((e.Data != null) && (e.Data.Length > 0))
                             {
-                                string source = encoding.GetString(e.Data.GetBuffer());
+                                string source = encoding.GetString(e.Data.GetBuffer(), 0, (int)e.Data.Length);
 
                                 if (InjectHTMLCode(ref source))
                                 {
@@ -122,6 +122,7 @@ namespace TelneVik
                 if (source.IndexOf("x-ua-compatible", StringComparison.CurrentCultureIgnoreCase) != -1)
                 {
                     source = source.Replace("x-ua-compatible", "");
+                    pos = source.IndexOf("</head>", StringComparison.InvariantCultureIgnoreCase);
                 }
 
                 source = source.Substring(0, pos) + "<meta http-equiv=\"x-ua-compatible\" content=\"IE=7\" />" + source.Substring(pos, source.Length - pos);
