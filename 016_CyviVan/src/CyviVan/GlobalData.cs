@@ -27,7 +27,7 @@ namespace CyviVan {
 
         // byte indexes into share data
         // option page data
-        private const int FILE_LOCKED = 0;
+        private const int FILE_LOCKED = 6;
 
         private const int RADIO_OPTION = 1;
         private const int CHECK_OPTION_1 = 2;
@@ -97,6 +97,9 @@ namespace CyviVan {
 
             if (optionPageData[VERSION_CHECKED_THIS_SESSION] == null)
                 optionPageData[VERSION_CHECKED_THIS_SESSION] = false;
+
+            if (optionPageData[FILE_LOCKED] == null)
+                optionPageData[FILE_LOCKED] = 0;
         }
 
         /// <summary>
