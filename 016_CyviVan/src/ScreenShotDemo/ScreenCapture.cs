@@ -80,6 +80,7 @@ namespace ScreenShotDemo
         {
             Image image = CaptureScreen();
             IntPtr hdcSrc = User32.GetWindowDC(handle);
+            User32.ReleaseDC(handle, hdcSrc);
             User32.RECT windowRect = new User32.RECT();
             User32.GetWindowRect(handle, ref windowRect);
             int width = windowRect.right - windowRect.left;
@@ -88,6 +89,7 @@ namespace ScreenShotDemo
 
             Image result = cropImage(image, new Rectangle(windowRect.left, 
                 windowRect.top, width, height));
+            image.Dispose();
             return result;
         }
 
@@ -100,11 +102,11 @@ namespace ScreenShotDemo
             int h = cropArea.Height;
 
             if (x < 0) {
-                w -= x;
+                w += x;
                 x = 0;
             }
             if (y < 0) {
-                h -= y;
+                h += y;
                 y = 0;
             }
             // Clamps to the image. With iw 1920 and x+w = 1944, w becomes 1920 - x. A window
@@ -114,6 +116,7 @@ namespace ScreenShotDemo
 
             Bitmap bmp = new Bitmap(img);
             Bitmap result = bmp.Clone(new Rectangle(x, y, w, h), bmp.PixelFormat);
+            bmp.Dispose();
             return result;
         }
 
