@@ -32,6 +32,7 @@ namespace Click2Pop8x8
         private Thread connectivityCheckingThread;
         private volatile bool isLogin;
         private volatile int authTransId;
+        private String receiveRemainder = "";
 
         private CTIClient() { }
 
@@ -79,8 +80,7 @@ namespace Click2Pop8x8
         }
 
         /// <summary>
-        /// Same 3-second expiry as getInboundMessages, but the list itself is returned rather than
-        /// a copy.
+        /// Same 3-second expiry as getInboundMessages, but a copy of the list is returned.
         /// </summary>
         public List<InboundCall> getInboundMessagesInJson()
         {
@@ -103,9 +103,8 @@ namespace Click2Pop8x8
                 {
                     inboundMessageQueue.Remove(inboundCall);
                 }
+                return new List<InboundCall>(inboundMessageQueue);
             }
-
-            return inboundMessageQueue;
         }
 
         /// <summary>
@@ -673,6 +672,7 @@ namespace Click2Pop8x8
                 // One receive is at most 1024 bytes, matching the buffer in WaitForData.
                 socket.ReceiveBufferSize = 1024;
                 socket.SendTimeout = 2000;
+                receiveRemainder = "";
                 socket.Connect(Program.Configuration.ServerIpAddress, 23960);
                 WaitForData();
             }
@@ -732,16 +732,31 @@ namespace Click2Pop8x8
             try
             {
                 Byte[] data = (Byte[])result.AsyncState;
-                // A zero length means the peer closed; this yields no messages, and the next
-                // receive then fails and ends the loop.
+                // A zero length means the peer closed; the socket is closed and the loop ends,
+                // so CheckConnectivity reconnects.
                 int length = this.socket.EndReceive(result);
-                String sMessage = Encoding.ASCII.GetString(data, 0, length);
-                // Messages are separated by a blank line. A message split across two reads is
-                // processed as two fragments.
+                if (length == 0)
+                {
+                    CloseSocket();
+                    return;
+                }
+                String sMessage = receiveRemainder + Encoding.ASCII.GetString(data, 0, length);
+                // Messages are separated by a blank line. Text after the last separator is kept
+                // and joined with the next read.
+                int end = sMessage.LastIndexOf("\n\n");
+                receiveRemainder = end < 0 ? sMessage : sMessage.Substring(end + 2);
+                sMessage = end < 0 ? "" : sMessage.Substring(0, end);
                 String[] msgs = sMessage.Split(new string[] { "\n\n" }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (String msg in msgs)
                 {
-                    ProcessInboundMessage(msg);
+                    try
+                    {
+                        ProcessInboundMessage(msg);
+                    }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(ex);
+                    }
                 }
                 WaitForData();
             }
