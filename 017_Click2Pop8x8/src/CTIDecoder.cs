@@ -83,7 +83,7 @@ namespace Click2Pop8x8
 				}
 				for (int i = 1; i < sSplitString.Length; i++)
 				{
-					string[] sSplitParams = sSplitString[i].Split(cColon);
+					string[] sSplitParams = sSplitString[i].Split(new char[] { cColon }, 2);
 					string sKey = sSplitParams[0].Trim().ToUpper();
 					string sValue = sSplitParams[1].Trim();
 					hTable.Add(sKey, sValue);
