@@ -1476,15 +1476,16 @@ namespace Click2Pop8x8
         }
         private void mergeCustomValue()
         {
-            for (int k = 0; k < webPagesDefault.Length; k++)
+            WebPage[] webPagesSaved = Utilities.GetWebPages(customWebPagesDoc, "/webPages/webPage");
+            for (int k = 0; k < webPagesSaved.Length; k++)
             {
                 for (int j = 0; j < webPagesCustom.Length; j++)
                 {
-                    if (webPagesDefault[k].Name == webPagesCustom[j].Name)
+                    if (webPagesSaved[k].Name == webPagesCustom[j].Name)
                     {
-                        webPagesCustom[k].URL = webPagesDefault[j].URL;
-                        webPagesCustom[k].CallerNumber = webPagesDefault[j].CallerNumber;
-                        webPagesCustom[k].CallerName = webPagesDefault[j].CallerName;
+                        webPagesCustom[j].URL = webPagesSaved[k].URL;
+                        webPagesCustom[j].CallerNumber = webPagesSaved[k].CallerNumber;
+                        webPagesCustom[j].CallerName = webPagesSaved[k].CallerName;
                         break;
                     }
                 }
@@ -1529,7 +1530,9 @@ namespace Click2Pop8x8
                 webPagesDefaultUrl = webPages;
             }
             
-            return webPagesDefaultUrl[comboBoxWebPage.SelectedIndex].URL;
+            int index = comboBoxWebPage.SelectedIndex;
+            if (index < 0 || index >= webPagesDefaultUrl.Length) return "";
+            return webPagesDefaultUrl[index].URL;
         }
         #endregion
         #region Private functions
