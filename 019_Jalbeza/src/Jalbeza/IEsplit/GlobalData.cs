@@ -216,11 +216,12 @@ namespace Jalbeza.IEsplit
         }
 
         /// <summary>
-        /// Returns the slot index of the title option, not its stored value.
+        /// Returns the stored value of the title option.
         /// </summary>
         public int getTitleStatus()
         {
-            return SHOW_TITLE;
+            ConnectOptions();
+            return (int)optionPageData[SHOW_TITLE];
         }
     }
 }
