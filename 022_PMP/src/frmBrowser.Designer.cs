@@ -56,6 +56,10 @@ namespace PMP
             }
             this.webBrowser1.Navigated += (sender, e) =>
             {
+                if (optionPageData == null)
+                {
+                    return;
+                }
                 System.Windows.Forms.HtmlElement head = webBrowser1.Document.GetElementsByTagName("head")[0];
                 System.Windows.Forms.HtmlElement script = webBrowser1.Document.CreateElement("script");
                 mshtml.IHTMLScriptElement scriptElement = (mshtml.IHTMLScriptElement)script.DomElement;
@@ -74,7 +78,7 @@ namespace PMP
                     orgList = null;
                     orgName = null;
                 }
-                scriptElement.text = "function setJSVars() {authToken = '" + optionPageData[4].ToString() + "';pmpDomain='" + pmpDomain + "';username='" + optionPageData[8].ToString() + "';orgList='" + orgList + "';orgName='" + orgName + "';userid='" + optionPageData[7].ToString() + "';userRole='" + optionPageData[13].ToString() + "';buildNumber='" + optionPageData[14].ToString() + "';clipBoardTimeout='" + optionPageData[10].ToString() + "';logoutTimeout='" + optionPageData[11].ToString() + "';\n}";
+                scriptElement.text = "function setJSVars() {authToken = '" + JsEscape(optionPageData[4].ToString()) + "';pmpDomain='" + JsEscape(pmpDomain) + "';username='" + JsEscape(optionPageData[8].ToString()) + "';orgList='" + JsEscape(orgList) + "';orgName='" + JsEscape(orgName) + "';userid='" + JsEscape(optionPageData[7].ToString()) + "';userRole='" + JsEscape(optionPageData[13].ToString()) + "';buildNumber='" + JsEscape(optionPageData[14].ToString()) + "';clipBoardTimeout='" + JsEscape(optionPageData[10].ToString()) + "';logoutTimeout='" + JsEscape(optionPageData[11].ToString()) + "';\n}";
                 head.AppendChild(script);
                 webBrowser1.Document.InvokeScript("setJSVars");
             };
@@ -113,5 +117,14 @@ namespace PMP
 
         private System.Windows.Forms.WebBrowser webBrowser1;
         private System.Windows.Forms.Panel panel1;
+
+        private static string JsEscape(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            return value.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029");
+        }
     }
 }
