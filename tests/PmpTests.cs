@@ -106,6 +106,8 @@ namespace Tests
             Assert.Equal(AddOnConstants.SESSIONTIMEOUT * 60 * 1000, frmBrowser.logoutTimer.Interval);
             typeof(System.Windows.Forms.Timer).GetMethod("OnTick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frmBrowser.logoutTimer, new object[] { EventArgs.Empty });
 
+            // The timeout signs out once; the timer does not go on to sign out again.
+            Assert.False(frmBrowser.logoutTimer.Enabled);
             Assert.False(popup.Visible);
             Assert.Equal(new object[] { "", "", "" }, new[] { shared[4], shared[7], shared[8] });
             Form signIn = Application.OpenForms.Cast<Form>().Single(f => f.GetType() == typeof(frmAuthenticator));

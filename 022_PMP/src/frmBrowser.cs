@@ -330,8 +330,8 @@ namespace PMP
         }
         void logout_Tick(object sender, EventArgs e)
         {
+            ((Timer)sender).Stop();
             logout();
-            logoutTimer.Start();
         }
 
         public void settingTime()
@@ -411,6 +411,7 @@ namespace PMP
                 elm.OuterText = uName;
 
                 elm = webBrowser1.Document.GetElementById("proceed");
+                elm.Click -= new HtmlElementEventHandler(elm_Click);
                 elm.Click += new HtmlElementEventHandler(elm_Click);
 
             }
