@@ -315,7 +315,7 @@ namespace Tests
         /// </summary>
         private static void Connect(IEModule module)
         {
-            var onConnect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("nb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+            var onConnect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("onConnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
             onConnect(module, module.ThreadID);
         }
 

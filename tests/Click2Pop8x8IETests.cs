@@ -35,7 +35,7 @@ namespace Tests
         internal static void Connect(ADXIEModule module, BrowserStandIn browser)
         {
             FrameworkTests.AttachToBrowser(module, browser);
-            var onConnect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("nb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+            var onConnect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("onConnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
             onConnect?.Invoke(module, Thread.CurrentThread.ManagedThreadId);
         }
 

@@ -28,7 +28,7 @@ namespace Tests
             File.Delete(backupFile);
             module.InitEvents(browser);
             // What SetSite raises once its window work is done.
-            ((ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("nb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module))(module, 1);
+            ((ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("onConnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module))(module, 1);
         }
 
         public void Dispose()

@@ -122,7 +122,7 @@ namespace Tests
                 using IEModule module = Attach(browser);
                 ADXIEAdvancedBarItem item = Manager(module).Bars[0];
                 item.Visible = false;
-                var connect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("nb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+                var connect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("onConnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
 
                 connect(module, 1);
                 Assert.True(DateTime.TryParse(File.ReadAllText(marker), out _));

@@ -273,7 +273,7 @@ namespace Tests
         public void TheModulesConnectRegistersTheSkinsAndAsksTheShellForTheUsersFolder()
         {
             using var module = new IEModule();
-            var connect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("nb", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
+            var connect = (ADXIEConnect_EventHandler)typeof(ADXIEModule).GetField("onConnect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(module);
             // SHGetKnownFolderPath is in shell32, which Windows alone has.
             Assert.Throws<DllNotFoundException>(() => connect(module, 1));
             var listed = new ListOfFeedbackApplied();

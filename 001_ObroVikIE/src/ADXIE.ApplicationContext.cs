@@ -69,11 +69,11 @@ namespace ObroVik.IE {
       /// detached on quit whether the handler is missing, succeeds or throws.
       /// </summary>
       internal void DoOnQuit() {
-         // This if covers only the try statement, so RemoveEvents below still runs when na is
+         // This if covers only the try statement, so RemoveEvents below still runs when onQuit is
          // null.
-         if (na != null)
+         if (onQuit != null)
          try {
-            na();
+            onQuit();
          } catch (Exception ex) {
             this.DoError(this, ADXIEExternalException.Wrap(ex));
          }

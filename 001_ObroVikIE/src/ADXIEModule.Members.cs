@@ -104,19 +104,19 @@ namespace ObroVik.IE
 		#endregion
 
 		#region event fields
-		private ADXIEQuit_EventHandler na;
-		private ADXIEConnect_EventHandler nb;
-		private EventHandler nc;
-		private ADXIEBeforeDisplay_EventHandler ng;
-		private EventHandler ni;
-		private ADXIERequest_EventHandler nv;
-		private ADXIEResponse_EventHandler nw;
-		private ADXIEGetRootSecurityId_EventHandler nx;
-		private ADXIEGetSerializedClientCertContext_EventHandler ny;
-		private ADXIEAuthenticate_EventHandler nz;
-		private ADXIEProtocolReportProgress_EventHandler oa;
-		private ADXIEDataAvailable_EventHandler oc;
-		private EventHandler od;
+		private ADXIEQuit_EventHandler onQuit;
+		private ADXIEConnect_EventHandler onConnect;
+		private EventHandler onDisconnect;
+		private ADXIEBeforeDisplay_EventHandler onBeforeDisplayAlert;
+		private EventHandler onUnregister;
+		private ADXIERequest_EventHandler onRequest;
+		private ADXIEResponse_EventHandler onResponse;
+		private ADXIEGetRootSecurityId_EventHandler onGetRootSecurityId;
+		private ADXIEGetSerializedClientCertContext_EventHandler onGetSerializedClientCertContext;
+		private ADXIEAuthenticate_EventHandler onAuthenticate;
+		private ADXIEProtocolReportProgress_EventHandler onReportProgress;
+		private ADXIEDataAvailable_EventHandler onDataAvailable;
+		private EventHandler onBrokerStarted;
 
 		private ADXIENewWindow2_EventHandler newWindow2;
 		private ADXIENewWindow3_EventHandler newWindow3;
@@ -351,19 +351,19 @@ namespace ObroVik.IE
 		#endregion
 
 		#region public events
-		public event ADXIEConnect_EventHandler OnConnect { add { nb += value; } remove { nb -= value; } }
-		public event EventHandler OnDisconnect { add { nc += value; } remove { nc -= value; } }
-		public event ADXIEQuit_EventHandler OnQuit { add { na += value; } remove { na -= value; } }
-		public event ADXIEBeforeDisplay_EventHandler OnBeforeDisplayAlert { add { ng += value; } remove { ng -= value; } }
-		public event EventHandler OnUnregister { add { ni += value; } remove { ni -= value; } }
-		public event EventHandler OnBrokerStarted { add { od += value; } remove { od -= value; } }
-		public event ADXIERequest_EventHandler OnRequest { add { nv += value; } remove { nv -= value; } }
-		public event ADXIEResponse_EventHandler OnResponse { add { nw += value; } remove { nw -= value; } }
-		public event ADXIEGetRootSecurityId_EventHandler OnGetRootSecurityId { add { nx += value; } remove { nx -= value; } }
-		public event ADXIEGetSerializedClientCertContext_EventHandler OnGetSerializedClientCertContext { add { ny += value; } remove { ny -= value; } }
-		public event ADXIEAuthenticate_EventHandler OnAuthenticate { add { nz += value; } remove { nz -= value; } }
-		public event ADXIEProtocolReportProgress_EventHandler OnReportProgress { add { oa += value; } remove { oa -= value; } }
-		public event ADXIEDataAvailable_EventHandler OnDataAvailable { add { oc += value; } remove { oc -= value; } }
+		public event ADXIEConnect_EventHandler OnConnect { add { onConnect += value; } remove { onConnect -= value; } }
+		public event EventHandler OnDisconnect { add { onDisconnect += value; } remove { onDisconnect -= value; } }
+		public event ADXIEQuit_EventHandler OnQuit { add { onQuit += value; } remove { onQuit -= value; } }
+		public event ADXIEBeforeDisplay_EventHandler OnBeforeDisplayAlert { add { onBeforeDisplayAlert += value; } remove { onBeforeDisplayAlert -= value; } }
+		public event EventHandler OnUnregister { add { onUnregister += value; } remove { onUnregister -= value; } }
+		public event EventHandler OnBrokerStarted { add { onBrokerStarted += value; } remove { onBrokerStarted -= value; } }
+		public event ADXIERequest_EventHandler OnRequest { add { onRequest += value; } remove { onRequest -= value; } }
+		public event ADXIEResponse_EventHandler OnResponse { add { onResponse += value; } remove { onResponse -= value; } }
+		public event ADXIEGetRootSecurityId_EventHandler OnGetRootSecurityId { add { onGetRootSecurityId += value; } remove { onGetRootSecurityId -= value; } }
+		public event ADXIEGetSerializedClientCertContext_EventHandler OnGetSerializedClientCertContext { add { onGetSerializedClientCertContext += value; } remove { onGetSerializedClientCertContext -= value; } }
+		public event ADXIEAuthenticate_EventHandler OnAuthenticate { add { onAuthenticate += value; } remove { onAuthenticate -= value; } }
+		public event ADXIEProtocolReportProgress_EventHandler OnReportProgress { add { onReportProgress += value; } remove { onReportProgress -= value; } }
+		public event ADXIEDataAvailable_EventHandler OnDataAvailable { add { onDataAvailable += value; } remove { onDataAvailable -= value; } }
 
 		public event ADXIESendMessage_EventHandler OnSendMessage;
 		public event ADXIEError_EventHandler OnError;
@@ -1124,11 +1124,11 @@ namespace ObroVik.IE
 			this.connected = false;
 			try
 			{
-				if (this.nc != null)
+				if (this.onDisconnect != null)
 				{
 					try
 					{
-						this.nc(this, EventArgs.Empty);
+						this.onDisconnect(this, EventArgs.Empty);
 					}
 					catch (Exception ex)
 					{

@@ -21,7 +21,7 @@ namespace ObroVik.IE
 
 		int IHttpNegotiate3.BeginningTransaction(string szURL, IntPtr szHeaders, uint dwReserved, ref IntPtr pszAdditionalHeaders)
 		{
-			if (nv != null)
+			if (onRequest != null)
 			{
 				string szAdditionalHeaders = string.Empty;
 				if (mimeFilterSupport)
@@ -45,7 +45,7 @@ namespace ObroVik.IE
 						{
 							ADXIERequestEventArgs rearg = new ADXIERequestEventArgs(this, szURL, IntPtr.Zero, obj,
 								Marshal.PtrToStringUni(szHeaders), szAdditionalHeaders, ADXIERequestEventArgs.RequestResult.OK);
-							nv(this, rearg);
+							onRequest(this, rearg);
 							if (!Globals.CompareOBDELIXStrings(rearg.AdditionalHeaders, szAdditionalHeaders) || rearg.Result != ADXIERequestEventArgs.RequestResult.OK)
 							{
 								if (pUsedData != IntPtr.Zero)
@@ -97,7 +97,7 @@ namespace ObroVik.IE
 					{
 						ADXIERequestEventArgs rearg = new ADXIERequestEventArgs(this, szURL, CurrentProtocolSink, null,
 							Marshal.PtrToStringUni(szHeaders), szAdditionalHeaders, ADXIERequestEventArgs.RequestResult.OK);
-						nv(this, rearg);
+						onRequest(this, rearg);
 						if (!Globals.CompareOBDELIXStrings(rearg.AdditionalHeaders, szAdditionalHeaders) || rearg.Result != ADXIERequestEventArgs.RequestResult.OK)
 						{
 							if (pszAdditionalHeaders != IntPtr.Zero)
@@ -130,7 +130,7 @@ namespace ObroVik.IE
 
 		int IHttpNegotiate3.OnResponse(uint dwResponseCode, IntPtr szResponseHeaders, string szRequestHeaders, ref IntPtr pszAdditionalRequestHeaders)
 		{
-			if (nw != null)
+			if (onResponse != null)
 			{
 				string szUrl = string.Empty;
 				string szAdditionalRequestHeaders = string.Empty;
@@ -156,7 +156,7 @@ namespace ObroVik.IE
 						{
 							ADXIEResponseEventArgs rearg = new ADXIEResponseEventArgs(this, szUrl, IntPtr.Zero, obj, dwResponseCode,
 								Marshal.PtrToStringUni(szResponseHeaders), szRequestHeaders, szAdditionalRequestHeaders, ADXIEResponseEventArgs.ResponseResult.OK);
-							nw(this, rearg);
+							onResponse(this, rearg);
 							if (!Globals.CompareOBDELIXStrings(rearg.AdditionalRequestHeaders, szAdditionalRequestHeaders) || rearg.Result != ADXIEResponseEventArgs.ResponseResult.OK)
 							{
 								if (pUsedData != IntPtr.Zero)
@@ -199,7 +199,7 @@ namespace ObroVik.IE
 						// Protocol mode passes no URL to the handler.
 						ADXIEResponseEventArgs rearg = new ADXIEResponseEventArgs(this, null, CurrentProtocolSink, null, dwResponseCode,
 							Marshal.PtrToStringUni(szResponseHeaders), szRequestHeaders, szAdditionalRequestHeaders, ADXIEResponseEventArgs.ResponseResult.OK);
-						nw(this, rearg);
+						onResponse(this, rearg);
 						if (!Globals.CompareOBDELIXStrings(rearg.AdditionalRequestHeaders, szAdditionalRequestHeaders) || rearg.Result != ADXIEResponseEventArgs.ResponseResult.OK)
 						{
 							if (pszAdditionalRequestHeaders != IntPtr.Zero)
@@ -229,7 +229,7 @@ namespace ObroVik.IE
 
 		int IHttpNegotiate3.GetRootSecurityId(IntPtr pbSecurityId, ref uint pcbSecurityId, IntPtr dwReserved)
 		{
-			if (nx != null)
+			if (onGetRootSecurityId != null)
 			{
 				try
 				{
@@ -238,7 +238,7 @@ namespace ObroVik.IE
 					byte[] rootSecurityId = new byte[pcbSecurityId];
 					Marshal.Copy(pbSecurityId, rootSecurityId, 0, (int)pcbSecurityId);
 					ADXIEGetRootSecurityIdEventArgs e = new ADXIEGetRootSecurityIdEventArgs(rootSecurityId);
-					nx(this, e);
+					onGetRootSecurityId(this, e);
 					if (e.Handled)
 					{
 						Marshal.Copy(rootSecurityId, 0, pbSecurityId, (int)pcbSecurityId);
@@ -257,12 +257,12 @@ namespace ObroVik.IE
 
 		int IHttpNegotiate3.GetSerializedClientCertContext(ref IntPtr ppbCert, ref uint pcbCert)
 		{
-			if (ny != null)
+			if (onGetSerializedClientCertContext != null)
 			{
 				try
 				{
 					ADXIEGetSerializedClientCertContextEventArgs e = new ADXIEGetSerializedClientCertContextEventArgs();
-					ny(this, e);
+					onGetSerializedClientCertContext(this, e);
 					if (e.Handled && e.Certificate != null)
 					{
 						// The certificate is copied into CoTaskMem memory that is handed to the
@@ -289,7 +289,7 @@ namespace ObroVik.IE
 
 		int IAuthenticateEx.AuthenticateEx(ref IntPtr phwnd, ref IntPtr pszUsername, ref IntPtr pszPassword, IntPtr pauthinfo)
 		{
-			if (nz != null)
+			if (onAuthenticate != null)
 			{
 				try
 				{
@@ -300,7 +300,7 @@ namespace ObroVik.IE
 						authenticationScheme = Marshal.ReadInt32(pauthinfo);
 					}
 					ADXIEAuthenticateEventArgs e = new ADXIEAuthenticateEventArgs(this, CurrentReportDataUrl, authenticationScheme);
-					nz(this, e);
+					onAuthenticate(this, e);
 					if (e.Handled)
 					{
 						// A null name or password leaves that out pointer unchanged.
@@ -467,7 +467,7 @@ namespace ObroVik.IE
 					protocolDataObj.ProtocolSinkPtr = Marshal.ReadIntPtr(protocolSink);
 					protocolDataObj.HttpNegotiatePtr = pHttpNegotiate;
 
-					if (oc != null)
+					if (onDataAvailable != null)
 					{
 						try
 						{
@@ -476,7 +476,7 @@ namespace ObroVik.IE
 								protocolDataObj.ClientNotified = true;
 								ADXIEDataAvailableEventArgs args = new ADXIEDataAvailableEventArgs(this, protocolDataObj,
 									ADXIEDataAvailableEventArgs.ADXIEReportDataState.DataReadyForDownload, szUrl, 0, 0);
-								oc(this, args);
+								onDataAvailable(this, args);
 								// The handler's choices are stored here and decide what Read does
 								// with this download.
 								protocolDataObj.PreviewData = args.PreviewData;
@@ -528,7 +528,7 @@ namespace ObroVik.IE
 		unsafe int IInternetProtocol.Read(IntPtr buffer, uint bufferSize, IntPtr pData)
 		{
 			// Without a data handler every read goes to the default action.
-			if (oc == null)
+			if (onDataAvailable == null)
 			{
 				return unchecked((int)0x800C0011); // INET_E_DEFAULT_ACTION
 			}
@@ -608,7 +608,7 @@ namespace ObroVik.IE
 									protocolDataObj.DataStream.Seek(0, SeekOrigin.Begin);
 								ADXIEDataAvailableEventArgs args = new ADXIEDataAvailableEventArgs(this, protocolDataObj,
 									ADXIEDataAvailableEventArgs.ADXIEReportDataState.DataFullyAvailable, szUrl, 0, (uint)dataStreamLength);
-								oc(this, args);
+								onDataAvailable(this, args);
 							}
 							catch (Exception ex)
 							{
@@ -791,7 +791,7 @@ namespace ObroVik.IE
 		{
 			if (mimeFilterSupport)
 			{
-				if (oa != null)
+				if (onReportProgress != null)
 				{
 					// The first pointer in pRPData is the protocol sink and the second is the
 					// status text. The sink and the current URL select the data object.
@@ -810,7 +810,7 @@ namespace ObroVik.IE
 							}
 							ADXIEProtocolReportProgressEventArgs rearg = new ADXIEProtocolReportProgressEventArgs(this, string.Empty, IntPtr.Zero, obj,
 								ulStatusCode, szStatusText);
-							oa(this, rearg);
+							onReportProgress(this, rearg);
 							if (rearg.Handled)
 							{
 								return HRESULT.S_OK;
@@ -827,7 +827,7 @@ namespace ObroVik.IE
 			{
 				// The sink is recorded whether or not a handler is attached.
 				CurrentProtocolSink = Marshal.ReadIntPtr(pRPData);
-				if (oa != null)
+				if (onReportProgress != null)
 				{
 					try
 					{
@@ -839,7 +839,7 @@ namespace ObroVik.IE
 						}
 						ADXIEProtocolReportProgressEventArgs rearg = new ADXIEProtocolReportProgressEventArgs(this, this.CurrentReportDataUrl, CurrentProtocolSink, null,
 							ulStatusCode, szStatusText);
-						oa(this, rearg);
+						onReportProgress(this, rearg);
 						if (rearg.Handled)
 						{
 							return HRESULT.S_OK;

@@ -73,13 +73,13 @@ namespace ObroVik.IE
 					}
 				}
 
-				// The ni handler is only raised if the checker does not already list the type as
-				// unregistered. Its exceptions go to DoError so that unregistration still goes on.
-				if (!(ADXIEModule.UnregistrationChecker.IsUnregistered(t.FullName)) && module.ni != null)
+				// The onUnregister handler is only raised if the checker does not already list the type
+				// as unregistered. Its exceptions go to DoError so that unregistration still goes on.
+				if (!(ADXIEModule.UnregistrationChecker.IsUnregistered(t.FullName)) && module.onUnregister != null)
 				{
 					try
 					{
-						module.ni(module, EventArgs.Empty);
+						module.onUnregister(module, EventArgs.Empty);
 					}
 					catch (Exception exc)
 					{
@@ -211,8 +211,8 @@ namespace ObroVik.IE
 					}
 					bool browserClosed;
 					// The loop repeats until no iexplore process is found, and it shows one
-					// message per pass. If the ng handler sets Handled, the loop ends without
-					// waiting further.
+					// message per pass. If the onBeforeDisplayAlert handler sets Handled, the loop ends
+					// without waiting further.
 					do
 					{
 						browserClosed = true;
@@ -230,12 +230,12 @@ namespace ObroVik.IE
 							bool handled = false;
 							string text = "You have Internet Explorer running at the moment. Please close the application.";
 							string caption = moduleCaption;
-							if (module.ng != null)
+							if (module.onBeforeDisplayAlert != null)
 							{
 								try
 								{
 									ADXIEBeforeDisplayEventArgs args = new ADXIEBeforeDisplayEventArgs(text, caption, browserProcesses, false);
-									module.ng(module, args);
+									module.onBeforeDisplayAlert(module, args);
 									text = args.Text;
 									caption = args.Caption;
 									handled = args.Handled;

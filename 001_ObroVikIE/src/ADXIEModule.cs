@@ -34,11 +34,11 @@ namespace ObroVik.IE {
 			// The flag is set before the callback runs, so it stays set even if the callback
 			// throws.
 			brokerAppConnected = true;
-			if (od != null)
+			if (onBrokerStarted != null)
 			{
 				try
 				{
-					od(this, System.EventArgs.Empty);
+					onBrokerStarted(this, System.EventArgs.Empty);
 				}
 				catch (Exception ex)
 				{
@@ -462,11 +462,11 @@ namespace ObroVik.IE {
 						// Waiting callbacks run after the tab index is read but before the broker
 						// starts.
 						tabIndex = GetTabIndexInternal();
-						if (this.nb != null)
+						if (this.onConnect != null)
 						{
 							try
 							{
-								nb(this, currentThread);
+								onConnect(this, currentThread);
 							}
 							catch (Exception ex)
 							{
