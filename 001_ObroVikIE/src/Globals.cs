@@ -748,20 +748,20 @@ namespace ObroVik.IE
                 else
                     i = 0xff;
 
-                int num4 = Win32.SendMessage(hwndStatusBar, 0x40c, (IntPtr)i, IntPtr.Zero);
-                int num5 = num4 & 0xffff;
+                int result = Win32.SendMessage(hwndStatusBar, 0x40c, (IntPtr)i, IntPtr.Zero);
+                int textLength = result & 0xffff;
 
-                if (num5 > 0)
+                if (textLength > 0)
                 {
                     //+1 to prevent stack corruption
                     IntPtr lParam = IntPtr.Zero;
                     try
                     {
                         // Room for the reported length plus a terminator, in UTF-16 units.
-                        lParam = Marshal.AllocHGlobal((num5 + 1) * 2);
+                        lParam = Marshal.AllocHGlobal((textLength + 1) * 2);
 
-                        num4 = Win32.SendMessage(hwndStatusBar, 0x40d, (IntPtr)i, lParam);
-                        if ((num4 & 0xffff) > 0)
+                        result = Win32.SendMessage(hwndStatusBar, 0x40d, (IntPtr)i, lParam);
+                        if ((result & 0xffff) > 0)
                             return Marshal.PtrToStringAuto(lParam);
                     }
                     finally
@@ -2283,13 +2283,13 @@ namespace ObroVik.IE
         {
             if ((ieServerHandle != IntPtr.Zero) && (Win32.GetClassName(ieServerHandle) == "Internet Explorer_Server"))
             {
-                int num = (int)Win32.RegisterWindowMessage("WM_HTML_GETOBJECT");
-                UIntPtr num2;
-                if (Win32.SendMessageTimeout(ieServerHandle, num, 0, 0, 2, 0x3e8, out num2) == 0)
+                int getObjectMessage = (int)Win32.RegisterWindowMessage("WM_HTML_GETOBJECT");
+                UIntPtr lResult;
+                if (Win32.SendMessageTimeout(ieServerHandle, getObjectMessage, 0, 0, 2, 0x3e8, out lResult) == 0)
                 {
                     return null;
                 }
-                return (mshtml.HTMLDocument)Win32.ObjectFromLresult(num2, typeof(mshtml.HTMLDocument).GUID, IntPtr.Zero);
+                return (mshtml.HTMLDocument)Win32.ObjectFromLresult(lResult, typeof(mshtml.HTMLDocument).GUID, IntPtr.Zero);
             }
             return null;
         }
