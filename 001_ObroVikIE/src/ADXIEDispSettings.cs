@@ -176,7 +176,7 @@ namespace ObroVik.IE
                                 System.Runtime.InteropServices.Marshal.ReleaseComObject(icp);
                                 // The element is released here, so a successful ConnectTo takes
                                 // over the caller's reference.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject((object)this.m_HtmlElements[i]);
+                                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_HtmlElements[i]);
                             }
                             catch
                             {

@@ -471,7 +471,7 @@ namespace ObroVik.IE
             // QueryService is asked for the IWebBrowserApp service with IID_IUnknown as the
             // interface. If the window offers no service provider, or the query returns null, the
             // result is null.
-            IServiceProviderCOM spServiceProvider = (object)spWindow as IServiceProviderCOM;
+            IServiceProviderCOM spServiceProvider = spWindow as IServiceProviderCOM;
             if (spServiceProvider != null)
             {
                 Guid iidWebBrowserApp = ExplorerGUIDs.IID_IWebBrowserApp;

@@ -553,10 +553,10 @@ namespace ObroVik.IE {
 			} else if (message == Win32.WM_NCDESTROY) {
 				#pragma warning disable 618
 				if (this.module.Is32BitsProcess) {
-					Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldITBarHostWndProc).ToInt32());
+					Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, this.oldITBarHostWndProc.ToInt32());
 				}
 				else {
-					Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldITBarHostWndProc).ToInt64());
+					Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, this.oldITBarHostWndProc.ToInt64());
 				}
 				#pragma warning restore 618
 				DisconnectITBarHost();
@@ -655,10 +655,10 @@ namespace ObroVik.IE {
 					if (this.oldDynamicWndProc != IntPtr.Zero) {
 						#pragma warning disable 618
 						if (this.module.Is32BitsProcess) {
-							Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldDynamicWndProc).ToInt32());
+							Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, this.oldDynamicWndProc.ToInt32());
 						}
 						else {
-							Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldDynamicWndProc).ToInt64());
+							Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, this.oldDynamicWndProc.ToInt64());
 						}
 						#pragma warning restore 618
 						this.oldDynamicWndProc = IntPtr.Zero;
@@ -676,10 +676,10 @@ namespace ObroVik.IE {
 					if (this.oldDynamicWndProc != IntPtr.Zero) {
 						#pragma warning disable 618
 						if (this.module.Is32BitsProcess) {
-							Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldDynamicWndProc).ToInt32());
+							Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, this.oldDynamicWndProc.ToInt32());
 						}
 						else {
-							Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldDynamicWndProc).ToInt64());
+							Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, this.oldDynamicWndProc.ToInt64());
 						}
 						#pragma warning restore 618
 						this.oldDynamicWndProc = IntPtr.Zero;
@@ -713,10 +713,10 @@ namespace ObroVik.IE {
 			else if (msg == Win32.WM_NCDESTROY) {
 				#pragma warning disable 618
 				if (this.module.Is32BitsProcess) {
-					Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldMenuBarWndProc).ToInt32());
+					Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, this.oldMenuBarWndProc.ToInt32());
 				}
 				else {
-					Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldMenuBarWndProc).ToInt64());
+					Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, this.oldMenuBarWndProc.ToInt64());
 				}
 				#pragma warning restore 618
 				DisconnectMenuBar();
@@ -842,10 +842,10 @@ namespace ObroVik.IE {
 			else if (msg == Win32.WM_NCDESTROY) {
 				#pragma warning disable 618
 				if (this.module.Is32BitsProcess) {
-					Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldParentWndProc).ToInt32());
+					Win32.SetWindowLong(hwnd, Win32.GWL_WNDPROC, this.oldParentWndProc.ToInt32());
 				}
 				else {
-					Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, ((IntPtr)this.oldParentWndProc).ToInt64());
+					Win32.SetWindowLongPtr(hwnd, Win32.GWL_WNDPROC, this.oldParentWndProc.ToInt64());
 				}
 				#pragma warning restore 618
 				DisconnectParent();
