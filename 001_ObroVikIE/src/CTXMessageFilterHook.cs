@@ -145,10 +145,10 @@ namespace ObroVik.IE
                         activatedItemId = 0;
                         if (itemId != -1)
                         {
-                            // The low 16 bits of lParam hold x and the bits above hold y. For
-                            // example, 0x00320014 gives x = 20 and y = 50.
-                            int x = (int)(((long)msg.lParam) & 0xFFFF);
-                            int y = (int)(((long)msg.lParam) >> 16);
+                            // The low 16 bits of lParam hold x and the bits above hold y, each
+                            // signed. For example, 0x00320014 gives x = 20 and y = 50.
+                            int x = (short)(((long)msg.lParam) & 0xFFFF);
+                            int y = (short)(((long)msg.lParam) >> 16);
                             POINT pt = new POINT();
                             pt.x = x;
                             pt.y = y;

@@ -390,10 +390,11 @@ namespace ObroVik.IE
           msgInfo.message == Win32.WM_LBUTTONDOWN)
         {
           POINT p = new POINT();
-          // lParam is read as a screen point with x in the low 16 bits and y above them. For
+          // lParam is read as a screen point with x in the low 16 bits and y above them, each
+          // signed, as a monitor left of or above the primary one gives negative coordinates. For
           // example, 0x00C80064 gives x 100, y 200.
-          p.x = (int)((long)msgInfo.lParam & 0xFFFF);
-          p.y = (int)((long)msgInfo.lParam >> 16);
+          p.x = (short)((long)msgInfo.lParam & 0xFFFF);
+          p.y = (short)((long)msgInfo.lParam >> 16);
           Win32.ScreenToClient(hwndCommands, ref p);
           int index = Win32.SendMessage(hwndCommands, Win32.TB_HITTEST, IntPtr.Zero, ref p);
           if (index >= 0)

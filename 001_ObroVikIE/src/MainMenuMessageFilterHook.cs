@@ -368,10 +368,10 @@ namespace ObroVik.IE
                     else if (msg.message == Win32.WM_MOUSEMOVE || msg.message == Win32.WM_LBUTTONDOWN)
                     {
                         POINT point = new POINT();
-                        // lParam is split into its low and high words as screen coordinates, then
-                        // converted to toolbar client coordinates for TB_HITTEST.
-                        point.x = (int)((long)msg.lParam & 0xFFFF);
-                        point.y = (int)((long)msg.lParam >> 16);
+                        // lParam is split into its low and high words as signed screen coordinates,
+                        // then converted to toolbar client coordinates for TB_HITTEST.
+                        point.x = (short)((long)msg.lParam & 0xFFFF);
+                        point.y = (short)((long)msg.lParam >> 16);
                         Win32.ScreenToClient(hwndMainMenu, ref point);
                         int hitIndex = Win32.SendMessage(hwndMainMenu, Win32.TB_HITTEST, (IntPtr)0, ref point);
                         // TB_HITTEST returns a negative value when the point is not over a button,
