@@ -373,7 +373,7 @@ namespace ObroVik.IE
                         pt.x = rc.Left;
                         pt.y = rc.Top;
                         Win32.ClientToScreen(hwnd,ref pt);
-                        Win32.BitBlt(hMemDC, 0, 0, 2, 2, hScreenDC, 10, 10, (uint) Win32.TernaryRasterOperations.SRCCOPY);
+                        Win32.BitBlt(hMemDC, 0, 0, 2, 2, hScreenDC, rc.Left, rc.Top, (uint) Win32.TernaryRasterOperations.SRCCOPY);
                         color = Win32.GetPixel(hMemDC, 0, 0);
                         Win32.SelectObject(hMemDC, oldBmp);
                         Win32.DeleteObject(bmp);
