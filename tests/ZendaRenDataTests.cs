@@ -219,7 +219,7 @@ namespace Tests
                 string web = "http://127.0.0.1:" + port + "/photo.png";
                 string data = "data:image/png;base64," + Convert.ToBase64String(Png(Color.Blue));
                 string missing = "http://127.0.0.1:" + port + "/missing.png";
-                DataPageList pages = Pages(new[] { "a", web }, new[] { "b", data }, new[] { "c", web }, new[] { "d", missing });
+                DataPageList pages = Pages(new[] { "a", web }, new[] { "b", data }, new[] { "c", web }, new[] { "d", missing }, new[] { "e", "images/relative.png" });
 
                 string errors = null;
                 int progress = 0;
@@ -237,6 +237,8 @@ namespace Tests
                 string[] lines = File.ReadAllLines(Path.Combine(root, "shop.csv"));
                 Assert.Equal("\"a\",\"" + new Uri(Path.Combine(images, "DTB00001.png")).AbsoluteUri + "\"", lines[1]);
                 Assert.Equal(lines[1].Replace("\"a\"", "\"c\""), lines[3]);
+                // A relative URL gets no file and keeps its cell.
+                Assert.Equal("\"e\",\"images/relative.png\"", lines[5]);
 
                 Save(Pages(new[] { "a", web }), DataFormat.CSV_ASCII, ImageLocation.MyPictures, "mine.csv", 0);
                 Assert.True(File.Exists(Path.Combine(root, "pictures", "ZendaRen", "mine", "DTB00001.png")));

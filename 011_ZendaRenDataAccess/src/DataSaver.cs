@@ -214,10 +214,11 @@ namespace ZendaRen.DataAccess
                             }
                             else
                             {
-                                // A relative or malformed URL throws here and aborts the whole
-                                // preprocessing.
-                                Uri uri = new Uri(url);
-                                fileExtension = Path.GetExtension(uri.LocalPath);
+                                // A relative or malformed URL gets no file, and its cell keeps
+                                // the URL.
+                                Uri uri;
+                                if (Uri.TryCreate(url, UriKind.Absolute, out uri))
+                                    fileExtension = Path.GetExtension(uri.LocalPath);
                             }
 
                             if (fileExtension != null)
