@@ -190,13 +190,16 @@ namespace Tests
             Assert.True(Pump(() => grid.Rows.Count == 1, 3000));
             FlowLayoutPanel preview = FindOnPage<FlowLayoutPanel>("picturePanel");
             Assert.True(Pump(() => preview.Controls.Count == 1, 3000));
-            Assert.NotNull(((PictureBox)preview.Controls[0]).Image);
+            PictureBox shown = (PictureBox)preview.Controls[0];
+            Assert.NotNull(shown.Image);
 
             // The delete column deletes the row and the record under it, also under a filter.
             DataGridViewColumn delete = grid.Columns["DeleteButtonColumn"];
             typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(delete.Index, 0) });
             Assert.Equal(new[] { "Row0001", "Row0003" }, form.DataWizard.SharedData.CollectedData.DataPages.Select(p => p.DataItems[0].Data));
+            // The preview of the row shown before is disposed with its image.
+            Assert.True(shown.IsDisposed);
             FindOnPage<Button>("buttonDeleteFilter").PerformClick();
             Assert.True(Pump(() => grid.Rows.Count == 2, 3000));
             Assert.Equal(new[] { "Row0001", "Row0003" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Name"].Value));

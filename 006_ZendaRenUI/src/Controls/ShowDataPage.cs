@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Data;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.IO;
 using ZendaRen.DataModel;
@@ -209,6 +210,10 @@ namespace ZendaRen.UI.Controls
         /// </summary>
         private void ShowImages()
         {
+            // Clear only takes the boxes of the row shown before off the panel; disposing them
+            // frees their window handles and lets their images go.
+            foreach (PictureBox shown in this.picturePanel.Controls.OfType<PictureBox>().ToArray())
+                shown.Dispose();
             this.picturePanel.Controls.Clear();
 
             if (dataPagesBindingSource.Position >= 0)
@@ -239,11 +244,11 @@ namespace ZendaRen.UI.Controls
                                     string s = Regex.Match(imageAttr, "data:image/(?<type>.+?),(?<data>.+)").Groups["data"].Value;
                                     byte[] sbytes = Convert.FromBase64String(s);
 
-                                    using (MemoryStream ms = new MemoryStream(sbytes))
-                                    {
-                                        Image image = Image.FromStream(ms, true);
-                                        pb.Image = image;
-                                    }
+                                    // The stream stays open for as long as the image lives, as
+                                    // Image.FromStream requires.
+                                    MemoryStream ms = new MemoryStream(sbytes);
+                                    Image image = Image.FromStream(ms, true);
+                                    pb.Image = image;
                                 }
                                 catch
                                 {
