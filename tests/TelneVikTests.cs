@@ -87,13 +87,41 @@ namespace Tests
             Assert.Equal("JScript: alert('Parola hatalı.');", Window.Scripts.Single());
 
             Control<TextBox>(form, "txtParola2").Text = "gizli";
-            Task<SocketPacket> accepted = Answer("Kullanıcı Girişi Yapıldı", null);
+            var more = new ManualResetEventSlim();
+            Task<SocketPacket> accepted = Answer("Kullanıcı Girişi Yapıldı", null, then: stream =>
+            {
+                // A packet alone, two in one write, then one whose header comes in two writes.
+                more.Wait(10000);
+                Send(stream, new SocketPacket { Islem = "Kullanıcı Girişi Yapılamadı", Nesne = "a" });
+                Thread.Sleep(300);
+                byte[] b = Frame(new SocketPacket { Islem = "Kullanıcı Girişi Yapılamadı", Nesne = "b" });
+                byte[] c = Frame(new SocketPacket { Islem = "Kullanıcı Girişi Yapılamadı", Nesne = "c" });
+                stream.Write(b.Concat(c).ToArray(), 0, b.Length + c.Length);
+                Thread.Sleep(300);
+                byte[] d = Frame(new SocketPacket { Islem = "Kullanıcı Girişi Yapılamadı", Nesne = "d" });
+                stream.Write(d, 0, 3);
+                Thread.Sleep(300);
+                stream.Write(d, 3, d.Length - 3);
+            });
             Click(form, "cmdGiris");
-            Assert.True(Pump(() => accepted.IsCompleted && toolbar.KullaniciAdi == "ayse", 10000));
-            Assert.StartsWith("ayse<|>gizli<|>", (string)accepted.Result.Nesne);
+            Assert.True(Pump(() => toolbar.KullaniciAdi == "ayse", 10000));
             Assert.Equal("gizli", toolbar.Parola);
             Assert.Equal("ayse", Utilities.GetRegister.GetValue("UserName"));
             Assert.True(form.Controls["TabPageViewGirisYapilmis"].Visible);
+
+            // Each reaches the window, also after a handler of the first one fails.
+            bool failed = false;
+            toolbar.MevcutSocketClient.KayitYuklendi += (sender, args) =>
+            {
+                if (failed)
+                    return;
+                failed = true;
+                throw new InvalidOperationException();
+            };
+            more.Set();
+            Assert.True(Pump(() => accepted.IsCompleted && Window.Scripts.Count == 5, 10000));
+            Assert.StartsWith("ayse<|>gizli<|>", (string)accepted.Result.Nesne);
+            Assert.Equal(new[] { "a", "b", "c", "d" }.Select(m => "JScript: alert('" + m + "');"), Window.Scripts.Skip(1));
         }
 
         [Fact]
@@ -179,7 +207,7 @@ namespace Tests
         /// The server's side: accepts the add-on's connection, greets it with its connection id,
         /// reads the add-on's packet and answers it; returns the packet read.
         /// </summary>
-        private Task<SocketPacket> Answer(string islem, object nesne, bool closeAfter = false)
+        private Task<SocketPacket> Answer(string islem, object nesne, bool closeAfter = false, Action<NetworkStream> then = null)
         {
             return Task.Run(() =>
             {
@@ -189,6 +217,7 @@ namespace Tests
                 Send(stream, new SocketPacket { Islem = "Bağlantı Kuruldu", Nesne = 7 });
                 SocketPacket received = Receive(stream);
                 Send(stream, new SocketPacket { Islem = islem, Nesne = nesne });
+                then?.Invoke(stream);
                 if (closeAfter)
                 {
                     Thread.Sleep(200);
@@ -201,9 +230,14 @@ namespace Tests
         private static void Send(NetworkStream stream, SocketPacket packet)
         {
             // One frame in one write, as the add-on writes its own.
-            byte[] data = Utilities.ObjectToByteArray(packet);
-            byte[] frame = new byte[] { 212, 216, 224, 232 }.Concat(BitConverter.GetBytes(data.Length)).Concat(data).ToArray();
+            byte[] frame = Frame(packet);
             stream.Write(frame, 0, frame.Length);
+        }
+
+        private static byte[] Frame(SocketPacket packet)
+        {
+            byte[] data = Utilities.ObjectToByteArray(packet);
+            return new byte[] { 212, 216, 224, 232 }.Concat(BitConverter.GetBytes(data.Length)).Concat(data).ToArray();
         }
 
         private static SocketPacket Receive(NetworkStream stream)

@@ -72,6 +72,8 @@ namespace TelneVik
         private byte[] BirikenData = new byte[] { };
         private int BirikenDataSize = 0;
         private int ToplamDataSize = 0;
+        // Bytes of the next message that the last receive left at the front of m_byBuff.
+        private int BekleyenDataSize = 0;
 
         public SocketClient(UstToolbar ustToolbar)
         {
@@ -189,7 +191,7 @@ namespace TelneVik
                 if (sock.Connected)
                 {
                     AsyncCallback recieveData = new AsyncCallback(OnRecievedData);
-                    sock.BeginReceive(m_byBuff, 0, m_byBuff.Length, SocketFlags.None, recieveData, sock);
+                    sock.BeginReceive(m_byBuff, BekleyenDataSize, m_byBuff.Length - BekleyenDataSize, SocketFlags.None, recieveData, sock);
                 }
             }
             catch (Exception x)
@@ -209,65 +211,87 @@ namespace TelneVik
                 int nBytesRec = sock.EndReceive(ar);
                 if (nBytesRec > 0)
                 {
-                    if (m_byBuff.Length > 8)
+                    // One receive may end one message and start the next: what is left after a
+                    // message is handled as a receive of its own, and a header that is not whole
+                    // yet waits for the rest.
+                    nBytesRec += BekleyenDataSize;
+                    BekleyenDataSize = 0;
+                    int kalan = 0;
+                    do
                     {
-                        if (m_byBuff[0] == 212 && m_byBuff[1] == 216 && m_byBuff[2] == 224 && m_byBuff[3] == 232)
+                        if (kalan > 0)
                         {
-                            ToplamDataSize = getSize(m_byBuff);
-                            if (ToplamDataSize < 0)
-                            {
-                                BirikenData = new byte[] { };
-                                BirikenDataSize = 0;
-                                ToplamDataSize = 0;
-                                SetupRecieveCallback(sock);
-                                return;
-                            }
-                            int toplanacak = (((nBytesRec - 8) > ToplamDataSize) ? ToplamDataSize : (nBytesRec - 8));
-                            BirikenData = new byte[toplanacak];
-                            BirikenDataSize += toplanacak;
-                            Buffer.BlockCopy(m_byBuff, 8, BirikenData, 0, toplanacak);
+                            Buffer.BlockCopy(m_byBuff, nBytesRec - kalan, m_byBuff, 0, kalan);
+                            nBytesRec = kalan;
+                            kalan = 0;
                         }
-                        else
+                        if (ToplamDataSize == 0 && nBytesRec < 8)
                         {
-                            int toplanacak;
-                            if (ToplamDataSize == 0)
+                            BekleyenDataSize = nBytesRec;
+                            break;
+                        }
+                        if (m_byBuff.Length > 8)
+                        {
+                            if (m_byBuff[0] == 212 && m_byBuff[1] == 216 && m_byBuff[2] == 224 && m_byBuff[3] == 232)
                             {
-                                toplanacak = nBytesRec; ;
-                                BirikenData = ReDim(BirikenData, BirikenData.Length + toplanacak);
+                                ToplamDataSize = getSize(m_byBuff);
+                                if (ToplamDataSize < 0)
+                                {
+                                    BirikenData = new byte[] { };
+                                    BirikenDataSize = 0;
+                                    ToplamDataSize = 0;
+                                    SetupRecieveCallback(sock);
+                                    return;
+                                }
+                                int toplanacak = (((nBytesRec - 8) > ToplamDataSize) ? ToplamDataSize : (nBytesRec - 8));
+                                kalan = nBytesRec - 8 - toplanacak;
+                                BirikenData = new byte[toplanacak];
+                                BirikenDataSize += toplanacak;
+                                Buffer.BlockCopy(m_byBuff, 8, BirikenData, 0, toplanacak);
                             }
                             else
                             {
-                                toplanacak = ((((BirikenDataSize + nBytesRec) > ToplamDataSize)) ? (ToplamDataSize - BirikenDataSize) : nBytesRec);
-                                if (BirikenData.Length < BirikenDataSize + toplanacak)
+                                int toplanacak;
+                                if (ToplamDataSize == 0)
                                 {
-                                    int yeniBoyut = Math.Min(ToplamDataSize, Math.Max(BirikenDataSize + toplanacak, BirikenData.Length * 2));
-                                    BirikenData = ReDim(BirikenData, yeniBoyut);
+                                    toplanacak = nBytesRec; ;
+                                    BirikenData = ReDim(BirikenData, BirikenData.Length + toplanacak);
                                 }
+                                else
+                                {
+                                    toplanacak = ((((BirikenDataSize + nBytesRec) > ToplamDataSize)) ? (ToplamDataSize - BirikenDataSize) : nBytesRec);
+                                    if (BirikenData.Length < BirikenDataSize + toplanacak)
+                                    {
+                                        int yeniBoyut = Math.Min(ToplamDataSize, Math.Max(BirikenDataSize + toplanacak, BirikenData.Length * 2));
+                                        BirikenData = ReDim(BirikenData, yeniBoyut);
+                                    }
+                                }
+                                kalan = nBytesRec - toplanacak;
+                                Buffer.BlockCopy(m_byBuff, 0, BirikenData, BirikenDataSize, toplanacak);
+                                BirikenDataSize += toplanacak;
                             }
-                            Buffer.BlockCopy(m_byBuff, 0, BirikenData, BirikenDataSize, toplanacak);
-                            BirikenDataSize += toplanacak;
                         }
-                    }
-                    if (ToplamDataSize < 100)
-                    {
-                        ToplamDataSize = 0;
-                    }
-                    if (BirikenDataSize == ToplamDataSize)
-                    {
-                        SocketClientEventArgs e = new SocketClientEventArgs(BirikenData);
-                        OnKayitYuklendi(e);
+                        if (ToplamDataSize < 100)
+                        {
+                            ToplamDataSize = 0;
+                        }
+                        if (BirikenDataSize == ToplamDataSize)
+                        {
+                            SocketClientEventArgs e = new SocketClientEventArgs(BirikenData);
+                            OnKayitYuklendi(e);
 
-                        BirikenData = new byte[] { };
-                        BirikenDataSize = 0;
-                        ToplamDataSize = 0;
-                    }
-                    else if (ToplamDataSize == 0)
-                    {
-                        string sMessage = System.Text.Encoding.ASCII.GetString(BirikenData);
+                            BirikenData = new byte[] { };
+                            BirikenDataSize = 0;
+                            ToplamDataSize = 0;
+                        }
+                        else if (ToplamDataSize == 0)
+                        {
+                            string sMessage = System.Text.Encoding.ASCII.GetString(BirikenData);
 
-                        BirikenData = new byte[] { };
-                        BirikenDataSize = 0;
-                    }
+                            BirikenData = new byte[] { };
+                            BirikenDataSize = 0;
+                        }
+                    } while (kalan > 0);
                 }
                 else
                 {
@@ -283,6 +307,11 @@ namespace TelneVik
             catch (Exception x)
             {
                 TB.ErrorLog(x);
+                // The message being collected is dropped, and receiving goes on with the next one.
+                BirikenData = new byte[] { };
+                BirikenDataSize = 0;
+                ToplamDataSize = 0;
+                SetupRecieveCallback(sock);
             }
         }
 
