@@ -205,7 +205,8 @@ namespace Tests
 
         /// <summary>
         /// The server's side: accepts the add-on's connection, greets it with its connection id,
-        /// reads the add-on's packet and answers it; returns the packet read.
+        /// reads the add-on's packet and answers it, then writes what `then` writes; returns the
+        /// packet read.
         /// </summary>
         private Task<SocketPacket> Answer(string islem, object nesne, bool closeAfter = false, Action<NetworkStream> then = null)
         {
